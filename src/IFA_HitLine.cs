@@ -1,0 +1,132 @@
+using UnityEngine;
+
+public class IFA_HitLine : MonoBehaviour
+{
+    public GameObject Line;
+    public GameObject FXef;
+
+    public LayerMask mask;
+
+    private int a = 0;
+    private GameObject go;
+    public bool back;
+
+    public int record;
+
+    public GameObject goFather;
+
+    public bool saveSee;
+
+    public float d;
+    public float dis;
+    public float save;
+
+    public float m;
+
+    // Update is called once per frame
+    void Update()
+    {
+        RaycastHit hit;
+        if (Physics.Raycast(transform.position, transform.forward, out hit, 300.0f, mask))
+        {
+            FXef.transform.position = hit.point; 
+            FXef.SetActive(true);
+            record = hit.collider.gameObject.layer;
+
+            // Layer 20 objects are removed as soon as the beam touches them.
+            if (hit.collider.gameObject.layer == 20)
+            {
+                Destroy(hit.collider.gameObject);
+            }
+
+            if (hit.collider.gameObject.layer == 6)
+            {
+                // a lets each beam spawn one child copy; later frames only move it. The copy
+                // carries this script, so the chain continues from it.
+                if (a == 0)
+                {
+                    a++;
+                    go = Instantiate(this.gameObject); 
+                    go.GetComponent<IFA_HitLine>().goFather = this.gameObject;
+                    go.transform.parent = go.GetComponent<IFA_HitLine>().goFather.transform;
+                }
+
+                
+
+                go.transform.position = hit.point;
+                // Mirrors the incoming ray: with d the source's distance above the surface, hit +
+                // (hit - source) + 2d·normal lies on the reflected ray.
+                go.transform.LookAt(2.0f * hit.point + 2.0f * new Plane(hit.normal, hit.point).GetDistanceToPoint(this.transform.position) * hit.normal - transform.position);
+
+                // This flag is global, so every beam and raycast sees whichever value was written
+                // last.
+                Physics.queriesHitBackfaces = false;
+            }
+            else if (hit.collider.gameObject.layer == 7)
+            {
+                if (a == 0)
+                {
+                    a++;
+                    go = Instantiate(this.gameObject);
+                    go.GetComponent<IFA_HitLine>().goFather = this.gameObject;
+                    if (back == true)
+                    {
+                        // The child flips side: entering glass makes an inside beam, leaving makes
+                        // an outside one.
+                        go.GetComponent<IFA_HitLine>().back = false;
+                    }
+                    else
+                    {
+                        go.GetComponent<IFA_HitLine>().back = true;
+                    }
+                    go.transform.parent = go.GetComponent<IFA_HitLine>().goFather.transform;
+                }
+                if (back == false)
+                {
+                    dis = Vector3.Distance(transform.position, hit.point);
+                    d = new Plane(hit.normal, hit.point).GetDistanceToPoint(this.transform.position);
+                    m = Mathf.Sqrt(dis * dis - d * d);
+                    // m/dis is sin of incidence; save = tan(refraction)/tan(incidence).
+                    // Refractivity 1.5 at 30 degrees: 0.354/0.577 ≈ 0.61.
+                    save = Mathf.Tan(Mathf.Asin(m / dis / hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)) / m * d;
+                    Vector3 lookVector = hit.point - d * hit.normal + (save) * (hit.point - this.transform.position + d * hit.normal);
+                    // Starts just inside the surface so the child ray does not hit this face
+                    // again.
+                    go.transform.position = hit.point - 0.001f * hit.normal;
+                    go.transform.LookAt(lookVector);
+
+                    // Lets the inside beam detect the glass's exit face.
+                    Physics.queriesHitBackfaces = true;
+                }
+                else
+                {
+                    dis = Vector3.Distance(transform.position, hit.point);
+                    d = new Plane(hit.normal, hit.point).GetDistanceToPoint(this.transform.position);
+                    m = Mathf.Sqrt(dis * dis - d * d);
+                    // Leaving glass, the ratio is multiplied instead, bending away from the
+                    // normal.
+                    save = Mathf.Tan(Mathf.Asin(m / dis * hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)) / m * d;
+                    Vector3 lookVector = hit.point - d * hit.normal - (save) * (hit.point - this.transform.position + d * hit.normal);
+                    go.transform.position = hit.point - 0.001f * hit.normal;
+                    go.transform.LookAt(lookVector);
+                    
+                    Physics.queriesHitBackfaces = false;
+                }
+            }
+
+
+            // Stretches the beam along local y to reach the hit.
+            Line.transform.localScale = new Vector3(0.3f, hit.distance, 0.3f);
+        }
+        else
+        {
+            Line.transform.localScale = new Vector3(0.3f, 300.0f, 0.3f);
+
+            FXef.SetActive(false);
+
+            Physics.queriesHitBackfaces = false;
+        }
+        saveSee = Physics.queriesHitBackfaces;
+
+    }
+}

@@ -1,0 +1,95 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps inactive copies in queues keyed by object name. Callers reach the pool through the static
+/// me, which Awake sets.
+/// </summary>
+public class ObjectPool : MonoBehaviour
+{
+    public static ObjectPool me;
+    /// <summary>
+    /// pool的键为go的名字。值为队列，队列中存储具体的Go物体。
+    /// </summary>
+    private Dictionary<string, Queue<GameObject>> pool;
+    private int maxCount = int.MaxValue;
+    public int MaxCount
+    {
+        get { return maxCount; }
+        // The clamp keeps MaxCount non-negative. At 0, every returned object is destroyed instead
+        // of queued.
+        set { maxCount = Mathf.Clamp(value, 0, int.MaxValue); }
+    }
+
+    private void Awake()
+    {
+        me = this;
+        pool = new Dictionary<string, Queue<GameObject>>();
+    }
+    /// <summary>
+    /// 从池子中获取物体
+    /// </summary>
+    public GameObject GetObject(GameObject go, Vector3 position, Quaternion rotation)
+    {
+        //如果字典中不存在该怪的队列，则创建新队列
+        if (!pool.ContainsKey(go.name))
+        {
+            pool.Add(go.name, new Queue<GameObject>());
+        }
+        //判断具体的队列中是否有物体，如果没有则实例化
+        if (pool[go.name].Count == 0)
+        {
+            GameObject nma = GameObject.Instantiate(go, position, rotation);
+            // Instantiate appends "(Clone)" to the name, so the prefab's name is restored here.
+            // PutObject finds the queue by this name.
+            nma.name = go.name;
+            return nma;
+        }
+        GameObject obj = pool[go.name].Dequeue();
+        obj.SetActive(true);
+        obj.transform.position = position;
+        obj.transform.rotation = rotation;
+        return obj;
+    }
+    /// <summary>
+    /// 将物体放到对象池中
+    /// </summary>
+    public void PutObject(GameObject go, float t)
+    {
+        // Once this name's queue holds MaxCount objects, extra objects are destroyed after t
+        // seconds.
+        if (pool[go.name].Count >= MaxCount)
+        {
+            GameObject.Destroy(go, t);
+            return;
+        }
+        StartCoroutine(ExecutePut(go, t));
+
+    }
+    IEnumerator ExecutePut(GameObject go, float t)
+    {
+        // The object stays active for t seconds before it is hidden and queued.
+        yield return new WaitForSeconds(t);
+        go.SetActive(false);
+        pool[go.name].Enqueue(go);
+    }
+    /// <summary>
+    /// 预制相应数量的对象
+    /// </summary>
+    public void Preload(GameObject go, int number)
+    {
+        if (!pool.ContainsKey(go.name))
+        {
+            pool.Add(go.name, new Queue<GameObject>());
+        }
+        for (int i = 0; i < number; i++)
+        {
+            GameObject temp = GameObject.Instantiate(go);
+            temp.name = go.name;
+            temp.SetActive(false);
+            pool[go.name].Enqueue(temp);
+        }
+    }
+
+}

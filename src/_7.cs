@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Appends seven "D" tokens; the trailing space keeps later appended commands separated.
+/// </summary>
+public class 右7 : MonoBehaviour
+{
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "D D D D D D D ";
+    }
+}

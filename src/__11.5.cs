@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Appends eleven "E" tokens; the trailing space keeps later commands separated.
+/// </summary>
+public class 右上11 : MonoBehaviour
+{
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "E E E E E E E E E E E ";
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Appends two "X" tokens; the trailing space keeps later appended commands separated.
+/// </summary>
+public class 右下2 : MonoBehaviour
+{
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "X X ";
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Appends three "W" tokens; the trailing space keeps later appended commands separated.
+/// </summary>
+public class 左上3 : MonoBehaviour
+{
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "W W W ";
+    }
+}

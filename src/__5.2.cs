@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Appends five "X" tokens; the trailing space keeps later appended commands separated.
+/// </summary>
+public class 右下5 : MonoBehaviour
+{
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "X X X X X ";
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Appends five "E" tokens; the trailing space keeps later appended commands separated.
+/// </summary>
+public class 右上5 : MonoBehaviour
+{
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "E E E E E ";
+    }
+}

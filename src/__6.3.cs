@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Appends six "W" tokens; the trailing space keeps later appended commands separated.
+/// </summary>
+public class 左上6 : MonoBehaviour
+{
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "W W W W W W ";
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Appends seven "Z" tokens; the trailing space keeps later appended commands separated.
+/// </summary>
+public class 左下7 : MonoBehaviour
+{
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "Z Z Z Z Z Z Z ";
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class 移动左 : MonoBehaviour
+{
+    /// <summary>
+    /// Appends one "A" token; the trailing space separates it from the next command.
+    /// </summary>
+    private void OnMouseUp()
+    {
+        GameObject.Find("Canvas/InputField").GetComponent<InputField>().text += "A ";
+
+    }
+
+}
