@@ -1,15 +1,5 @@
 using UnityEngine;
 
-public enum axisPostion 	//list 坐标方向名称
-{   
-    x_dir,
-    y_dir,
-    z_dir,
-    xy_dir,
-    xz_dir,
-    yz_dir
-}
-
 public class zuob : MonoBehaviour {
    
     

@@ -1,0 +1,220 @@
+// Stand-in for UnityEngine's Input, KeyCode, Time, Screen, Application, Debug and SceneManager (Unity is not on this machine).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Quote = 39, Comma = 44, Minus = 45, Period = 46, Slash = 47,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        Semicolon = 59, Equals = 61, LeftBracket = 91, Backslash = 92, RightBracket = 93, BackQuote = 96,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127,
+        Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
+        KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
+        Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
+    }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Prev = new HashSet<KeyCode>(), s_Next = new HashSet<KeyCode>();
+        static Vector3 s_Mouse, s_NextMouse, s_PrevMouse;
+        static float s_NextScroll, s_Scroll;
+
+        internal static void Reset()
+        {
+            s_Held.Clear(); s_Prev.Clear(); s_Next.Clear();
+            s_Mouse = s_NextMouse = s_PrevMouse = Vector3.zero; s_Scroll = s_NextScroll = 0f;
+        }
+        internal static void BeginFrame()
+        {
+            s_Prev.Clear(); s_Prev.UnionWith(s_Held);
+            s_Held.Clear(); s_Held.UnionWith(s_Next);
+            s_PrevMouse = s_Mouse; s_Mouse = s_NextMouse;
+            s_Scroll = s_NextScroll; s_NextScroll = 0f;
+        }
+
+        // Host side: changes take effect at the start of the next frame.
+        public static void SetKey(KeyCode key, bool down) { if (down) s_Next.Add(key); else s_Next.Remove(key); }
+        public static void SetMousePosition(Vector3 p) { s_NextMouse = p; }
+        public static void SetScroll(float v) { s_NextScroll = v; }
+
+        public static KeyCode KeyFromName(string name)
+        {
+            switch (name.ToLowerInvariant())
+            {
+                case "left": return KeyCode.LeftArrow;
+                case "right": return KeyCode.RightArrow;
+                case "up": return KeyCode.UpArrow;
+                case "down": return KeyCode.DownArrow;
+                case "space": return KeyCode.Space;
+                case "return": case "enter": return KeyCode.Return;
+                case "escape": return KeyCode.Escape;
+                case "tab": return KeyCode.Tab;
+                case "backspace": return KeyCode.Backspace;
+                case "delete": return KeyCode.Delete;
+                case "left shift": return KeyCode.LeftShift;
+                case "right shift": return KeyCode.RightShift;
+                case "left ctrl": return KeyCode.LeftControl;
+                case "right ctrl": return KeyCode.RightControl;
+                case "left alt": return KeyCode.LeftAlt;
+                case "right alt": return KeyCode.RightAlt;
+                case "mouse 0": return KeyCode.Mouse0;
+                case "mouse 1": return KeyCode.Mouse1;
+                case "mouse 2": return KeyCode.Mouse2;
+            }
+            if (name.Length == 1)
+            {
+                char c = char.ToLowerInvariant(name[0]);
+                if (c >= 'a' && c <= 'z') return KeyCode.A + (c - 'a');
+                if (c >= '0' && c <= '9') return KeyCode.Alpha0 + (c - '0');
+            }
+            if (name.StartsWith("[") && name.Length == 3 && char.IsDigit(name[1])) return KeyCode.Keypad0 + (name[1] - '0');
+            if (name.Length > 1 && name[0] == 'f' && int.TryParse(name.Substring(1), out int f) && f >= 1 && f <= 12) return KeyCode.F1 + (f - 1);
+            throw new ArgumentException("Input Key named: " + name + " is unknown");
+        }
+
+        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return s_Held.Contains(key) && !s_Prev.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return !s_Held.Contains(key) && s_Prev.Contains(key); }
+        public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
+        public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
+        public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
+        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+        public static bool anyKey { get { return s_Held.Count > 0; } }
+        public static bool anyKeyDown { get { foreach (var k in s_Held) if (!s_Prev.Contains(k)) return true; return false; } }
+        public static Vector3 mousePosition { get { return s_Mouse; } }
+        public static Vector2 mouseScrollDelta { get { return new Vector2(0f, s_Scroll * 10f); } }
+
+        static bool Button(string name, Func<KeyCode, bool> f)
+        {
+            switch (name)
+            {
+                case "Fire1": return f(KeyCode.LeftControl) || f(KeyCode.Mouse0);
+                case "Fire2": return f(KeyCode.LeftAlt) || f(KeyCode.Mouse1);
+                case "Fire3": return f(KeyCode.LeftShift) || f(KeyCode.Mouse2);
+                case "Jump": return f(KeyCode.Space);
+                case "Submit": return f(KeyCode.Return);
+                case "Cancel": return f(KeyCode.Escape);
+            }
+            throw new ArgumentException("Input Button " + name + " is not setup.");
+        }
+        public static bool GetButton(string name) { return Button(name, GetKey); }
+        public static bool GetButtonDown(string name) { return Button(name, GetKeyDown); }
+        public static bool GetButtonUp(string name) { return Button(name, GetKeyUp); }
+
+        public static float GetAxisRaw(string name)
+        {
+            switch (name)
+            {
+                case "Horizontal": return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
+                case "Vertical": return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1f : 0f);
+                case "Mouse X": return (s_Mouse.x - s_PrevMouse.x) * 0.1f;
+                case "Mouse Y": return (s_Mouse.y - s_PrevMouse.y) * 0.1f;
+                case "Mouse ScrollWheel": return s_Scroll;
+            }
+            throw new ArgumentException("Input Axis " + name + " is not setup.");
+        }
+        public static float GetAxis(string name) { return GetAxisRaw(name); }
+    }
+
+    public static class Time
+    {
+        internal static bool s_InFixed;
+        static float s_Time, s_Unscaled, s_Delta, s_Level, s_Scale = 1f, s_Fixed = 0.02f;
+        static int s_Frames;
+        internal static void Reset() { s_Time = s_Unscaled = s_Delta = s_Level = 0f; s_Scale = 1f; s_Fixed = 0.02f; s_Frames = 0; s_InFixed = false; }
+        internal static void BeginFrame()
+        {
+            s_Delta = 0.02f * s_Scale; s_Time += s_Delta; s_Level += s_Delta; s_Unscaled += 0.02f; s_Frames++;
+        }
+        public const float FrameTime = 0.02f;
+        public static float deltaTime { get { return s_InFixed ? s_Fixed : s_Delta; } }
+        public static float unscaledDeltaTime { get { return 0.02f; } }
+        public static float smoothDeltaTime { get { return s_Delta; } }
+        public static float fixedDeltaTime { get { return s_Fixed; } set { s_Fixed = value; } }
+        public static float fixedUnscaledDeltaTime { get { return 0.02f; } }
+        public static float time { get { return s_Time; } }
+        public static float fixedTime { get { return s_Time; } }
+        public static float unscaledTime { get { return s_Unscaled; } }
+        public static float timeSinceLevelLoad { get { return s_Level; } }
+        public static float realtimeSinceStartup { get { return s_Unscaled; } }
+        public static int frameCount { get { return s_Frames; } }
+        public static float timeScale { get { return s_Scale; } set { s_Scale = value < 0f ? 0f : value; } }
+        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+    }
+
+    public static class Screen
+    {
+        public static int width { get { return 1920; } }
+        public static int height { get { return 1080; } }
+        public static float dpi { get { return 96f; } }
+        public static bool fullScreen { get; set; }
+        public static void SetResolution(int width, int height, bool fullscreen) { }
+    }
+
+    public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, LinuxPlayer = 13 }
+
+    public static class Application
+    {
+        public static bool QuitCalled { get; private set; }
+        internal static void Reset() { QuitCalled = false; targetFrameRate = -1; }
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool isPlaying { get { return true; } }
+        public static bool isEditor { get { return false; } }
+        public static bool runInBackground { get; set; }
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static string dataPath { get { return System.IO.Directory.GetCurrentDirectory(); } }
+        public static string persistentDataPath { get { return System.IO.Directory.GetCurrentDirectory(); } }
+        public static string streamingAssetsPath { get { return System.IO.Path.Combine(dataPath, "StreamingAssets"); } }
+        public static void Quit() { QuitCalled = true; EngineHost.Log("Application.Quit"); }
+        public static void OpenURL(string url) { EngineHost.Log("Application.OpenURL " + url); }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { EngineHost.Log(message == null ? "Null" : message.ToString()); }
+        public static void Log(object message, Object context) { Log(message); }
+        public static void LogWarning(object message) { Log(message); }
+        public static void LogWarning(object message, Object context) { Log(message); }
+        public static void LogError(object message) { Log(message); }
+        public static void LogError(object message, Object context) { Log(message); }
+        public static void LogException(Exception exception) { Engine.Report(exception); }
+        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+        public static void Break() { }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        internal int m_Index; internal string m_Name;
+        public string name { get { return m_Name; } }
+        public int buildIndex { get { return m_Index; } }
+    }
+    public enum LoadSceneMode { Single, Additive }
+    public static class SceneManager
+    {
+        public static Scene s_Active = new Scene { m_Index = 0, m_Name = "Scene" };
+        public static string LastLoaded { get; private set; }
+        public static Scene GetActiveScene() { return s_Active; }
+        public static void LoadScene(int sceneBuildIndex) { LastLoaded = sceneBuildIndex.ToString(); s_Active = new Scene { m_Index = sceneBuildIndex, m_Name = LastLoaded }; EngineHost.Log("SceneManager.LoadScene " + LastLoaded); }
+        public static void LoadScene(string sceneName) { LastLoaded = sceneName; s_Active = new Scene { m_Index = -1, m_Name = sceneName }; EngineHost.Log("SceneManager.LoadScene " + sceneName); }
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(sceneBuildIndex); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
+    }
+}

@@ -1,0 +1,219 @@
+// Stand-in for UnityEngine's Vector3 (Unity is not on this machine).
+using System;
+
+namespace UnityEngine
+{
+    public struct Vector3 : IEquatable<Vector3>, IFormattable
+    {
+        public const float kEpsilon = 0.00001f;
+        public const float kEpsilonNormalSqrt = 1e-15f;
+        public float x, y, z;
+
+        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
+
+        public float this[int index]
+        {
+            get { switch (index) { case 0: return x; case 1: return y; case 2: return z; default: throw new IndexOutOfRangeException("Invalid Vector3 index!"); } }
+            set { switch (index) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; default: throw new IndexOutOfRangeException("Invalid Vector3 index!"); } }
+        }
+        public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
+
+        public static Vector3 zero => new Vector3(0f, 0f, 0f);
+        public static Vector3 one => new Vector3(1f, 1f, 1f);
+        public static Vector3 up => new Vector3(0f, 1f, 0f);
+        public static Vector3 down => new Vector3(0f, -1f, 0f);
+        public static Vector3 left => new Vector3(-1f, 0f, 0f);
+        public static Vector3 right => new Vector3(1f, 0f, 0f);
+        public static Vector3 forward => new Vector3(0f, 0f, 1f);
+        public static Vector3 back => new Vector3(0f, 0f, -1f);
+        public static Vector3 positiveInfinity => new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity);
+        public static Vector3 negativeInfinity => new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity);
+
+        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+        public float sqrMagnitude => x * x + y * y + z * z;
+        public Vector3 normalized => Normalize(this);
+        public void Normalize() { this = Normalize(this); }
+
+        public static Vector3 Normalize(Vector3 value)
+        {
+            float mag = Magnitude(value);
+            return mag > kEpsilon ? value / mag : zero;
+        }
+        public static float Magnitude(Vector3 v) => (float)Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
+        public static float SqrMagnitude(Vector3 v) => v.x * v.x + v.y * v.y + v.z * v.z;
+        public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
+        public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+        public static float Distance(Vector3 a, Vector3 b)
+        {
+            float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
+            return (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
+        }
+        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
+        public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z));
+        public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z));
+        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
+        {
+            float sq = vector.sqrMagnitude;
+            if (sq > maxLength * maxLength)
+            {
+                float mag = (float)Math.Sqrt(sq);
+                return new Vector3(vector.x / mag * maxLength, vector.y / mag * maxLength, vector.z / mag * maxLength);
+            }
+            return vector;
+        }
+        public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
+        {
+            float f = -2f * Dot(inNormal, inDirection);
+            return new Vector3(f * inNormal.x + inDirection.x, f * inNormal.y + inDirection.y, f * inNormal.z + inDirection.z);
+        }
+        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
+        {
+            float sqrMag = Dot(onNormal, onNormal);
+            if (sqrMag < Mathf.Epsilon) return zero;
+            float dot = Dot(vector, onNormal);
+            return new Vector3(onNormal.x * dot / sqrMag, onNormal.y * dot / sqrMag, onNormal.z * dot / sqrMag);
+        }
+        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
+        {
+            float sqrMag = Dot(planeNormal, planeNormal);
+            if (sqrMag < Mathf.Epsilon) return vector;
+            float dot = Dot(vector, planeNormal);
+            return new Vector3(vector.x - planeNormal.x * dot / sqrMag, vector.y - planeNormal.y * dot / sqrMag, vector.z - planeNormal.z * dot / sqrMag);
+        }
+        public static float Angle(Vector3 from, Vector3 to)
+        {
+            float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
+            if (denominator < kEpsilonNormalSqrt) return 0f;
+            float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
+            return (float)Math.Acos(dot) * Mathf.Rad2Deg;
+        }
+        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
+        {
+            float unsignedAngle = Angle(from, to);
+            float cx = from.y * to.z - from.z * to.y, cy = from.z * to.x - from.x * to.z, cz = from.x * to.y - from.y * to.x;
+            return unsignedAngle * Mathf.Sign(axis.x * cx + axis.y * cy + axis.z * cz);
+        }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
+        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
+            => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+        {
+            float tx = target.x - current.x, ty = target.y - current.y, tz = target.z - current.z;
+            float sqdist = tx * tx + ty * ty + tz * tz;
+            if (sqdist == 0f || (maxDistanceDelta >= 0f && sqdist <= maxDistanceDelta * maxDistanceDelta)) return target;
+            float dist = (float)Math.Sqrt(sqdist);
+            return new Vector3(current.x + tx / dist * maxDistanceDelta, current.y + ty / dist * maxDistanceDelta, current.z + tz / dist * maxDistanceDelta);
+        }
+        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed)
+            => SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
+        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
+            => SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
+        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
+        {
+            smoothTime = Mathf.Max(0.0001f, smoothTime);
+            float omega = 2f / smoothTime;
+            float x = omega * deltaTime;
+            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+            float cx = current.x - target.x, cy = current.y - target.y, cz = current.z - target.z;
+            Vector3 originalTo = target;
+            float maxChange = maxSpeed * smoothTime;
+            float maxChangeSq = maxChange * maxChange;
+            float sqrmag = cx * cx + cy * cy + cz * cz;
+            if (sqrmag > maxChangeSq)
+            {
+                float mag = (float)Math.Sqrt(sqrmag);
+                cx = cx / mag * maxChange; cy = cy / mag * maxChange; cz = cz / mag * maxChange;
+            }
+            target.x = current.x - cx; target.y = current.y - cy; target.z = current.z - cz;
+            float tx = (currentVelocity.x + omega * cx) * deltaTime;
+            float ty = (currentVelocity.y + omega * cy) * deltaTime;
+            float tz = (currentVelocity.z + omega * cz) * deltaTime;
+            currentVelocity.x = (currentVelocity.x - omega * tx) * exp;
+            currentVelocity.y = (currentVelocity.y - omega * ty) * exp;
+            currentVelocity.z = (currentVelocity.z - omega * tz) * exp;
+            float ox = target.x + (cx + tx) * exp, oy = target.y + (cy + ty) * exp, oz = target.z + (cz + tz) * exp;
+            float omcx = originalTo.x - current.x, omcy = originalTo.y - current.y, omcz = originalTo.z - current.z;
+            float moox = ox - originalTo.x, mooy = oy - originalTo.y, mooz = oz - originalTo.z;
+            if (omcx * moox + omcy * mooy + omcz * mooz > 0)
+            {
+                ox = originalTo.x; oy = originalTo.y; oz = originalTo.z;
+                currentVelocity.x = (ox - originalTo.x) / deltaTime;
+                currentVelocity.y = (oy - originalTo.y) / deltaTime;
+                currentVelocity.z = (oz - originalTo.z) / deltaTime;
+            }
+            return new Vector3(ox, oy, oz);
+        }
+
+        // Any unit vector perpendicular to n (Unity's OrthoNormalVectorFast).
+        internal static Vector3 OrthoNormal(Vector3 n)
+        {
+            if (Math.Abs(n.z) > 0.70710678f)
+            {
+                float k = 1f / (float)Math.Sqrt(n.y * n.y + n.z * n.z);
+                return new Vector3(0f, -n.z * k, n.y * k);
+            }
+            else
+            {
+                float k = 1f / (float)Math.Sqrt(n.x * n.x + n.y * n.y);
+                return new Vector3(-n.y * k, n.x * k, 0f);
+            }
+        }
+        static Vector3 RotateAround(Vector3 v, Vector3 axis, float radians) => Quaternion.AngleAxis(radians * Mathf.Rad2Deg, axis) * v;
+
+        public static Vector3 Slerp(Vector3 a, Vector3 b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
+        public static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
+        {
+            float aMag = a.magnitude, bMag = b.magnitude;
+            if (aMag < kEpsilon || bMag < kEpsilon) return LerpUnclamped(a, b, t);
+            float lerpedMagnitude = aMag + (bMag - aMag) * t;
+            float dot = Dot(a, b) / (aMag * bMag);
+            if (dot > 1f - kEpsilon) return LerpUnclamped(a, b, t);
+            Vector3 aNorm = a / aMag;
+            if (dot < -1f + kEpsilon)
+                return RotateAround(aNorm, OrthoNormal(aNorm), Mathf.PI * t) * lerpedMagnitude;
+            Vector3 axis = Normalize(Cross(a, b));
+            return RotateAround(aNorm, axis, (float)Math.Acos(dot) * t) * lerpedMagnitude;
+        }
+        public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
+        {
+            float cMag = current.magnitude, tMag = target.magnitude;
+            if (cMag > kEpsilon && tMag > kEpsilon)
+            {
+                Vector3 cNorm = current / cMag, tNorm = target / tMag;
+                float dot = Dot(cNorm, tNorm);
+                if (dot > 1f - kEpsilon) return MoveTowards(current, target, maxMagnitudeDelta);
+                float delta = tMag - cMag;
+                float newMag = delta > 0 ? cMag + Math.Min(delta, maxMagnitudeDelta) : cMag - Math.Min(-delta, maxMagnitudeDelta);
+                if (dot < -1f + kEpsilon)
+                    return RotateAround(cNorm, OrthoNormal(cNorm), maxRadiansDelta) * newMag;
+                float angle = (float)Math.Acos(dot);
+                Vector3 axis = Normalize(Cross(cNorm, tNorm));
+                return RotateAround(cNorm, axis, Math.Min(maxRadiansDelta, angle)) * newMag;
+            }
+            return MoveTowards(current, target, maxMagnitudeDelta);
+        }
+
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
+        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+        public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
+        public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+        public static bool operator ==(Vector3 lhs, Vector3 rhs)
+        {
+            float dx = lhs.x - rhs.x, dy = lhs.y - rhs.y, dz = lhs.z - rhs.z;
+            return dx * dx + dy * dy + dz * dz < kEpsilon * kEpsilon;
+        }
+        public static bool operator !=(Vector3 lhs, Vector3 rhs) => !(lhs == rhs);
+
+        public override bool Equals(object other) => other is Vector3 v && Equals(v);
+        public bool Equals(Vector3 other) => x == other.x && y == other.y && z == other.z;
+        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+        public override string ToString() => ToString(null, null);
+        public string ToString(string format) => ToString(format, null);
+        public string ToString(string format, IFormatProvider formatProvider)
+            => "(" + Mathf.Fmt(x, format) + ", " + Mathf.Fmt(y, format) + ", " + Mathf.Fmt(z, format) + ")";
+    }
+}

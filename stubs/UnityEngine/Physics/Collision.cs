@@ -1,0 +1,41 @@
+// Stand-in for UnityEngine's Collision and ContactPoint (Unity is not on this machine).
+namespace UnityEngine
+{
+    public struct ContactPoint
+    {
+        internal Vector3 pointField, normalField;
+        internal Collider thisColliderField, otherColliderField;
+        internal float separationField;
+        internal ContactPoint(Vector3 point, Vector3 normal, Collider thisCollider, Collider otherCollider, float separation)
+        {
+            pointField = point; normalField = normal; thisColliderField = thisCollider; otherColliderField = otherCollider; separationField = separation;
+        }
+        public Vector3 point { get { return pointField; } }
+        public Vector3 normal { get { return normalField; } }
+        public Collider thisCollider { get { return thisColliderField; } }
+        public Collider otherCollider { get { return otherColliderField; } }
+        public float separation { get { return separationField; } }
+    }
+
+    public class Collision
+    {
+        internal Collider colliderField;
+        internal Rigidbody rigidbodyField;
+        internal Vector3 relativeVelocityField;
+        internal ContactPoint[] contactsField;
+
+        internal Collision(Collider other, Rigidbody otherBody, Vector3 relativeVelocity, ContactPoint[] contacts)
+        {
+            colliderField = other; rigidbodyField = otherBody; relativeVelocityField = relativeVelocity; contactsField = contacts;
+        }
+
+        public Collider collider { get { return colliderField; } }
+        public Rigidbody rigidbody { get { return rigidbodyField; } }
+        public GameObject gameObject { get { return colliderField != null ? colliderField.gameObject : null; } }
+        public Transform transform { get { return rigidbodyField != null ? rigidbodyField.transform : colliderField != null ? colliderField.transform : null; } }
+        public Vector3 relativeVelocity { get { return relativeVelocityField; } }
+        public ContactPoint[] contacts { get { return contactsField; } }
+        public int contactCount { get { return contactsField.Length; } }
+        public ContactPoint GetContact(int index) { return contactsField[index]; }
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in for UnityEngine.AI's NavMeshAgent (Unity is not on this machine): no navmesh, it moves straight on its own height.
+using System;
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour
+    {
+        internal float speedField = 3.5f, angularSpeedField = 120f, stoppingDistanceField = 0f;
+        internal bool isStoppedField, hasPathField;
+        internal Vector3 destinationField, velocityField;
+
+        public float speed { get { return speedField; } set { speedField = value; } }
+        public float angularSpeed { get { return angularSpeedField; } set { angularSpeedField = value; } }
+        public float stoppingDistance { get { return stoppingDistanceField; } set { stoppingDistanceField = value; } }
+        public bool isStopped { get { return isStoppedField; } set { isStoppedField = value; } }
+        public bool hasPath { get { return hasPathField; } }
+        public Vector3 velocity { get { return velocityField; } set { velocityField = value; } }
+        public Vector3 destination { get { return destinationField; } set { SetDestination(value); } }
+        public float remainingDistance { get { return hasPathField ? PhysGeom.Len(Flat()) : 0f; } }
+
+        public bool SetDestination(Vector3 target)
+        {
+            destinationField = target;
+            hasPathField = true;
+            return true;
+        }
+
+        public void ResetPath() { hasPathField = false; velocityField = Vector3.zero; }
+
+        Vector3 Flat()
+        {
+            Vector3 d = destinationField - transform.position;
+            d.y = 0;
+            return d;
+        }
+
+        internal void StepInternal(float dt)
+        {
+            velocityField = Vector3.zero;
+            if (!hasPathField || isStoppedField || dt <= 0) return;
+            Vector3 to = Flat();
+            float dist = PhysGeom.Len(to);
+            if (dist <= stoppingDistanceField || dist < 1e-6f) return;
+            float step = Math.Min(speedField * dt, dist - stoppingDistanceField);
+            if (step <= 0) return;
+            Vector3 dir = to * (1f / dist);
+            transform.position = transform.position + dir * step;
+            velocityField = dir * (step / dt);
+            float yaw = (float)(Math.Atan2(dir.x, dir.z) * 180.0 / Math.PI);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(0f, yaw, 0f), angularSpeedField * dt);
+        }
+    }
+}

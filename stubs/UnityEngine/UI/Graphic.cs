@@ -1,0 +1,38 @@
+// Stand-in for UnityEngine.UI's Graphic, MaskableGraphic, Text and Image (Unity is not on this machine).
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    public abstract class Graphic : UnityEngine.EventSystems.UIBehaviour
+    {
+        [SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
+        [SerializeField] bool m_RaycastTarget = true;
+        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+        [SerializeField] bool m_Maskable = true;
+        public bool maskable { get { return m_Maskable; } set { m_Maskable = value; } }
+    }
+
+    public class Text : MaskableGraphic
+    {
+        [SerializeField] string m_Text = "";
+        [SerializeField] int m_FontSize = 14;
+
+        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
+        public virtual string text
+        {
+            get { return m_Text; }
+            set { m_Text = string.IsNullOrEmpty(value) ? "" : value; }
+        }
+    }
+
+    public class Image : MaskableGraphic
+    {
+        [SerializeField] float m_FillAmount = 1f;
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp(value, 0f, 1f); } }
+    }
+}
