@@ -14,12 +14,13 @@ namespace UnityEngine
         public static TextWriter Output = Console.Out;
         public static event Action AfterFrame;
         public static event Action BeforeUpdate;
+        public static int Generation { get; private set; }
 
         public static void Reset()
         {
             Engine.Objects.Clear(); Engine.s_Scripts.Clear(); Engine.s_Pending.Clear(); Engine.s_Destroys.Clear();
             Engine.s_Routines.Clear(); Engine.s_Invokes.Clear(); Engine.s_Loading = true;
-            AfterFrame = null; BeforeUpdate = null;
+            AfterFrame = null; BeforeUpdate = null; Generation++;
             Time.Reset(); Input.Reset(); Application.Reset(); Engine.s_Hover = null; Engine.s_Pressed = null;
             Engine.s_FixedAccum = 0f;
         }
@@ -55,6 +56,8 @@ namespace UnityEngine
             Engine.RunInvokes();
             Engine.RunStarts();
             Engine.Call("LateUpdate");
+            Engine.Call("OnAnimatorIK", typeof(Animator), 0);
+            Engine.Call("OnPostRender", typeof(Camera));
             GUI.BeginFrame();
             Engine.Call("OnGUI");
             Engine.StepRoutines(typeof(WaitForEndOfFrame));
@@ -182,13 +185,13 @@ namespace UnityEngine
             }
         }
 
-        internal static void Call(string name)
+        internal static void Call(string name, Type on = null, object arg = null)
         {
             foreach (var mb in s_Scripts.ToArray())
             {
                 if (mb.m_Destroyed || !mb.m_Started || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy) continue;
                 var m = FindMethod(mb.GetType(), name);
-                if (m != null) Invoke(mb, m, null);
+                if (m != null && (on == null || mb.m_GameObject.GetComponent(on) != null)) Invoke(mb, m, arg);
             }
         }
 
