@@ -49,6 +49,16 @@ public static class Host
                 EngineHost.Frame();
                 break;
             case "show": Show(rest); break;
+            case "scroll": Input.SetScroll(F(rest)); EngineHost.Frame(); break;
+            case "drag":
+                // drag NAME X Y: the EventSystem drags a UI object from its screen point to (X, Y), a frame a step.
+                var d = rest.Split(' ');
+                var dragged = Find(d[0]);
+                if (dragged == null) break;
+                Vector2 from = ScreenPoint(dragged);
+                EventSystemHost.Drag(dragged, from, new Vector2(F(d[1]), F(d[2])), 10, q => { Input.SetMousePosition(q); EngineHost.Frame(); });
+                EngineHost.Frame();
+                break;
             default:
                 if (Verbs.TryGetValue(verb, out var act)) act(rest);
                 else Console.WriteLine("unknown line: " + line);
