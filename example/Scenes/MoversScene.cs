@@ -20,7 +20,7 @@ namespace Scenes
             cam.gameObject.AddComponent<EnableCameraDepthInForward>();
             Add<Camera_Small>(Obj("SmallCamera", null, new Vector3(0, 50, 15)), c => c.gameObject.AddComponent<Camera>().orthographic = true);
 
-            Prim(PrimitiveType.Cube, "Ground", null, new Vector3(0, -0.5f, 20), new Vector3(40, 1, 40));
+            Prim(PrimitiveType.Cube, "Ground", null, new Vector3(0, -0.5f, 20), new Vector3(100, 1, 60));
             Obj("MC", null, new Vector3(0, 1, 0));
             Add<LineRenderer>(Obj("Line"));
             var templates = Obj("Templates");
@@ -47,7 +47,7 @@ namespace Scenes
             // Hex-key characters.
             var braixen = Obj("Braixen", null, new Vector3(-10, 0, 15));
             Add<BraixenControll>(braixen, b => b.anim = braixen.AddComponent<Animator>());
-            var snivy = Prim(PrimitiveType.Sphere, "Snivy", null, new Vector3(10, 3, 15));
+            var snivy = Prim(PrimitiveType.Sphere, "Snivy", null, new Vector3(10, 0.5f, 15));
             snivy.AddComponent<Rigidbody>();
             Add<SnivyMove>(snivy, s => s.speedmax = 5);
             Obj("Unity-chan", null, new Vector3(5, 0, 25));
@@ -60,12 +60,12 @@ namespace Scenes
             Add<viwdown>(Obj("Viwdown", null, new Vector3(0, 20, 15)), v => { v.big = 20; v.small = 5; v.transform.eulerAngles = new Vector3(90, 0, 0); });
             var slider = Obj("Slider", canvas.transform);
             slider.AddComponent<RectTransform>();
-            Add<Slider>(slider, s => { s.minValue = 1; s.maxValue = 3; s.wholeNumbers = true; });
+            Add<Slider>(slider, s => { s.minValue = 1; s.maxValue = 3; });
             Add<Viewbs>(canvas, v => v.tiao = slider.GetComponent<Slider>());
 
             // Facing and spinning.
             Obj("Billboard", null, new Vector3(-5, 0, 20)).AddComponent<CameraFacing>();
-            Add<lookat>(Obj("Looker", null, new Vector3(5, 0, 20)), l => l.target = GameObject.Find("Unity-chan"));
+            Add<lookat>(Obj("Looker", null, new Vector3(0, 0, 20)), l => l.target = GameObject.Find("Unity-chan"));
             Add<CylinderRotation>(Obj("Cylinder"), c => c.rotatespeed = 90);
             Add<SunRotate>(Obj("Sun"), s => s.speed = 10);
             Add<TweenTransform>(Obj("Turner"), t => t.RotateSpeed = 45);
@@ -118,6 +118,8 @@ namespace Scenes
 
             Host.Verbs["emit"] = Emit;
             Host.Verbs["info"] = Info;
+            // slide NAME V: the player moves the slider NAME to V.
+            Host.Verbs["slide"] = r => { var p = r.Split(' '); var s = Host.Find(p[0])?.GetComponent<Slider>(); if (s != null) s.value = Host.F(p[1]); EngineHost.Frame(); };
         }
 
         static readonly string[] States = { "Female Walk", "Orc Idle", "Fox_Attack_Paws", "Fox_Attack_Tail", "Fox_Somersault", "Fox_Jump" };
