@@ -287,8 +287,8 @@ public class Move_IFA_FCC : MonoBehaviour {
                             }
                             else
                             {
-                                // A ground hit stores the point in _save, but the replay below
-                                // reads save.
+                                // A ground hit stores the point in _save, where the replay below
+                                // reads it.
                                 _save[_record] = hit.point;
                                 _record++;
                             }
@@ -886,14 +886,13 @@ public class Move_IFA_FCC : MonoBehaviour {
                             }
                         }
                     }
-                    
-                    
-                    // As with the mirrors, releasing Shift rewinds the write index. The next route
-                    // is written from slot 0.
-                    if (Input.GetKeyUp(KeyCode.LeftShift))
-                    {
-                        record = 0;
-                    }
+                }
+
+                // As with the mirrors, releasing Shift rewinds the write index. The next route
+                // is written from slot 0.
+                if (Input.GetKeyUp(KeyCode.LeftShift))
+                {
+                    record = 0;
                 }
             }
         }
@@ -1082,8 +1081,8 @@ public class Move_IFA_FCC : MonoBehaviour {
                 }
                 else
                 {
-                    setPoint.transform.position = save[_record];
-                    look.transform.LookAt(save[_record]);
+                    setPoint.transform.position = _save[_record];
+                    look.transform.LookAt(_save[_record]);
                 }
 
                 _record++;
@@ -1150,7 +1149,7 @@ public class Move_IFA_FCC : MonoBehaviour {
 
 
     /// <summary>
-    /// Holds the route line's points, and is also read as aim points during replay. Capacity is 30.
+    /// Holds the route line's points. Capacity is 30.
     /// </summary>
     public Vector3[] save = new Vector3[30];
     /// <summary>
