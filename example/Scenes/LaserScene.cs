@@ -5,6 +5,7 @@ using static Build;
 namespace Scenes
 {
     // The laser scene: the unit with its beams, six mirrors, a lens, ice from equations, enemies and the camera rig.
+    // Mirror1 at (6,0.5,0) turns a beam going +x toward Enemy2 at (6,0.5,6); the lens at (-6,0.5,0) stands at 45 degrees.
     // The camera looks straight down from above (orthographic, size 10): world (x, z) is screen (960 + 54x, 540 + 54z).
     public static class LaserScene
     {
@@ -88,7 +89,7 @@ namespace Scenes
             var mirrors = new GameObject[6];
             for (int i = 0; i < 6; i++)
             {
-                var m = Prim(PrimitiveType.Cube, "Mirror" + (i + 1), null, new Vector3(6, 0.5f, -6 + 3 * i), new Vector3(2, 0.8f, 0.2f));
+                var m = Prim(PrimitiveType.Cube, "Mirror" + (i + 1), null, i == 0 ? new Vector3(6, 0.5f, 0) : new Vector3(-9 + 3 * i, 0.5f, -6), new Vector3(2, 0.8f, 0.2f));
                 m.transform.eulerAngles = new Vector3(0, -45, 0);
                 m.layer = 6;
                 m.AddComponent<Rigidbody>().useGravity = false;
@@ -97,12 +98,13 @@ namespace Scenes
                 mirrors[i] = m;
             }
             var lens = Prim(PrimitiveType.Cube, "Lens", null, new Vector3(-6, 0.5f, 0), new Vector3(0.5f, 1, 4));
+            lens.transform.eulerAngles = new Vector3(0, 45, 0);
             lens.layer = 7;
             lens.AddComponent<IFA_Light>().refractivity = 1.5f;
 
             var enemies = new GameObject[2];
             enemies[0] = Prim(PrimitiveType.Cube, "Enemy1", null, new Vector3(0, 0.5f, 8));
-            enemies[1] = Prim(PrimitiveType.Cube, "Enemy2", null, new Vector3(6, 0.5f, 9));
+            enemies[1] = Prim(PrimitiveType.Cube, "Enemy2", null, new Vector3(6, 0.5f, 6));
             foreach (var e in enemies) { e.layer = 20; e.AddComponent<Attributes_All>(); }
             Add<aiSave>(Obj("AI"), a => { a.save = enemies; a.IFA = ifa; });
 
