@@ -70,7 +70,7 @@ namespace Scenes
             var bullet = Prim(PrimitiveType.Sphere, "Bullet", prefabs.transform, null, new Vector3(0.2f, 0.2f, 0.2f));
             bullet.AddComponent<Rigidbody>().useGravity = false;
             bullet.AddComponent<BulletFollow>();
-            var follow = Obj("追踪", unit.transform, new Vector3(0, 0.5f, 0));
+            var follow = Obj("追踪", unit.transform, new Vector3(0, 2, 0));
             Add<FireFollow>(follow, f => f.Bullet = bullet);
             GameObject Beam(string name, int mode)
             {

@@ -1,0 +1,220 @@
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Scene;
+
+public class LaserTests
+{
+    // The pointer over world (x, 0, z): the laser camera looks straight down, 54 pixels a unit.
+    static string At(float x, float z) { return string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", 960 + 54 * x, 540 + 54 * z); }
+    static string[] Press(int button, float x, float z) { return new[] { At(x, z), "down Mouse" + button, "up Mouse" + button }; }
+    static Move_IFA_FCC Unit() { return Get("Unit").GetComponent<Move_IFA_FCC>(); }
+    static Vector3[] Blocks(GameObject ice)
+    {
+        return Enumerable.Range(0, ice.transform.childCount).Select(i => ice.transform.GetChild(i))
+            .Where(t => t.name == "IceBlock").Select(t => t.localPosition).ToArray();
+    }
+    static string Text(string path) { return Get(path).GetComponent<Text>().text; }
+
+    [Fact]
+    public void TabOpensThePanelAndReturnBuildsTheTypedCurve()
+    {
+        Load("laser");
+        Run("key Tab");
+        Assert.True(Get("Canvas/IceEquationSet").activeSelf);
+        Assert.True(Get("Canvas/公式说明").activeSelf);
+        Assert.Equal("y=x", Get("Canvas/IceEquationSet/F2").GetComponent<InputField>().text);
+        Assert.Equal("y=0", Get("Canvas/IceEquationSet/F10").GetComponent<InputField>().text);
+        Run("type Canvas/IceEquationSet/F1 y=x*x", "key Return");
+        Assert.False(Get("Canvas/IceEquationSet").activeSelf);
+        var ice1 = Unit().Ice[1];
+        Assert.Equal("y=x*x", ice1.GetComponent<IFAIceMark>().a);
+        var b = Blocks(ice1);
+        Assert.Equal(21, b.Length);
+        for (int i = 0; i < 21; i++) Near(new Vector3(-5 + 0.5f * i, 0, (-5 + 0.5f * i) * (-5 + 0.5f * i)), b[i]);
+        var block = ice1.transform.GetChild(0).gameObject;
+        Assert.Equal(7, block.layer);
+        Assert.NotNull(block.GetComponent<BoxCollider>());
+        Assert.Equal(1.31f, block.GetComponent<IFA_Light>().refractivity);
+        // Tab closes the panel without writing the fields back.
+        Run("key Tab", "type Canvas/IceEquationSet/F2 y=3", "key Tab");
+        Assert.Equal("y=x", Unit().Ice[2].GetComponent<IFAIceMark>().a);
+    }
+
+    [Theory]
+    [InlineData("y=2*x+1", 2, 5)]
+    [InlineData("x^2-3*x", 2, -2)]
+    [InlineData("y = -x^2", 3, -9)]
+    [InlineData("y=(1+x)/2^-1", 1.5f, 5)]
+    [InlineData("y=2^3^2/64", 0, 8)]
+    [InlineData("y=-(x-1)*-2", 0, -2)]
+    public void IceMarkEvaluatesTheCurve(string a, float x, float y)
+    {
+        Load("laser");
+        var ice = new GameObject("ice");
+        var mark = ice.AddComponent<IFAIceMark>();
+        mark.a = a;
+        mark.IceMark();
+        Near(new Vector3(x, 0, y), Blocks(ice)[(int)((x + 5) * 2)], 1e-3f);
+    }
+
+    [Theory]
+    [InlineData("")]
+    [InlineData(null)]
+    [InlineData("y=")]
+    [InlineData("y=(x+1")]
+    [InlineData("y=x+*2")]
+    [InlineData("y=2x")]
+    [InlineData("y=sin(x)")]
+    public void MalformedEquationRemovesTheOldBlocksAndBuildsNothing(string a)
+    {
+        Load("laser");
+        var ice = Unit().Ice[2];
+        Assert.Equal(21, Blocks(ice).Length);
+        ice.GetComponent<IFAIceMark>().a = a;
+        ice.GetComponent<IFAIceMark>().IceMark();
+        Assert.Empty(Blocks(ice));
+    }
+
+    [Fact]
+    public void IceMarkAgainReplacesItsBlocksAndSkipsUndefinedSamples()
+    {
+        Load("laser");
+        var ice = Unit().Ice[3];
+        var other = new GameObject("Mesh");
+        other.transform.SetParent(ice.transform, false);
+        ice.GetComponent<IFAIceMark>().a = "y=1/x";
+        ice.GetComponent<IFAIceMark>().IceMark();
+        ice.GetComponent<IFAIceMark>().IceMark();
+        var b = Blocks(ice);
+        Assert.Equal(20, b.Length);
+        Assert.DoesNotContain(b, p => p.x == 0);
+        Assert.True(other.transform.parent == ice.transform);
+    }
+
+    [Fact]
+    public void BWithADigitLeavesACopyOfThatIceWhereThePlaneWasClicked()
+    {
+        Load("laser");
+        Run(new[] { "down B", "key 3" }.Concat(Press(0, 5, 2)).Concat(new[] { "up B", "frames 1" }).ToArray());
+        var copy = Get("Ice3(Clone)(Clone)");
+        Near(new Vector3(5, 0, 2), copy.transform.position);
+        Assert.Equal(21, Blocks(copy).Length);
+        Near(new Vector3(6, 0, 1), copy.transform.GetChild(12).position);
+        Assert.Equal("y=-x", copy.GetComponent<IFAIceMark>().a);
+        Assert.Null(GameObject.Find("UnityMouse/Ice3(Clone)"));
+        Assert.Equal(1f, Time.timeScale);
+        // A click on something other than the ground leaves the preview at the marker.
+        Run("down B", "key 7", "click Enemy1", "up B", "frames 1");
+        Near(new Vector3(5, 0, 2), Get("Ice7(Clone)(Clone)").transform.position);
+    }
+
+    [Fact]
+    public void BeamReflectsOffAMirrorAndRefractsThroughALens()
+    {
+        Load("laser");
+        var mirror = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        mirror.transform.position = new Vector3(0, 9.9f, 0);
+        mirror.transform.localScale = new Vector3(4, 0.2f, 4);
+        mirror.layer = 6;
+        var beam = Object.Instantiate(Unit().HitLine, new Vector3(-1, 11, 0), Quaternion.LookRotation(new Vector3(1, -1, 0)));
+        Run("frames 2");
+        var next = beam.transform.GetChild(2);
+        Near(new Vector3(0, 10, 0), next.position);
+        Near(new Vector3(1, 1, 0).normalized, next.forward, 1e-3f);
+        Assert.Equal(Mathf.Sqrt(2), beam.transform.Find("Line").localScale.y, 3);
+
+        Object.Destroy(beam);
+        mirror.layer = 7;
+        mirror.AddComponent<IFA_Light>().refractivity = 1.5f;
+        var lensBeam = Object.Instantiate(Unit().InterferenceLine, new Vector3(-1, 11, 0), Quaternion.LookRotation(new Vector3(1, -1, 0)));
+        Run("frames 3");
+        var inside = lensBeam.transform.GetChild(2);
+        Assert.Equal(28.13f, Vector3.Angle(Vector3.down, inside.forward), 1);
+        Near(new Vector3(0, 9.999f, 0), inside.position, 1e-3f);
+    }
+
+    [Fact]
+    public void HitBeamBouncesOffMirror1KillsEnemy2AndSpendsEnergy()
+    {
+        Load("laser");
+        Assert.Equal("信息度:12\n能量:10050J\n水:0m^3", Text("Canvas/战略信息"));
+        Run(new[] { "down V", "key 1" }.Concat(Press(0, 12, 0)).Concat(new[] { "up V", "frames 45" }).ToArray());
+        Assert.Null(GameObject.Find("Enemy2"));
+        Assert.Equal("分:1", Text("Canvas/分"));
+        Assert.Equal("信息度:12\n能量:50J\n水:0m^3", Text("Canvas/战略信息"));
+        Assert.Equal(90f, Get("Unit").transform.eulerAngles.y, 1);
+        // Too little energy left (once the first beam is gone): the lock turns the unit but no beam comes and Enemy1 lives.
+        Run("frames 60", "down V", "key 1", "click Enemy1", "up V", "frames 60");
+        Assert.Equal(0f, Get("Unit").transform.eulerAngles.y, 1);
+        Assert.Null(GameObject.Find("Unit/HitLine(Clone)"));
+        Assert.NotNull(GameObject.Find("Enemy1"));
+        Assert.Equal(50f, Get("IFA").GetComponent<Attributes_IFA_ALL>().能量);
+    }
+
+    [Fact]
+    public void ShiftQueuedGroundAimsAreReplayedFromSave()
+    {
+        Load("laser");
+        Run(new[] { "down V", "key 4" }.Concat(Press(0, -12, 0)).Concat(new[] { "down left shift" })
+            .Concat(Press(0, 12, 0)).Concat(Press(0, 0, -9)).Concat(new[] { "up left shift", "up V", "frames 40" }).ToArray());
+        Near(new Vector3(12, 0, 0), Get("setPoint").transform.position);
+        Assert.NotNull(GameObject.Find("Unit/InterferenceLine(Clone)"));
+        Run("frames 80");
+        Near(new Vector3(0, 0, -9), Get("setPoint").transform.position);
+        Assert.Equal(9950f, Get("IFA").GetComponent<Attributes_IFA_ALL>().能量);
+    }
+
+    [Fact]
+    public void ControlOnlyAimsAndDirectiveBeamHandsTheEnemyToFireFollow()
+    {
+        Load("laser");
+        Run(new[] { "down V", "key 1", "down left ctrl" }.Concat(Press(0, 12, 0)).Concat(new[] { "up left ctrl", "up V", "frames 60" }).ToArray());
+        Near(new Vector3(12, 0, 0), Get("setPoint").transform.position);
+        Assert.Equal(90f, Get("Unit").transform.eulerAngles.y, 1);
+        Assert.Null(GameObject.Find("Unit/HitLine(Clone)"));
+        Run("down V", "key 3", "click Enemy1", "up V", "frames 50");
+        Assert.NotNull(GameObject.Find("Unit/DirectiveLine(Clone)"));
+        Assert.Same(Get("Enemy1"), Get("Unit/追踪").GetComponent<FireFollow>().Emery);
+        Assert.NotNull(GameObject.Find("Bullet(Clone)"));
+        Run("frames 100");
+        Assert.Null(GameObject.Find("Enemy1"));
+        Assert.Equal(120f, Get("IFA").GetComponent<Attributes_All>().生命);
+    }
+
+    [Fact]
+    public void QRightClickMovesTheUnitAndShiftRoutesStartAfreshEachTime()
+    {
+        Load("laser");
+        Run(new[] { "key S", "down Q" }.Concat(Press(1, 5, 2)).Concat(new[] { "up Q", "frames 10" }).ToArray());
+        Near(new Vector3(0, 0.5f, 0) + new Vector3(5, 0, 2).normalized * 6 * 0.02f * 12, Get("Unit").transform.position);
+        Run("frames 60");
+        Near(new Vector3(5, 0.5f, 2), Get("Unit").transform.position);
+        Run(new[] { "down Q", "down left shift" }.Concat(Press(1, 0, -3)).Concat(Press(1, -4, -3))
+            .Concat(new[] { "up left shift", "up Q", "frames 150" }).ToArray());
+        Near(new Vector3(-4, 0.5f, -3), Get("Unit").transform.position);
+        Assert.Equal(0, Unit().record);
+        Run(new[] { "down Q", "down left shift" }.Concat(Press(1, 0, 0)).Concat(new[] { "up left shift", "up Q", "frames 120" }).ToArray());
+        Near(new Vector3(0, 0.5f, 0), Get("Unit").transform.position);
+    }
+
+    [Fact]
+    public void NOrdersSendTurnAndLineUpTheMirrors()
+    {
+        Load("laser");
+        Run(new[] { "key S", "down N", "key 2" }.Concat(Press(1, -3, 3)).Concat(new[] { "up N", "frames 5" }).ToArray());
+        Assert.Equal(30f, Get("Mirror2").GetComponent<Rigidbody>().velocity.magnitude, 2);
+        Run("frames 20");
+        Near(new Vector3(-3, 0.5f, 3), Get("Mirror2").transform.position);
+        Assert.Equal(Vector3.zero, Get("Mirror2").GetComponent<Rigidbody>().velocity);
+        Run(new[] { "down N", "down left shift" }.Concat(Press(1, -3, 6)).Concat(Press(1, 3, 6)).Concat(new[] { "up left shift", "up N", "frames 40" }).ToArray());
+        Near(new Vector3(3, 0.5f, 6), Get("Mirror2").transform.position);
+        Assert.Equal(0, Get("Mirror2").GetComponent<rigidbodyMirror>().record);
+        Run("down N", "key 3", "down left ctrl", "key 1", "key Q", "up left ctrl", "up N", "frames 50");
+        Assert.Equal((Mathf.Atan2(9, 6) + Mathf.Atan2(3, 6)) / 2 * Mathf.Rad2Deg, Get("Mirror3").transform.eulerAngles.y, 0);
+        Run("down N", "key 4", "down left alt", "key 1", "key Q", "up left alt", "up N", "frames 50");
+        Near(new Vector3(-5, 0.5f, 0), Get("Mirror4").transform.position);
+    }
+}
