@@ -32,6 +32,8 @@ namespace Scenes
             var cam = MainCamera(new Vector3(0, 30, 0), new Vector3(90, 0, 0));
             cam.transform.SetParent(rig.transform, true);
             cam.orthographic = true; cam.orthographicSize = 10;
+            // camera: the rig's zoom (the main camera's orthographic size and the rig's scale).
+            Host.Verbs["camera"] = _ => System.Console.WriteLine("size=" + Host.N(cam.orthographicSize) + " scale=" + Host.V(rig.transform.localScale));
             var ui = Ui("花费时间", canvas.transform); ui.AddComponent<Text>(); ui.SetActive(false);
             var sel = Add<FrameSelection>(cam.gameObject, f => { f.ui = ui; f.rectMat = new Material(Shader.Find("Standard")); });
 
@@ -43,6 +45,7 @@ namespace Scenes
             var ifaInfo = Ui("ifa", canvas.transform); ifaInfo.AddComponent<Text>().text = "ifa"; ifaInfo.SetActive(false);
             Add<Cimera_IFA_ALL>(rig, c =>
             {
+                c.HorizontalSpeed = 3;
                 c.UnityMouse_X = gizmos[0]; c.UnityMouse_XY = gizmos[1]; c.UnityMouse_XZ = gizmos[2];
                 c.UnityMouse_Y = gizmos[3]; c.UnityMouse_Z = gizmos[4]; c.UnityMouse_ZY = gizmos[5]; c.ifa = ifaInfo;
             });
@@ -106,7 +109,30 @@ namespace Scenes
             enemies[0] = Prim(PrimitiveType.Cube, "Enemy1", null, new Vector3(0, 0.5f, 8));
             enemies[1] = Prim(PrimitiveType.Cube, "Enemy2", null, new Vector3(6, 0.5f, 6));
             foreach (var e in enemies) { e.layer = 20; e.AddComponent<Attributes_All>(); }
-            Add<aiSave>(Obj("AI"), a => { a.save = enemies; a.IFA = ifa; });
+            // Two stages: clearing Enemy2 opens Stage2, clearing Enemy1 there shows the time in Win.
+            var stage2 = Obj("Stage2");
+            Add<aiSave>(stage2, a => { a.save = new[] { enemies[0] }; a.IFA = ifa; });
+            stage2.SetActive(false);
+            Add<aiSave>(Obj("Stage1"), a => { a.save = new[] { enemies[1] }; a.IFA = ifa; a.next = stage2; });
+
+            // The player unit of the camera-mode scenes, with the mode Dropdown (FrameSelection's UI) wired to Change().
+            Cimera_IFA_ALL.战略视角 = true;
+            Cimera_IFA_ALL.三维 = Cimera_IFA_ALL.切面 = Cimera_IFA_ALL.主视角 = Cimera_IFA_ALL.回合制 = false;
+            var player = Prim(PrimitiveType.Cube, "Player", null, new Vector3(-8, 0.5f, 6));
+            var mode = Ui("Mode", canvas.transform);
+            var caption = Ui("Label", mode.transform).AddComponent<Text>();
+            var drop = mode.AddComponent<Dropdown>();
+            drop.captionText = caption;
+            drop.AddOptions(new System.Collections.Generic.List<string> { "战略视角", "三维", "切面", "主视角", "回合制" });
+            sel.UI = mode;
+            Add<Attributes_IFA_ALL>(player, a => { a.S = 250; a.AngleSpeed = 360; a.生命 = 100; a.Lose = lose; a.Win = win; });
+            Add<Reflect_Camera>(player, r => { r.Save = save; r.hp = hp; r.Canvas = canvas; r.round = Obj("round", player.transform); r.self = true; });
+            var pm = Add<Move_IFA_ALL>(player, m =>
+            {
+                m.Dropdown = mode; m.line = routeLine; m.GO = rig; m.MC = cam.gameObject;
+                m.seeTarget = Obj("seeTarget", player.transform); m.look = Obj("look", player.transform);
+            });
+            drop.onValueChanged.AddListener(_ => pm.Change());
 
             var ice = new GameObject[10];
             for (int i = 0; i < 10; i++)
