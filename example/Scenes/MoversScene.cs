@@ -43,6 +43,11 @@ namespace Scenes
             label.AddComponent<RectTransform>();
             iceText.AddComponent<InputField>().textComponent = label.AddComponent<Text>();
             iceText.SetActive(false);
+            Add<FCCwith>(Obj("FCC"), f =>
+            {
+                f.father = fox.transform; f.with = new Vector3(0, 2, 0); f.rotateSpace = Space.Self; f.AngleSpeed = 90;
+                f.SetLine = beam; f.IceText = iceText; f.IceStart = iceStart; f.Go = go; f.SetPoint = Obj("SetPoint");
+            });
 
             // Hex-key characters.
             var braixen = Obj("Braixen", null, new Vector3(-10, 0, 15));
@@ -51,6 +56,7 @@ namespace Scenes
             snivy.AddComponent<Rigidbody>();
             Add<SnivyMove>(snivy, s => s.speedmax = 5);
             Obj("Unity-chan", null, new Vector3(5, 0, 25));
+            Prim(PrimitiveType.Cube, "Rock", null, new Vector3(6, 1, 25), new Vector3(2, 2, 2));
 
             // Followers and the other camera controls.
             Add<with>(Obj("Follower", null, new Vector3(10, 8, 5)), w => { w.father = snivy.transform; w.otherwith = new Vector3(0, 5, -10); w.镜头跟随速度 = 5; });
