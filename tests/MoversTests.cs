@@ -90,9 +90,9 @@ public class MoversTests
     {
         Load("movers");
         Get("GO").GetComponent<withQuick>().father = Get("Braixen").transform;
-        Run("down UpArrow", "frames 5", "key V");
+        Run("down UpArrow", "frames 5", "key Q");
         Assert.Equal(0f, Anim("IFA").GetFloat("Forward"));
-        Assert.False(Playing("IFA", "Fox_Attack_Paws"));
+        Assert.False(Playing("IFA", "Fox_Somersault"));
         Near(new Vector3(-10, 0, 15), Get("GO").transform.position);
     }
 
@@ -230,6 +230,67 @@ public class MoversTests
         Get("Player").transform.position = new Vector3(0, -30, 0);
         Run("frames 100");
         Assert.Equal(0f, Alpha(), 2);
+    }
+
+    [Fact]
+    public void FccFollowsSpinsAndMakesIceFromTheEquation()
+    {
+        Load("movers");
+        Run("frames 49");
+        Near(new Vector3(0, 2, 15), Get("FCC").transform.position);
+        Assert.Equal(60f, Get("FCC").transform.eulerAngles.z, 1);
+        Run("key Tab", "type Canvas/IceText y=x/2", "key Return");
+        Assert.False(Get("Canvas/IceText").activeSelf);
+        var ice = Get("IceStart(Clone)");
+        Assert.Equal("y=x/2", ice.GetComponent<IFAIceMark>().a);
+        Assert.Equal(21, ice.transform.childCount);
+        Near(new Vector3(5, 0, 2.5f), ice.transform.GetChild(20).position);
+        Run("down B");
+        Assert.Equal(0f, Time.timeScale);
+        Run("click Rock", "up B");
+        Assert.Equal(1f, Time.timeScale);
+        var copy = Get("IceStart(Clone)(Clone)");
+        Near(new Vector3(5.773f, 1.045f, 24), copy.transform.position);
+        Assert.Equal(21, copy.transform.childCount);
+    }
+
+    [Fact]
+    public void FccAimsInSlowMotionAndFiresTheBeamOnRelease()
+    {
+        Load("movers");
+        Run("down V");
+        Assert.Equal(0.06f, Time.timeScale, 4);
+        Run("frames 1");
+        Assert.Same(Get("FCC").transform, Get("GO").GetComponent<withQuick>().father);
+        Run("click Rock");
+        var fcc = Get("FCC").transform;
+        RaycastHit hit;
+        Assert.True(Physics.Raycast(fcc.position, fcc.forward, out hit));
+        Assert.Equal("Rock", hit.collider.name);
+        Near(hit.point, Get("SetPoint").transform.position, 0.05f);
+        float y = fcc.eulerAngles.y;
+        Run("down D", "frames 9", "up D");
+        Assert.Equal(y + 90 * 0.0012f * 10, fcc.eulerAngles.y, 2);
+        Run("up V");
+        Assert.Equal(1f, Time.timeScale);
+        Near(fcc.position, Get("Beam(Clone)").transform.position);
+        Run("frames 48");
+        Assert.NotNull(GameObject.Find("Beam(Clone)"));
+        Run("frames 1");
+        Assert.Null(GameObject.Find("Beam(Clone)"));
+        Assert.Same(Get("IFA").transform, Get("GO").GetComponent<withQuick>().father);
+    }
+
+    [Fact]
+    public void EmptyEquationMakesAnEmptyTemplateAndTabHidesTheField()
+    {
+        Load("movers");
+        Run("key Return");
+        Assert.Null(GameObject.Find("IceStart(Clone)"));
+        Run("key Tab", "key Return");
+        Assert.Equal(0, Get("IceStart(Clone)").transform.childCount);
+        Run("key Tab", "key Tab");
+        Assert.False(Get("Canvas/IceText").activeSelf);
     }
 
     [Fact]
