@@ -146,8 +146,11 @@ public class LaserTests
         Assert.Equal("分:1", Text("Canvas/分"));
         Assert.Equal("信息度:12\n能量:50J\n水:0m^3", Text("Canvas/战略信息"));
         Assert.Equal(90f, Get("Unit").transform.eulerAngles.y, 1);
+        // Stage 1 cleared: Stage2 opens and time stops until S.
+        Assert.True(Get("Stage2").activeSelf);
+        Assert.Equal(0f, Time.timeScale);
         // Too little energy left (once the first beam is gone): the lock turns the unit but no beam comes and Enemy1 lives.
-        Run("frames 60", "down V", "key 1", "click Enemy1", "up V", "frames 60");
+        Run("key S", "frames 60", "down V", "key 1", "click Enemy1", "up V", "frames 60");
         Assert.Equal(0f, Get("Unit").transform.eulerAngles.y, 1);
         Assert.Null(GameObject.Find("Unit/HitLine(Clone)"));
         Assert.NotNull(GameObject.Find("Enemy1"));
@@ -216,5 +219,127 @@ public class LaserTests
         Assert.Equal((Mathf.Atan2(9, 6) + Mathf.Atan2(3, 6)) / 2 * Mathf.Rad2Deg, Get("Mirror3").transform.eulerAngles.y, 0);
         Run("down N", "key 4", "down left alt", "key 1", "key Q", "up left alt", "up N", "frames 50");
         Near(new Vector3(-5, 0.5f, 0), Get("Mirror4").transform.position);
+    }
+}
+
+public class LaserPlayerTests
+{
+    static string At(float x, float z) { return string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", 960 + 54 * x, 540 + 54 * z); }
+    static string[] Press(int button, float x, float z) { return new[] { At(x, z), "down Mouse" + button, "up Mouse" + button }; }
+    static Vector3 Pos() { return Get("Player").transform.position; }
+
+    [Fact]
+    public void StrategicClicksMoveThePlayerAndSpaceJumpsOncePerLanding()
+    {
+        Load("laser");
+        Run(new[] { "key S" }.Concat(Press(1, -4, 6)).Concat(new[] { "frames 60" }).ToArray());
+        Near(new Vector3(-4, 0.5f, 6), Pos());
+        Run(new[] { "down left shift" }.Concat(Press(1, -4, 3)).Concat(Press(1, -9, 3)).Concat(new[] { "up left shift", "frames 150" }).ToArray());
+        Near(new Vector3(-9, 0.5f, 3), Pos());
+        Assert.Equal(0, Get("Player").GetComponent<Move_IFA_ALL>().record);
+        Run("key space", "frames 10");
+        Assert.True(Pos().y > 1.2f);
+        Run("key space", "frames 40");
+        Near(new Vector3(-9, 0.5f, 3), Pos());
+        Run("key space", "frames 10");
+        Assert.True(Pos().y > 1.2f);
+        // Q held: the click belongs to the laser unit, the player stays.
+        Run(new[] { "frames 60", "down Q" }.Concat(Press(1, -4, 3)).Concat(new[] { "up Q", "frames 30" }).ToArray());
+        Near(new Vector3(-9, 0.5f, 3), Pos());
+    }
+
+    [Fact]
+    public void DropdownCaptionPicksThe3DAndSectionModes()
+    {
+        Load("laser");
+        Run("key S", "key right ctrl");
+        Assert.Equal("三维", Get("Canvas/Mode/Label").GetComponent<Text>().text);
+        Assert.True(Cimera_IFA_ALL.三维 && !Cimera_IFA_ALL.战略视角);
+        Run("down a", "frames 10", "up a");
+        Assert.Equal(-8 - 5 * 0.02f * 11, Pos().x, 1);
+        // The rig turned by 90 degrees of yaw: A now walks along +z.
+        Run("mouse 960 540", "down Mouse1", "mouse 1260 540", "up Mouse1");
+        Assert.Equal(90f, Get("Rig").transform.eulerAngles.y, 1);
+        float x = Pos().x, z = Pos().z;
+        Run("down a", "frames 10", "up a");
+        Assert.Equal(x, Pos().x, 1);
+        Assert.True(Pos().z > z + 1);
+        // A strategic right click is ignored in this mode.
+        Run(Press(1, -4, 3).Concat(new[] { "frames 20" }).ToArray());
+        Assert.Equal(x, Pos().x, 1);
+        Run("key right shift", "down right", "frames 10", "up right");
+        Assert.True(Cimera_IFA_ALL.切面);
+        var a = Pos();
+        Run("down left", "frames 20", "up left", "frames 5");
+        var b = Pos();
+        Run("down right", "frames 20", "up right", "frames 5");
+        Near(a, Pos(), 0.2f);
+        Assert.True(Vector3.Distance(a, b) > 1.5f);
+        Run("key right alt");
+        Assert.True(Cimera_IFA_ALL.战略视角 && !Cimera_IFA_ALL.切面);
+    }
+
+    [Fact]
+    public void CameraRigShowsIfaOncePansZoomsSavesAndQuits()
+    {
+        Load("laser");
+        Run("key I");
+        Assert.True(Get("Canvas/ifa").activeSelf);
+        Get("Canvas/ifa").SetActive(false);
+        Run("key I");
+        Assert.False(Get("Canvas/ifa").activeSelf);
+        Run("down Mouse2", "mouse 1060 540", "up Mouse2");
+        Near(new Vector3(-3, 0, 0), Get("Rig").transform.position);
+        var cam = Camera.main;
+        Run("scroll -1");
+        Assert.Equal(12f, cam.orthographicSize);
+        Near(new Vector3(1.3f, 1.3f, 1.3f), Get("Rig").transform.localScale);
+        Near(new Vector3(1.2f, 1.2f, 1.2f), Get("UnityMouse/UnityMouse_X").transform.localScale);
+        Run("scroll 1", "scroll 1", "scroll 1", "scroll 1");
+        Assert.Equal(4f, cam.orthographicSize);
+        Near(Vector3.one, Get("Rig").transform.localScale);
+        var dir = System.IO.Directory.CreateTempSubdirectory().FullName;
+        var cwd = System.Environment.CurrentDirectory;
+        try
+        {
+            System.Environment.CurrentDirectory = dir;
+            Run("key P");
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(dir, "截图.png")));
+        }
+        finally { System.Environment.CurrentDirectory = cwd; System.IO.Directory.Delete(dir, true); }
+        Assert.False(Application.QuitCalled);
+        Run("key Escape");
+        Assert.True(Application.QuitCalled);
+    }
+
+    [Fact]
+    public void StagesEndInWinAndZeroLifeShowsLose()
+    {
+        Load("laser");
+        Assert.Equal("H:100\nA:0\nB:0\nC:0\nD:0\nS:250", Get("Canvas/基本信息").GetComponent<Text>().text);
+        Assert.StartsWith("单位:Player\n<color=#ff0000>生命:</color>100/100", Get("Canvas/即时信息").GetComponent<Text>().text);
+        Object.Destroy(Get("Enemy2"));
+        Run("frames 2");
+        Assert.True(Get("Stage2").activeSelf);
+        Assert.Null(GameObject.Find("Stage1"));
+        Assert.Equal(0f, Time.timeScale);
+        Run("key S", "frames 10");
+        Assert.False(Get("Canvas/Win").activeSelf);
+        Object.Destroy(Get("Enemy1"));
+        Run("frames 2");
+        Assert.StartsWith("Win\n通关时间:", Get("Canvas/Win").GetComponent<Text>().text);
+        Run("frames 150");
+        Assert.StartsWith("你已通关!\n完美无伤通关!\n通关时间:", Get("Canvas/Win").GetComponent<Text>().text);
+        // Life not exactly 261: the win text stays as it was.
+        Load("laser");
+        Get("IFA").GetComponent<Attributes_IFA_ALL>().生命 = 200;
+        Run("key S");
+        Object.Destroy(Get("Enemy2")); Run("frames 2", "key S");
+        Object.Destroy(Get("Enemy1")); Run("frames 160");
+        Assert.StartsWith("Win\n通关时间:", Get("Canvas/Win").GetComponent<Text>().text);
+        Get("IFA").GetComponent<Attributes_IFA_ALL>().生命 = 0;
+        Run("frames 2");
+        Assert.True(Get("Canvas/Lose").activeSelf);
+        Assert.Null(GameObject.Find("IFA"));
     }
 }

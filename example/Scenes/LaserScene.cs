@@ -125,7 +125,7 @@ namespace Scenes
             drop.captionText = caption;
             drop.AddOptions(new System.Collections.Generic.List<string> { "战略视角", "三维", "切面", "主视角", "回合制" });
             sel.UI = mode;
-            Add<Attributes_IFA_ALL>(player, a => { a.S = 250; a.AngleSpeed = 360; a.生命 = 100; a.Lose = lose; a.Win = win; });
+            Add<Attributes_IFA_ALL>(player, a => { a.S = 250; a.AngleSpeed = 360; a.生命 = 100; a.H = 100; a.Lose = lose; a.Win = win; });
             Add<Reflect_Camera>(player, r => { r.Save = save; r.hp = hp; r.Canvas = canvas; r.round = Obj("round", player.transform); r.self = true; });
             var pm = Add<Move_IFA_ALL>(player, m =>
             {
@@ -133,6 +133,10 @@ namespace Scenes
                 m.seeTarget = Obj("seeTarget", player.transform); m.look = Obj("look", player.transform);
             });
             drop.onValueChanged.AddListener(_ => pm.Change());
+            var basic = Ui("基本信息", canvas.transform); basic.AddComponent<Text>();
+            Add<UiUpdate>(basic, u => { u.player = player; u.基本信息 = true; });
+            var now = Ui("即时信息", canvas.transform); now.AddComponent<Text>();
+            Add<UiUpdate>(now, u => { u.player = player; u.即时信息 = true; });
 
             var ice = new GameObject[10];
             for (int i = 0; i < 10; i++)
