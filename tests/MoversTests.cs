@@ -274,7 +274,7 @@ public class MoversTests
         Run("up V");
         Assert.Equal(1f, Time.timeScale);
         Near(fcc.position, Get("Beam(Clone)").transform.position);
-        Run("frames 48");
+        Run("frames 49");
         Assert.NotNull(GameObject.Find("Beam(Clone)"));
         Run("frames 1");
         Assert.Null(GameObject.Find("Beam(Clone)"));
