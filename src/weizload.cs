@@ -23,9 +23,9 @@ public class  weizload : MonoBehaviour {
         // one, so a height of 0.816 gives y=0.
         y=(int)Mathf.Round(transform.position.y/0.816f-1);
         // Removes the slant caused by height before dividing by the 0.866 row spacing.
-        z=(int)Mathf.Round((transform.position.z-transform.position.y*0.289f)/0.866f);
+        z=(int)Mathf.Round((transform.position.z-y*0.289f)/0.866f);
         // x is what remains after taking away half of y and half of z.
-        x=(int)Mathf.Round((transform.position.x-0.5f*transform.position.y-0.5f*transform.position.z)/1);
+        x=(int)Mathf.Round((transform.position.x-0.5f*y-0.5f*z)/1);
         Al=A;
         Bl=B;
         Cl=C;

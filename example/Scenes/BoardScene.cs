@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using static Build;
@@ -59,7 +63,92 @@ namespace Scenes
             Unit("Zorua", Cell(0, 0, 0), 95, 60, 40, 75, 40, 95);
             Unit("Sylveon", Cell(-3, 0, 3), 95, 65, 65, 110, 130, 60);
             Unit("Articuno", Cell(3, 0, -3), 90, 85, 100, 95, 125, 85);
+
+            // The attack's objects: its line (linel from the attacker to abc), its range sphere 高音, its target
+            // unity移动坐标, SAVE, and the marker template fcc (no collider, so markers never catch the pointer).
+            Obj("Line").AddComponent<LineRenderer>().gameObject.AddComponent<linel>();
+            Obj("abc", null, new Vector3(7, 0.5f, 5)).AddComponent<MeshRenderer>();
+            Obj("unity移动坐标", null, new Vector3(7, 0.5f, 5));
+            Obj("高音", null, new Vector3(50, 0, 0));
+            Obj("SAVE");
+            Obj("fcc", null, new Vector3(50, 0, 0)).AddComponent<MeshRenderer>();
+            // The attack dial: its knob uimove sits on the ring snowch and is dropped in a quadrant's zone.
+            var ring = Ui("snowch", canvas.transform, new Vector3(200, 200, 0));
+            ring.AddComponent<Image>();
+            Ui("uimove", ring.transform, new Vector3(200, 200, 0)).AddComponent<uimove>();
+            // The Enter (回车, with 点击) and Exit (退出) buttons send keys through user32's keybd_event.
+            User32.Hook();
+            var enter = Ui("回车", canvas.transform, new Vector3(1800, 100, 0));
+            enter.AddComponent<Button>(); enter.AddComponent<回车>(); enter.AddComponent<点击>();
+            var exit = Ui("退出", canvas.transform, new Vector3(1800, 1000, 0));
+            exit.AddComponent<Button>(); exit.AddComponent<退出>();
+            // Volume: the slider's onValueChanged calls Con_sound, as the scene wired it.
+            var slider = Ui("音量", canvas.transform, new Vector3(1700, 1000, 0)).AddComponent<Slider>();
+            var music = Obj("音乐");
+            var volume = Add<音量控制>(music, v => { v.tiao = slider; v.yinl = music.AddComponent<AudioSource>(); });
+            slider.onValueChanged.AddListener(v => volume.Con_sound());
+            // The piece that 拖拽 drags and snaps to the lattice (SAVE follows it).
+            Prim(PrimitiveType.Cube, "Cube", null, new Vector3(8.2f, 2, 6)).AddComponent<拖拽>().transform.eulerAngles = new Vector3(20, 30, 10);
+            // The house makes the sphere (houseman) that rings itself with tiles (yuangemove).
+            Prim(PrimitiveType.Cube, "house", null, new Vector3(8, 0, 6), new Vector3(1, 0.5f, 1)).AddComponent<house>();
+            // A walker on the arrow keys (公园移动) carrying a label (SIX), a windmill that spins under the pointer,
+            // Eevee's six stats (仙布六维), and two counters (shuz: shuz0 is at zero).
+            var walker = Obj("公园", null, new Vector3(0, 0.5f, -7));
+            walker.transform.eulerAngles = new Vector3(0, 180, 0);
+            var label = Ui("公园标签", canvas.transform);
+            label.AddComponent<Text>().text = "公园";
+            Add<SIX>(walker, x => { x.yOffset = 30; x.recTransform = label.GetComponent<RectTransform>(); });
+            Prim(PrimitiveType.Cube, "风车", null, new Vector3(-9, 0.5f, -5)).AddComponent<鼠标触碰>();
+            Add<仙布六维>(Obj("仙布"), e => { e.H = 55; e.A = 55; e.B = 50; e.C = 45; e.D = 65; e.S = 55; });
+            Add<shuz>(Obj("shuz"), x => x.red = 3);
+            Add<shuz>(Obj("shuz0"), x => x.red = 0);
+
+            // 文本 logs each confirmed line to E:/u3d/New Unity Project/Assets/1.txt: the board runs in a folder holding it.
+            work ??= Directory.CreateTempSubdirectory("board").FullName;
+            Directory.CreateDirectory(Path.Combine(work, "E:/u3d/New Unity Project/Assets"));
+            Directory.SetCurrentDirectory(work);
+
+            // Extra lines: `slide NAME V` sets a slider, `get NAME Comp.member...` prints script values,
+            // `tagged TAG` counts the tagged objects (and where the newest is), `labels` prints this frame's GUI labels.
+            Host.Verbs["slide"] = r => { var p = r.Split(' '); Host.Find(p[0])?.GetComponent<Slider>().value = Host.F(p[1]); EngineHost.Frame(); };
+            Host.Verbs["get"] = r =>
+            {
+                var p = r.Split(' ');
+                var go = Host.Find(p[0]);
+                if (go != null) foreach (var m in p.Skip(1)) Console.WriteLine(m + "=" + Get(go, m));
+            };
+            Host.Verbs["tagged"] = r =>
+            {
+                var all = GameObject.FindGameObjectsWithTag(r);
+                Console.WriteLine(r + " " + all.Length + (all.Length > 0 ? " newest=" + Host.V(all[all.Length - 1].transform.position) : ""));
+            };
+            Host.Verbs["labels"] = r => { foreach (var l in GUI.Drawn) Console.WriteLine(l.text.Replace("\n", " | ")); };
         }
+
+        static string work;
+
+        static GameObject Ui(string name, Transform parent, Vector3? pos = null)
+        {
+            var go = Obj(name, parent);
+            go.AddComponent<RectTransform>();
+            if (pos.HasValue) go.transform.position = pos.Value;
+            return go;
+        }
+
+        // A script's field or property by name, as the host prints it (arrays: their set entries).
+        static string Get(GameObject go, string member)
+        {
+            var cm = member.Split('.');
+            var c = go.GetComponent(cm[0]);
+            if (c == null) return "no " + cm[0];
+            var t = c.GetType();
+            var f = t.GetField(cm[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            object v = f != null ? f.GetValue(c) : t.GetProperty(cm[1])?.GetValue(c);
+            if (v is Array a) return string.Join(" | ", a.Cast<object>().Where(e => e != null).Select(Str));
+            return Str(v);
+        }
+
+        static string Str(object v) { return v is float x ? Host.N(x) : v is Vector3 p ? Host.V(p) : v?.ToString() ?? "null"; }
 
         static void Group(Transform parent, string group, string tile, int count, Vector3 step, string first, string scriptPrefix)
         {

@@ -22,25 +22,25 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Prev = new HashSet<KeyCode>(), s_Next = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Prev = new HashSet<KeyCode>(), s_Next = new HashSet<KeyCode>(), s_Pressed = new HashSet<KeyCode>();
         static Vector3 s_Mouse, s_NextMouse, s_PrevMouse;
         static float s_NextScroll, s_Scroll;
 
         internal static void Reset()
         {
-            s_Held.Clear(); s_Prev.Clear(); s_Next.Clear();
+            s_Held.Clear(); s_Prev.Clear(); s_Next.Clear(); s_Pressed.Clear();
             s_Mouse = s_NextMouse = s_PrevMouse = Vector3.zero; s_Scroll = s_NextScroll = 0f;
         }
         internal static void BeginFrame()
         {
             s_Prev.Clear(); s_Prev.UnionWith(s_Held);
-            s_Held.Clear(); s_Held.UnionWith(s_Next);
+            s_Held.Clear(); s_Held.UnionWith(s_Next); s_Held.UnionWith(s_Pressed); s_Pressed.Clear();
             s_PrevMouse = s_Mouse; s_Mouse = s_NextMouse;
             s_Scroll = s_NextScroll; s_NextScroll = 0f;
         }
 
-        // Host side: changes take effect at the start of the next frame.
-        public static void SetKey(KeyCode key, bool down) { if (down) s_Next.Add(key); else s_Next.Remove(key); }
+        // Host side: changes take effect at the start of the next frame; a key pressed and released before it is held for that frame.
+        public static void SetKey(KeyCode key, bool down) { if (down) { s_Next.Add(key); s_Pressed.Add(key); } else s_Next.Remove(key); }
         public static void SetMousePosition(Vector3 p) { s_NextMouse = p; }
         public static void SetScroll(float v) { s_NextScroll = v; }
 
