@@ -91,12 +91,16 @@ namespace Scenes
             Prim(PrimitiveType.Cube, "Cube", null, new Vector3(8.2f, 2, 6)).AddComponent<拖拽>().transform.eulerAngles = new Vector3(20, 30, 10);
             // The house makes the sphere (houseman) that rings itself with tiles (yuangemove).
             Prim(PrimitiveType.Cube, "house", null, new Vector3(8, 0, 6), new Vector3(1, 0.5f, 1)).AddComponent<house>();
+            // A tree dragged along the ground on layer 4 (shumove).
+            Prim(PrimitiveType.Cube, "地面", null, new Vector3(-10, -0.05f, 8), new Vector3(8, 0.1f, 8)).layer = 4;
+            Prim(PrimitiveType.Cube, "树", null, new Vector3(-10, 0.5f, 8)).AddComponent<shumove>();
             // A walker on the arrow keys (公园移动) carrying a label (SIX), a windmill that spins under the pointer,
             // Eevee's six stats (仙布六维), and two counters (shuz: shuz0 is at zero).
             var walker = Obj("公园", null, new Vector3(0, 0.5f, -7));
             walker.transform.eulerAngles = new Vector3(0, 180, 0);
             var label = Ui("公园标签", canvas.transform);
             label.AddComponent<Text>().text = "公园";
+            walker.AddComponent<公园移动>();
             Add<SIX>(walker, x => { x.yOffset = 30; x.recTransform = label.GetComponent<RectTransform>(); });
             Prim(PrimitiveType.Cube, "风车", null, new Vector3(-9, 0.5f, -5)).AddComponent<鼠标触碰>();
             Add<仙布六维>(Obj("仙布"), e => { e.H = 55; e.A = 55; e.B = 50; e.C = 45; e.D = 65; e.S = 55; });
@@ -135,15 +139,17 @@ namespace Scenes
             return go;
         }
 
-        // A script's field or property by name, as the host prints it (arrays: their set entries).
+        // A script's field or property by its path (Comp.member.member), as the host prints it (arrays: their set entries).
         static string Get(GameObject go, string member)
         {
             var cm = member.Split('.');
-            var c = go.GetComponent(cm[0]);
-            if (c == null) return "no " + cm[0];
-            var t = c.GetType();
-            var f = t.GetField(cm[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            object v = f != null ? f.GetValue(c) : t.GetProperty(cm[1])?.GetValue(c);
+            object v = go.GetComponent(cm[0]);
+            if (v == null) return "no " + cm[0];
+            foreach (var n in cm.Skip(1))
+            {
+                var f = v.GetType().GetField(n, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                v = f != null ? f.GetValue(v) : v.GetType().GetProperty(n)?.GetValue(v);
+            }
             if (v is Array a) return string.Join(" | ", a.Cast<object>().Where(e => e != null).Select(Str));
             return Str(v);
         }
