@@ -9,7 +9,7 @@ namespace Scenes
     // The camera looks straight down from above (orthographic, size 10): world (x, z) is screen (960 + 54x, 540 + 54z).
     public static class LaserScene
     {
-        public static readonly string[] Equations = { "y=0", "y=0", "y=x", "y=-x", "y=x*x/5", "y=-x*x/5", "y=x/2", "y=-x/2", "y=1", "y=-1" };
+        static readonly string[] Equations = { "y=0", "y=0", "y=x", "y=-x", "y=x*x/5", "y=-x*x/5", "y=x/2", "y=-x/2", "y=1", "y=-1" };
 
         public static void Build()
         {
