@@ -40,13 +40,15 @@ public class midi : MonoBehaviour
 
     public GameObject Ori;
     /// <summary>
-    /// Builds _path from the desktop folder and the name of Ori's parent object.
+    /// Builds _path from the desktop folder and the name of Ori's parent object, and loads that file's notes.
     /// </summary>
     void Find()
     {
         string directory_1 = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
 
         _path = directory_1 + "/" + Ori.transform.parent.gameObject.name;
+        _midi = new MidiFileInspector(_path);
+        MidiNotes = _midi.GetNotes();
 
 
     }
