@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using NAudio.Midi;
+using UnityEngine;
+using static Build;
+
+namespace Scenes
+{
+    // The 2D platformer: a level of cubes from the desktop's icons (Center), the player Ori, note arrows from the
+    // MIDI file of the icon Ori stands on, blue grass, a candle, an updraft and spring grass on the ground to the right.
+    public static class PlatformerScene
+    {
+        // The desktop's files, sorted as DesktopUtil lists them: 12 a column, so `song` sits at (98,86) under `rest`.
+        public static readonly string[] Files = { "a.txt", "b.txt", "c.txt", "d.txt", "e.txt", "f.txt", "g.txt", "h.txt", "i.txt", "j.txt", "k.txt", "l.txt", "rest", "song" };
+        // The tune of `song`: C4 D4 E4 F4 G4 (NAudio's names), a quarter note apart at 120 beats per minute.
+        public static int[] Tune = { 48, 50, 52, 53, 55 };
+
+        public static string DesktopDir;
+        static string[] next; // the files the `desktop` line gives the next build
+
+
+        public static void Build()
+        {
+            MakeDesktop(next ?? Files);
+            next = null;
+            var cam = MainCamera(new Vector3(-40, 20, -35), new Vector3(0, 90, 0));
+            cam.orthographic = true; cam.orthographicSize = 15;
+            Add<Cimera2D>(cam.gameObject, c => c.a = 1);
+
+            // Templates (prefabs): children of an inactive holder, so their copies come out active at the root.
+            var prefabs = Obj("Prefabs");
+            prefabs.SetActive(false);
+            var cube = Obj("Cube", prefabs.transform);
+            Prim(PrimitiveType.Cube, "cubeface", cube.transform, null, new Vector3(1, 0.5f, 3));
+            GameObject Piece(PrimitiveType t, string n, Vector3 s) => Prim(t, n, prefabs.transform, null, s);
+            var fire = Obj("Fire", prefabs.transform);
+            var candle = Piece(PrimitiveType.Sphere, "蜡烛", Vector3.one);
+            Add<CandleCollision>(candle, c => c.Fire = fire);
+            var throwsphere = Piece(PrimitiveType.Sphere, "Throwsphere", new Vector3(0.3f, 0.3f, 0.3f));
+            throwsphere.AddComponent<Rigidbody>();
+            var arrow = Piece(PrimitiveType.Cube, "Arrow", new Vector3(0.3f, 0.3f, 0.3f));
+            Add<Rigidbody>(arrow, r => r.useGravity = false);
+            arrow.AddComponent<Recycle>();
+
+            var midiSing = Obj("MidiSing");
+            midiSing.AddComponent<MidiSing>();
+            Obj("ObjectPool").AddComponent<ObjectPool>();
+
+            var ori = Prim(PrimitiveType.Cube, "Ori", null, new Vector3(0, 23.5f, -42.2f));
+            ori.layer = 9;
+            Add<Rigidbody>(ori, r => r.useGravity = false);
+            Obj("PS", ori.transform).AddComponent<ParticleSystem>();
+            var line = Obj("Line", ori.transform);
+            line.AddComponent<LineRenderer>();
+            var line2 = Obj("Line2", ori.transform);
+            Add<LineRenderer>(line2, l => l.positionCount = 11);
+            ori.AddComponent<Mouse>();
+            ori.AddComponent<AudioSource>();
+            Add<musicplay>(ori, m => m.midiSing = midiSing);
+
+            var father = Prim(PrimitiveType.Cube, "father", null, new Vector3(0, 10, 0), new Vector3(1, 60, 1));
+            var midi = Obj("midi", null, new Vector3(0, 2, 20));
+            Add<midi>(midi, m => { m.Ori = ori; m.father = father.transform; m.oriarrow = arrow; m.NoteNumber = 8; });
+            Add<Ori2DMove>(ori, o =>
+            {
+                o.Line = line; o.Line2 = line2; o.Throwsphere = throwsphere; o.midi = midi; o.midiSing = midiSing;
+                o.冲刺速度 = 20; o.灵光迸射速度 = 10; o.弹簧草弹射速度 = 15;
+            });
+
+            Add<getDesktopIcon>(Obj("Center"), g =>
+            {
+                g.iconZ = new float[64]; g.iconY = new float[64]; g.a = new Vector2[64]; g.cube7 = new GameObject[4];
+                g.Cube = cube; g.Ori = ori; g.蜡烛 = candle; g.cross = Obj("cross", prefabs.transform);
+                g.滚轮 = Piece(PrimitiveType.Cylinder, "滚轮", Vector3.one); g.滚轮2 = Piece(PrimitiveType.Cylinder, "滚轮2", Vector3.one);
+                g.挂 = Piece(PrimitiveType.Cube, "挂", Vector3.one); g.弹簧 = Piece(PrimitiveType.Cube, "弹簧", new Vector3(1, 0.2f, 2));
+                g.草 = Piece(PrimitiveType.Cube, "草", new Vector3(1, 0.2f, 1));
+            });
+
+            // The ground to the right of the level, one row down, with the pieces Ori meets walking right.
+            Prim(PrimitiveType.Cube, "Ground", null, new Vector3(0, 17, -30), new Vector3(1, 1, 20));
+            var grass = Prim(PrimitiveType.Sphere, "BlueGrass", null, new Vector3(0, 19, -33));
+            grass.GetComponent<Collider>().isTrigger = true;
+            Add<BlueGrassSend>(grass, b => b.抓捕距离 = 4);
+            Add<CandleCollision>(Prim(PrimitiveType.Sphere, "Candle", null, new Vector3(0, 18, -29)), c => c.Fire = fire);
+            var wind = Prim(PrimitiveType.Cube, "Updraft", null, new Vector3(0, 19, -25), new Vector3(1, 4, 2));
+            wind.GetComponent<Collider>().isTrigger = true;
+            wind.AddComponent<FireWind>();
+            Prim(PrimitiveType.Cube, "弹簧草", null, new Vector3(0, 17.6f, -21), new Vector3(1, 0.2f, 2));
+
+            Add<GameObjectPoolInfo>(Obj("Spark"), p => { p.lifetime = 1; p.poolName = "Spark"; });
+
+            // desktop NAME...: build the scene again on a desktop of these files (`song` and `rest` are MIDI files).
+            Host.Verbs["desktop"] = r => { next = r.Split(' ', StringSplitOptions.RemoveEmptyEntries); Host.Build("platformer"); };
+            // body NAME: the object's parent and Rigidbody velocity; notes: what the midi object has loaded and spawned.
+            Host.Verbs["body"] = n =>
+            {
+                var go = Host.Find(n);
+                if (go != null) Console.WriteLine(n + " parent=" + (go.transform.parent ? go.transform.parent.name : "none") + " velocity=" + Host.V(go.GetComponent<Rigidbody>().velocity));
+            };
+            Host.Verbs["notes"] = _ =>
+            {
+                var m = midi.GetComponent<midi>();
+                Console.WriteLine("path=" + (m._path == "" ? "none" : Path.GetFileName(m._path)) + " notes=" + m.MidiNotes.Length + " next=" + m._noteIndex
+                    + " arrows flying=" + UnityEngine.Object.FindObjectsOfType<Recycle>().Length);
+            };
+        }
+
+        // A desktop folder of this process, found through XDG_DESKTOP_DIR (what .NET reads for DesktopDirectory on Linux).
+        static void MakeDesktop(string[] files)
+        {
+            DesktopDir = Path.Combine(Path.GetTempPath(), "platformer-desktop-" + Environment.ProcessId);
+            if (Directory.Exists(DesktopDir)) Directory.Delete(DesktopDir, true);
+            Directory.CreateDirectory(DesktopDir);
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", DesktopDir);
+            foreach (var f in files)
+            {
+                string path = Path.Combine(DesktopDir, f);
+                if (f == "song") WriteMidi(path, Tune);
+                else if (f == "rest") WriteMidi(path);
+                else File.WriteAllText(path, f);
+            }
+        }
+
+        public static void WriteMidi(string path, params int[] notes)
+        {
+            var events = new MidiEventCollection(0, 480);
+            events.AddTrack();
+            events.AddEvent(new TempoEvent(500000, 0), 0);
+            for (int i = 0; i < notes.Length; i++)
+            {
+                var on = new NoteOnEvent(480L * i, 1, notes[i], 100, 240);
+                events.AddEvent(on, 0);
+                events.AddEvent(on.OffEvent, 0);
+            }
+            events.PrepareForExport();
+            MidiFile.Export(path, events);
+        }
+    }
+}
