@@ -7,7 +7,7 @@ using static Build;
 namespace Scenes
 {
     // The 2D platformer: a level of cubes from the desktop's icons (Center), the player Ori, note arrows from the
-    // MIDI file of the icon Ori stands on, blue grass, a candle, an updraft and spring grass on the ground to the right.
+    // MIDI file of the icon Ori stands on, blue grass, a candle, an updraft and a wall on the ground to the right, spring grass to the left.
     public static class PlatformerScene
     {
         // The desktop's files, sorted as DesktopUtil lists them: 12 a column, so `song` sits at (98,86) under `rest`.
@@ -36,7 +36,9 @@ namespace Scenes
             var fire = Obj("Fire", prefabs.transform);
             var candle = Piece(PrimitiveType.Sphere, "蜡烛", Vector3.one);
             Add<CandleCollision>(candle, c => c.Fire = fire);
-            var throwsphere = Piece(PrimitiveType.Sphere, "Throwsphere", new Vector3(0.3f, 0.3f, 0.3f));
+            // The thrown light: a body without a collider, as it starts inside Ori.
+            var throwsphere = Obj("Throwsphere", prefabs.transform);
+            throwsphere.AddComponent<MeshRenderer>();
             throwsphere.AddComponent<Rigidbody>();
             var arrow = Piece(PrimitiveType.Cube, "Arrow", new Vector3(0.3f, 0.3f, 0.3f));
             Add<Rigidbody>(arrow, r => r.useGravity = false);
@@ -85,22 +87,30 @@ namespace Scenes
             var wind = Prim(PrimitiveType.Cube, "Updraft", null, new Vector3(0, 19, -25), new Vector3(1, 4, 2));
             wind.GetComponent<Collider>().isTrigger = true;
             wind.AddComponent<FireWind>();
-            Prim(PrimitiveType.Cube, "弹簧草", null, new Vector3(0, 17.6f, -21), new Vector3(1, 0.2f, 2));
+            Prim(PrimitiveType.Cube, "Wall", null, new Vector3(0, 20, -19.5f), new Vector3(1, 6, 1));
+            // Spring grass below and left of the level's first column.
+            Prim(PrimitiveType.Cube, "弹簧草", null, new Vector3(0, 14, -52), new Vector3(1, 0.2f, 4));
 
             Add<GameObjectPoolInfo>(Obj("Spark"), p => { p.lifetime = 1; p.poolName = "Spark"; });
 
             // desktop NAME...: build the scene again on a desktop of these files (`song` and `rest` are MIDI files).
             Host.Verbs["desktop"] = r => { next = r.Split(' ', StringSplitOptions.RemoveEmptyEntries); Host.Build("platformer"); };
-            // body NAME: the object's parent and Rigidbody velocity; notes: what the midi object has loaded and spawned.
+            // body NAME: the object's parent and Rigidbody velocity; line NAME I: a LineRenderer's point I; notes: what the midi object has loaded and spawned.
             Host.Verbs["body"] = n =>
             {
                 var go = Host.Find(n);
                 if (go != null) Console.WriteLine(n + " parent=" + (go.transform.parent ? go.transform.parent.name : "none") + " velocity=" + Host.V(go.GetComponent<Rigidbody>().velocity));
             };
+            Host.Verbs["line"] = r =>
+            {
+                var p = r.Split(' ');
+                var go = Host.Find(p[0]);
+                if (go != null) Console.WriteLine(p[0] + " point " + p[1] + " = " + Host.V(go.GetComponent<LineRenderer>().GetPosition(int.Parse(p[1]))));
+            };
             Host.Verbs["notes"] = _ =>
             {
                 var m = midi.GetComponent<midi>();
-                Console.WriteLine("path=" + (m._path == "" ? "none" : Path.GetFileName(m._path)) + " notes=" + m.MidiNotes.Length + " next=" + m._noteIndex
+                Console.WriteLine("path=" + (m._path == "" ? "none" : Path.GetFileName(m._path)) + " sheet=" + (m._midi != null ? "loaded" : "none") + " notes=" + m.MidiNotes.Length + " next=" + m._noteIndex
                     + " arrows flying=" + UnityEngine.Object.FindObjectsOfType<Recycle>().Length);
             };
         }
