@@ -57,7 +57,7 @@ namespace Scenes
             var line2 = Obj("Line2", ori.transform);
             Add<LineRenderer>(line2, l => l.positionCount = 11);
             ori.AddComponent<Mouse>();
-            ori.AddComponent<AudioSource>();
+            Add<AudioSource>(ori, a => a.clip = AudioClip.Create("hit", 22050, 1, 44100, false));
             Add<musicplay>(ori, m => m.midiSing = midiSing);
 
             var father = Prim(PrimitiveType.Cube, "father", null, new Vector3(0, 10, 0), new Vector3(1, 60, 1));
