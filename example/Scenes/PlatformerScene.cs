@@ -95,11 +95,19 @@ namespace Scenes
 
             // desktop NAME...: build the scene again on a desktop of these files (`song` and `rest` are MIDI files).
             Host.Verbs["desktop"] = r => { next = r.Split(' ', StringSplitOptions.RemoveEmptyEntries); Host.Build("platformer"); };
-            // body NAME: the object's parent and Rigidbody velocity; line NAME I: a LineRenderer's point I; notes: what the midi object has loaded and spawned.
+            // body NAME: the object's parent, then what it has of Rigidbody velocity, Ori's flags, a sound playing, camera size;
+            // line NAME I: a LineRenderer's point I; notes: what the midi object has loaded and spawned.
             Host.Verbs["body"] = n =>
             {
                 var go = Host.Find(n);
-                if (go != null) Console.WriteLine(n + " parent=" + (go.transform.parent ? go.transform.parent.name : "none") + " velocity=" + Host.V(go.GetComponent<Rigidbody>().velocity));
+                if (go == null) return;
+                string s = n + " parent=" + (go.transform.parent ? go.transform.parent.name : "none");
+                if (go.GetComponent<Rigidbody>()) s += " velocity=" + Host.V(go.GetComponent<Rigidbody>().velocity);
+                var o = go.GetComponent<Ori2DMove>();
+                if (o) s += " grass=" + o.蓝草捕捉 + " updraft=" + o.被上升气流 + " jumps=" + o.Space;
+                if (go.GetComponent<AudioSource>()) s += " sound=" + (go.GetComponent<AudioSource>().isPlaying ? "playing" : "off");
+                if (go.GetComponent<Camera>()) s += " scale=" + Host.N(go.transform.localScale.x) + " size=" + Host.N(go.GetComponent<Camera>().orthographicSize);
+                Console.WriteLine(s);
             };
             Host.Verbs["line"] = r =>
             {
