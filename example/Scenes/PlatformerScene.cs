@@ -7,17 +7,15 @@ using static Build;
 namespace Scenes
 {
     // The 2D platformer: a level of cubes from the desktop's icons (Center), the player Ori, note arrows from the
-    // MIDI file of the icon Ori stands on, blue grass, a candle, an updraft and a wall on the ground to the right, spring grass to the left.
+    // MIDI file of the icon Ori stands on, blue grass, a candle, an updraft and a wall on the ground to the right, and
+    // spring grass to the left.
     public static class PlatformerScene
     {
         // The desktop's files, sorted as DesktopUtil lists them: 12 a column, so `song` sits at (98,86) under `rest`.
         public static readonly string[] Files = { "a.txt", "b.txt", "c.txt", "d.txt", "e.txt", "f.txt", "g.txt", "h.txt", "i.txt", "j.txt", "k.txt", "l.txt", "rest", "song" };
         // The tune of `song`: C4 D4 E4 F4 G4 (NAudio's names), a quarter note apart at 120 beats per minute.
-        public static int[] Tune = { 48, 50, 52, 53, 55 };
-
-        public static string DesktopDir;
+        static readonly int[] Tune = { 48, 50, 52, 53, 55 };
         static string[] next; // the files the `desktop` line gives the next build
-
 
         public static void Build()
         {
@@ -126,20 +124,20 @@ namespace Scenes
         // A desktop folder of this process, found through XDG_DESKTOP_DIR (what .NET reads for DesktopDirectory on Linux).
         static void MakeDesktop(string[] files)
         {
-            DesktopDir = Path.Combine(Path.GetTempPath(), "platformer-desktop-" + Environment.ProcessId);
-            if (Directory.Exists(DesktopDir)) Directory.Delete(DesktopDir, true);
-            Directory.CreateDirectory(DesktopDir);
-            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", DesktopDir);
+            string dir = Path.Combine(Path.GetTempPath(), "platformer-desktop-" + Environment.ProcessId);
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Directory.CreateDirectory(dir);
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", dir);
             foreach (var f in files)
             {
-                string path = Path.Combine(DesktopDir, f);
+                string path = Path.Combine(dir, f);
                 if (f == "song") WriteMidi(path, Tune);
                 else if (f == "rest") WriteMidi(path);
                 else File.WriteAllText(path, f);
             }
         }
 
-        public static void WriteMidi(string path, params int[] notes)
+        static void WriteMidi(string path, params int[] notes)
         {
             var events = new MidiEventCollection(0, 480);
             events.AddTrack();
