@@ -564,9 +564,8 @@ public class IFASelf : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.Return)&&end!=transform.position)
             {
                 NextTime();
-                if (have != null)
                 {
-                    switch (have.name)
+                    switch (have != null ? have.name : null)
                     {
                         case "水":
                             break;
