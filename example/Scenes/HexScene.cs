@@ -37,6 +37,7 @@ namespace Scenes
             var prefabs = Obj("模板").transform;
             prefabs.gameObject.SetActive(false);
             var floor = Prim(PrimitiveType.Cube, "地面", prefabs, null, new Vector3(0.9f, 0.1f, 0.9f));
+            UnityEngine.Object.DestroyImmediate(floor.GetComponent<Collider>());
             var block = Prim(PrimitiveType.Cube, "障碍", prefabs, null, new Vector3(0.8f, 1.2f, 0.8f));
             var mark = Prim(PrimitiveType.Sphere, "麻痹", prefabs, null, new Vector3(0.2f, 0.2f, 0.2f));
             UnityEngine.Object.DestroyImmediate(mark.GetComponent<Collider>());
@@ -63,7 +64,7 @@ namespace Scenes
             ifa.GetComponent<Renderer>().sharedMaterial = walk;
             var self = Add<IFASelf>(ifa, p =>
             {
-                p.Normaltime = 0.2f; p.道具 = new GameObject[9]; p.mask = 1 << AiLayer;
+                p.Normaltime = 0.2f; p.自由 = 100; p.道具 = new GameObject[9]; p.mask = 1 << AiLayer;
                 p.Silp = Mat("Silp"); p.Walk_Run = walk; p.Jump = Mat("Jump");
                 p.seepos = seepos; p.EleBullet = bolt; p.SetLine = sweep;
             });
@@ -87,7 +88,7 @@ namespace Scenes
             var mats = new[] { Mat("idle"), Mat("held") };
             // Stage 1: start (0,0,0); an obstacle west (A), the item 雷 north-west (W), a post south-east (X),
             // a patrol to the north and the exit three cells east.
-            Stage(stages[1], 0, 0, floor.gameObject, block.gameObject, new Vector2(-1, 0));
+            Stage(stages[1], floor.gameObject, block.gameObject, new Vector2(-1, 0));
             Item("雷", stages[1], G(-1, 0, 1), mats);
             Item("水", stages[1], G(1, 0, 1), mats);
             var post = Enemy("木桩", stages[1], ifa, new Vector3(1, 0, -1));
@@ -97,7 +98,7 @@ namespace Scenes
             Exit("出口", stages[1], root, G(3, 0, 0));
 
             // Stage 2 (entered above the exit, grid (2,3,-1)): an archer behind a block, a roper to the east.
-            Stage(stages[2], 2, -1, floor.gameObject, block.gameObject, new Vector2(2, 1));
+            Stage(stages[2], floor.gameObject, block.gameObject, new Vector2(3, 2));
             var archer = Enemy("弓手", stages[2], ifa, new Vector3(2, 3, 3));
             archer.ai2 = true; archer.speed = 3; archer.arrow = arrow;
             var roper = Enemy("地鼠", stages[2], ifa, new Vector3(7, 3, -1));
@@ -106,13 +107,13 @@ namespace Scenes
             Exit("出口", stages[2], root, G(2, 3, -1));
 
             // Stage 3 (entered at grid (1,6,-2)): the charger d east of the entry, two enemies in a row to the north-east.
-            Stage(stages[3], 1, -2, floor.gameObject, block.gameObject);
+            Stage(stages[3], floor.gameObject, block.gameObject);
             var d = Prim(PrimitiveType.Cube, "d", stages[3].transform, G(2, 6, -2), new Vector3(0.4f, 0.4f, 0.4f));
             d.GetComponent<Collider>().isTrigger = true;
             Add<KillLight>(d, k => k.player = ifa);
             Add<m>(d, m => m.kg = 5);
             stages[3].ai = new GameObject[] { Enemy("甲", stages[3], ifa, new Vector3(1, 6, 0)).gameObject, Enemy("乙", stages[3], ifa, new Vector3(1, 6, 1)).gameObject };
-            for (int n = 4; n <= 6; n++) Stage(stages[n], 0, 3 - n, floor.gameObject, block.gameObject);
+            for (int n = 4; n <= 6; n++) Stage(stages[n], floor.gameObject, block.gameObject);
 
             // A moving platform on its waypoints, well below the stages.
             var mover = Prim(PrimitiveType.Cube, "浮台", null, new Vector3(0, -20, 0));
@@ -164,12 +165,12 @@ namespace Scenes
             return p;
         }
 
-        // Floor tiles over a hex of radius 3 around the cell (cx, cz) of the stage's plane, obstacles at the given cells.
-        static void Stage(stage s, int cx, int cz, GameObject floor, GameObject block, params Vector2[] blocks)
+        // Floor tiles over a hex of radius 3 around the cell (2, 0) of the stage's plane, obstacles at the given cells.
+        static void Stage(stage s, GameObject floor, GameObject block, params Vector2[] blocks)
         {
             s.sixside = floor; s.nosee = block;
             s.sixSidePos = (from x in Enumerable.Range(-3, 7) from z in Enumerable.Range(-3, 7)
-                            where Math.Abs(x + z) <= 3 select new Vector2(cx + x, cz + z)).ToArray();
+                            where Math.Abs(x + z) <= 3 select new Vector2(2 + x, z)).ToArray();
             s.noseeposotion = blocks;
         }
 
