@@ -64,7 +64,7 @@ namespace Scenes
             ifa.GetComponent<Renderer>().sharedMaterial = walk;
             var self = Add<IFASelf>(ifa, p =>
             {
-                p.Normaltime = 0.2f; p.自由 = 100; p.道具 = new GameObject[9]; p.mask = 1 << AiLayer;
+                p.Normaltime = 0.2f; p.m = 50; p.自由 = 100; p.道具 = new GameObject[9]; p.mask = 1 << AiLayer;
                 p.Silp = Mat("Silp"); p.Walk_Run = walk; p.Jump = Mat("Jump");
                 p.seepos = seepos; p.EleBullet = bolt; p.SetLine = sweep;
             });
@@ -237,7 +237,7 @@ namespace Scenes
         {
             var say = GameObject.Find("Canvas/字幕");
             var music = GameObject.Find("音乐").GetComponent<AudioSource>();
-            return "字幕=" + (say != null ? "\"" + say.GetComponent<Text>().text + "\"" : "hidden") + " voice=" + (voice.gameObject.activeSelf ? voice.GetComponent<AudioSource>().clip?.name : "off")
+            return "字幕=" + (say.activeSelf ? "\"" + say.GetComponent<Text>().text + "\"" : "hidden") + " voice=" + (voice.gameObject.activeSelf ? voice.GetComponent<AudioSource>().clip?.name : "off")
                 + " music=" + music.clip?.name + (music.isPlaying ? " playing" : " stopped") + " timeScale=" + Host.N(Time.timeScale) + " slider=" + Host.N(GameObject.Find("Canvas/速度").GetComponent<Slider>().value);
         }
     }
