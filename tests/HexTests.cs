@@ -141,6 +141,9 @@ public class HexTests
         Assert.Equal(1f, Get("light").GetComponent<Light>().color.r);
         Run("up Return", "frames 150");
         Assert.Null(GameObject.Find("IFA/雷弹(Clone)"));
+        Run("key B", "key Z", "frames 10", "key Return", "frames 5"); // aimed at the post: the bolt stuns it
+        Near(Get("关卡/1/木桩").transform.position, Get("麻痹(Clone)").transform.position);
+        Assert.Null(GameObject.Find("IFA/雷弹(Clone)"));
     }
 
     [Fact]
@@ -212,6 +215,21 @@ public class HexTests
         Near(new Vector3(3, 2.4495f, 0), P.transform.position);
         Run("key D");
         Near(new Vector3(3, 3, -1), P.ifapos);
+    }
+
+    [Fact]
+    public void AStartAtALaterStagePlacesThePieceFromTheTableAndDropsEarlierStages()
+    {
+        EngineHost.Reset();
+        Scenes.HexScene.Build();
+        Record.关卡数 = 3;
+        EngineHost.Frame();
+        Near(new Vector3(-13, 6, -1), P.ifapos);
+        Near(new Vector3(-10.5f, 4.899f, 0.866f), P.transform.position);
+        Near(P.transform.position, P.end);
+        Assert.Null(GameObject.Find("关卡/1"));
+        Assert.Null(GameObject.Find("关卡/2"));
+        Assert.Same(Get("关卡/3"), P.关卡);
     }
 
     [Fact]
