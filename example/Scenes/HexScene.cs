@@ -87,8 +87,8 @@ namespace Scenes
 
             var mats = new[] { Mat("idle"), Mat("held") };
             // Stage 1: start (0,0,0); an obstacle west (A), the item 雷 north-west (W), a post south-east (X),
-            // a patrol to the north and the exit three cells east.
-            Stage(stages[1], floor.gameObject, block.gameObject, new Vector2(-1, 0));
+            // a patrol to the north-east and the exit three cells east.
+            Stage(stages[1], floor, block, new Vector2(-1, 0));
             Item("雷", stages[1], G(-1, 0, 1), mats);
             Item("水", stages[1], G(1, 0, 1), mats);
             var post = Enemy("木桩", stages[1], ifa, new Vector3(1, 0, -1));
@@ -98,7 +98,7 @@ namespace Scenes
             Exit("出口", stages[1], root, G(3, 0, 0));
 
             // Stage 2 (entered above the exit, grid (2,3,-1)): an archer behind a block, a roper to the east.
-            Stage(stages[2], floor.gameObject, block.gameObject, new Vector2(3, 2));
+            Stage(stages[2], floor, block, new Vector2(3, 2));
             var archer = Enemy("弓手", stages[2], ifa, new Vector3(2, 3, 3));
             archer.ai2 = true; archer.speed = 3; archer.arrow = arrow;
             var roper = Enemy("地鼠", stages[2], ifa, new Vector3(7, 3, -1));
@@ -107,13 +107,13 @@ namespace Scenes
             Exit("出口", stages[2], root, G(2, 3, -1));
 
             // Stage 3 (entered at grid (1,6,-2)): the charger d east of the entry, two enemies in a row to the north-east.
-            Stage(stages[3], floor.gameObject, block.gameObject);
+            Stage(stages[3], floor, block);
             var d = Prim(PrimitiveType.Cube, "d", stages[3].transform, G(2, 6, -2), new Vector3(0.4f, 0.4f, 0.4f));
             d.GetComponent<Collider>().isTrigger = true;
             Add<KillLight>(d, k => k.player = ifa);
             Add<m>(d, m => m.kg = 5);
             stages[3].ai = new GameObject[] { Enemy("甲", stages[3], ifa, new Vector3(1, 6, 0)).gameObject, Enemy("乙", stages[3], ifa, new Vector3(1, 6, 1)).gameObject };
-            for (int n = 4; n <= 6; n++) Stage(stages[n], floor.gameObject, block.gameObject);
+            for (int n = 4; n <= 6; n++) Stage(stages[n], floor, block);
 
             // A moving platform on its waypoints, well below the stages.
             var mover = Prim(PrimitiveType.Cube, "浮台", null, new Vector3(0, -20, 0));
@@ -126,7 +126,7 @@ namespace Scenes
             var sub = Obj("字幕", canvas.transform);
             sub.AddComponent<RectTransform>();
             var subText = sub.AddComponent<Text>();
-            voice = Add<Say>(Obj("对话"), s =>
+            var voice = Add<Say>(Obj("对话"), s =>
             {
                 s.UI_text = subText; s.txt = new TextAsset("你好_欢迎来到六边形\n按空格 跳过");
                 s.say = new[] { Clip("v1", 1f), Clip("v2", 1.5f), Clip("v3", 2f) };
@@ -143,7 +143,7 @@ namespace Scenes
             Host.Verbs["enemies"] = _ => { foreach (var e in self.关卡.GetComponent<stage>().ai) Console.WriteLine(EnemyLine(e)); };
             Host.Verbs["stage"] = _ => Console.WriteLine(StageLine(record, self));
             Host.Verbs["labels"] = _ => { foreach (var l in GUI.Drawn) Console.WriteLine("label " + l.text.Replace("\n", "|")); };
-            Host.Verbs["sound"] = _ => Console.WriteLine(SoundLine());
+            Host.Verbs["sound"] = _ => Console.WriteLine(SoundLine(voice, sub, slider.GetComponent<Slider>()));
             // activate ROOT/PATH: switch on an inactive object under an active root.
             Host.Verbs["activate"] = n =>
             {
@@ -231,14 +231,11 @@ namespace Scenes
                 + (d != null ? " Energy=" + d.GetComponent<KillLight>().Energy : "") + (s != null && s.GetComponent<NextStage>() != null ? " done" : "");
         }
 
-        static Say voice;
-
-        static string SoundLine()
+        static string SoundLine(Say voice, GameObject say, Slider slider)
         {
-            var say = GameObject.Find("Canvas/字幕");
             var music = GameObject.Find("音乐").GetComponent<AudioSource>();
             return "字幕=" + (say.activeSelf ? "\"" + say.GetComponent<Text>().text + "\"" : "hidden") + " voice=" + (voice.gameObject.activeSelf ? voice.GetComponent<AudioSource>().clip?.name : "off")
-                + " music=" + music.clip?.name + (music.isPlaying ? " playing" : " stopped") + " timeScale=" + Host.N(Time.timeScale) + " slider=" + Host.N(GameObject.Find("Canvas/速度").GetComponent<Slider>().value);
+                + " music=" + music.clip?.name + (music.isPlaying ? " playing" : " stopped") + " timeScale=" + Host.N(Time.timeScale) + " slider=" + Host.N(slider.value);
         }
     }
 }
