@@ -108,6 +108,7 @@ public class Move_All : MonoBehaviour
             // the reset below runs.
             recordRunPoint++;
             target = path[recordRunPoint];
+            agent.SetDestination(target);
             save[0] = transform.position;
             for (int i = 1; i < recordPoint - recordRunPoint + 1; i++)
             {

@@ -147,6 +147,7 @@ namespace Scenes
             b.GetComponent<Collider>().isTrigger = true; // units come out of its middle
             b.GetComponent<Renderer>().material.color = TeamColor(team);
             Marks(b, 0);
+            b.AddComponent<NavMeshAgent>(); // shooters read their enemy's agent velocity, bases' too
             b.GetComponent<Attributes_All>().生命 = 60;
             Add<Home_Produce>(b, h => { h.needGameObject = unit; h.needTime = 5; h.teamNumber = team; h.attackPosition = rally; h.ui = ui; h.问好 = hello; });
         }
