@@ -41,10 +41,17 @@ public static class MathX
 {
     public static Complex Sqrt(Complex z)
     {
+        // The larger part from the modulus, the smaller as Im/(2·larger): no cancellation when |Im| << |Re|.
         double r = z.Modulus();
-        double re = Math.Sqrt((r + z.Re) / 2);
+        if (r == 0) return 0;
+        if (z.Re >= 0)
+        {
+            double re = Math.Sqrt((r + z.Re) / 2);
+            return new Complex(re, z.Im / (2 * re));
+        }
         double im = Math.Sqrt((r - z.Re) / 2);
-        return new Complex(re, z.Im < 0 ? -im : im);
+        if (z.Im < 0) im = -im;
+        return new Complex(z.Im / (2 * im), im);
     }
 
     // Principal value e^(w·Log z); 0 to a non-zero power is 0, anything to the 0 is 1.

@@ -185,7 +185,8 @@ namespace Scenes
                 if (r.GetComponent<DestroyController>() != null || r.GetComponent<BulletFollow>() != null)
                     lines.Add(r.name + " pos=" + Host.V(r.transform.position) + " vel=" + Host.V(r.velocity));
             if (string.IsNullOrEmpty(prefix))
-                Console.WriteLine("time=" + Host.N(fs.time) + " timeScale=" + Host.N(Time.timeScale) + " end=" + FrameSelection.end
+                Console.WriteLine("time=" + Host.N(fs.time) + " timeScale=" + Host.N(Time.timeScale) + " end=" + FrameSelection.end + " drag=" + FrameSelection.DragUnityMouse
+                    + " copies=" + UnityEngine.Object.FindObjectsOfType<MeshRenderer>().Count(r => r.gameObject.layer == 22) + " bars=" + UnityEngine.Object.FindObjectsOfType<Slider>().Length
                     + " selected=" + string.Join(",", fs.UseSaveGameObject.Where(g => g != null).Select(g => g.name)));
             foreach (var l in lines) if (string.IsNullOrEmpty(prefix) || l.StartsWith(prefix)) Console.WriteLine(l);
         }
