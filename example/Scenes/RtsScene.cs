@@ -11,13 +11,14 @@ namespace Scenes
 {
     // The real-time strategy scene: a top-down orthographic camera (27 px a world unit: world (x,0,z) is at
     // screen (960+27x, 540+27z)), the ground `Plane`, two teams in three rows (z 0: straight shooters, z -12:
-    // a parabolic shooter, z 12: a fan unit), a base per team, the homing tower and the `Gizmo` drag handle.
+    // a parabolic shooter, z 12: a fan unit; Red4 alone), a base per team, the homing tower firing at Red4 and the `Gizmo` drag handle.
     public static class RtsScene
     {
         static Transform prefabs;
         static GameObject canvas, mini, hp, fan;
         static LineRenderer route;
         static GameObject shell, mortar;
+        static readonly Action<Move_IFA_AI> Straight = u => { u.直线 = true; u.GoSpeed = 20; u.AttackTime = 1; };
 
         public static void Build()
         {
@@ -61,11 +62,11 @@ namespace Scenes
             Add<BoxCollider>(blade, b => { b.isTrigger = true; b.center = new Vector3(0, 0, 0.5f); b.size = new Vector3(0.1f, 1, 1); });
             blade.AddComponent<Touch_IFA_AI>();
 
-            var blueUnit = Unit("BlueUnit", 0, Vector3.zero, prefabs, 20, u => { u.直线 = true; u.GoSpeed = 20; u.AttackTime = 1; });
+            var blueUnit = Unit("BlueUnit", 0, Vector3.zero, prefabs, 20, Straight);
             var redUnit = Unit("RedUnit", 1, Vector3.zero, prefabs, 10, null);
 
-            Unit("Blue1", 0, new Vector3(0, 0.5f, 0), null, 20, u => { u.直线 = true; u.GoSpeed = 20; u.AttackTime = 1; });
-            Unit("Red1", 1, new Vector3(10, 0.5f, 0), null, 10, u => { u.直线 = true; u.GoSpeed = 20; u.AttackTime = 1; });
+            Unit("Blue1", 0, new Vector3(0, 0.5f, 0), null, 20, Straight);
+            Unit("Red1", 1, new Vector3(10, 0.5f, 0), null, 10, Straight);
             Unit("Blue2", 0, new Vector3(0, 0.5f, -12), null, 30, u => { u.抛物线 = true; u.GoSpeed = 20; u.AttackTime = 1; });
             Unit("Red2", 1, new Vector3(10, 0.5f, -12), null, 10, null);
             Unit("Blue3", 0, new Vector3(0, 0.5f, 12), null, 20, u => { u.扇形 = true; u.扇形区域 = fan; u.扇形大小 = 5; });
