@@ -73,6 +73,7 @@ namespace UnityEngine
     {
         internal static Object Copy(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
         {
+            if ((object)original == null || original.m_Destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
             if (IsPlain(original)) return original;
             GameObject src = original is GameObject g ? g : ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
