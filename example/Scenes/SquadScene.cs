@@ -21,6 +21,7 @@ namespace Scenes
             var bullet = Shot("Bullet", prefabs.transform, false);
             var shell = Shot("Shell", prefabs.transform, true);
             var seed = Shot("Seed", prefabs.transform, true);
+            var flak = Shot("Flak", prefabs.transform, true);
             var line = Add<LineRenderer>(Obj("Route", prefabs.transform));
 
             var team = Add<Team>(Obj("Team"), t =>
@@ -33,14 +34,17 @@ namespace Scenes
             {
                 var u = Prim(PrimitiveType.Cube, name, parent, new Vector3(x, 0.5f, z));
                 var look = Obj("Look", u.transform, u.transform.position);
-                var sight = Obj("Sight", look.transform, u.transform.position);
-                sight.layer = 2; // Ignore Raycast: clicks go through the sight sphere
-                Add<SphereCollider>(sight, s => { s.radius = 2; s.isTrigger = true; });
-                sight.AddComponent<EnterSee>();
+                if (parent == team)
+                {
+                    var sight = Obj("Sight", look.transform, u.transform.position);
+                    sight.layer = 2; // Ignore Raycast: clicks go through the sight sphere
+                    Add<SphereCollider>(sight, s => { s.radius = 2; s.isTrigger = true; });
+                    sight.AddComponent<EnterSee>();
+                }
                 var ring = Obj("Ring", u.transform, u.transform.position);
                 ring.SetActive(false);
                 Add<Move_IFA_NRTT>(u, m => { m.speed = 5; m.line = line; m.look = look; m.seeTarget = Obj("See", u.transform, u.transform.position); m.CtrlRound = ring; m.MC = cam.gameObject; });
-                Add<Attack_IFA_NRTT>(u, a => { a.go1 = bullet; a.go2 = shell; a.go3 = shell; a.go4 = bullet; init?.Invoke(a); });
+                Add<Attack_IFA_NRTT>(u, a => { a.go1 = bullet; a.go2 = shell; a.go3 = flak; a.go4 = bullet; init?.Invoke(a); });
                 return u;
             };
             var units = new[]
@@ -48,7 +52,7 @@ namespace Scenes
                 unit("Eevee", team, 0, 0, a => a.isIFA = true),
                 unit("Jolteon", team, 4, 0, null),
                 unit("Umbreon", team, 4, 14, a => a.key = KeyCode.G),
-                unit("Sylveon", team, 4, 18, a => a.key = KeyCode.H),
+                unit("Sylveon", team, 14, 18, a => a.key = KeyCode.H),
                 null, null,
                 unit("Leafeon", team, 20, 2, a => { a.isLeafeon = true; a.go1 = seed; }),
                 unit("Vaporeon", team, 8, 0, null),
@@ -58,7 +62,7 @@ namespace Scenes
                 unit("Enemy2", enemies, 29, 8, null),
             };
             units[4] = unit("Ori", team, 0, 8, a => { a.isOri = true; a.IFA = true; a.IFAself = units[2]; });
-            units[5] = unit("Glaceon", team, 0, 18, a => { a.isOri = true; a.IFA = true; a.IFAself = units[3]; });
+            units[5] = unit("Glaceon", team, 10, 16, a => { a.isOri = true; a.IFA = true; a.IFAself = units[3]; });
             choose.use = units;
             foreach (var e in new[] { units[10], units[11] })
             {
