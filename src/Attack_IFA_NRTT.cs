@@ -769,7 +769,7 @@ public class Attack_IFA_NRTT : MonoBehaviour
             }
             else
             {
-                t = c / b;
+                t = -c / b;
             }
             if (t > 0)
             {
