@@ -121,4 +121,71 @@ public class SquadTests
         Assert.Equal(1.155f, Attack("Ori").t, 2);
         Near(new Vector3(8.66f, 0, 5), Velocity(Get("Bullet(Clone)")), 0.02f);
     }
+
+    [Theory]
+    [InlineData(10f, true)]   // closing in at GoSpeed: t = -c/b = 0.3, shot
+    [InlineData(-10f, false)] // moving away at GoSpeed: t = -0.3, no shot
+    public void GMeetsATargetAtExactlyTheShotsSpeedOnlyWhenItClosesIn(float vz, bool shoots)
+    {
+        Load("squad");
+        var target = Object.Instantiate(Attack("Ori").go2);
+        target.transform.position = Get("Umbreon").transform.position + new Vector3(0, 0, -6);
+        target.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, vz);
+        Attack("Umbreon").Emery = target;
+        Attack("Umbreon").G();
+        Assert.Equal(0f, Attack("Umbreon").a);
+        var shot = GameObject.Find("Bullet(Clone)");
+        Assert.Equal(shoots, shot != null);
+        if (shoots) Near(new Vector3(0, 0, -10), Velocity(shot));
+    }
+
+    [Fact]
+    public void HAnswersAnAllysAimedShot()
+    {
+        Load("squad");
+        Run("click Glaceon", "rclick Enemy1", "key N");
+        Near(new Vector3(0, 4.551f, -8.904f), Velocity(Fired("Shell(Clone)")));
+        Assert.Equal(0.894f, Attack("Glaceon").t, 2);
+        var flak = Get("Flak(Clone)");
+        Assert.Equal(10f, Velocity(flak).magnitude, 2);
+        Assert.Same(Get("Sylveon"), flak.GetComponent<DestroyController>().Father);
+    }
+
+    [Fact]
+    public void KeysWithoutTargetDoNothingAndCChases()
+    {
+        Load("squad");
+        Run("click Leafeon", "key N", "frames 60", "click Eevee", "key C", "frames 10");
+        Assert.Null(GameObject.Find("Seed(Clone)"));
+        Near(new Vector3(0, 0.5f, 0), Get("Eevee").transform.position);
+        Run("rclick Enemy1", "key C", "frames 150");
+        Near(new Vector3(10, 0.5f, 8), Get("Eevee").transform.position);
+    }
+
+    [Fact]
+    public void FlyerEasesTowardTheKeysDirectionTurnedByGOsYaw()
+    {
+        Load("squad");
+        var flyer = Get("Flyer");
+        Run("down W", "frames 49");
+        Near(new Vector3(-1.5f, 0, 2.598f), Velocity(flyer));
+        Run("down D", "up W", "down A", "frames 100"); // A and D cancel: eases back to rest
+        Near(Vector3.zero, Velocity(flyer));
+        Run("up A", "up D");
+        Get("Flyer/GO").transform.eulerAngles = new Vector3(0, 90, 0);
+        Run("down W", "frames 49");
+        Near(new Vector3(2.598f, 0, 1.5f), Velocity(flyer));
+    }
+
+    [Fact]
+    public void StatBlockSwitchesItsObjectOffAtZeroSM()
+    {
+        Load("squad");
+        Assert.False(Get("Stats/Wreck").activeSelf);
+        Run("frames 5");
+        Assert.True(Get("Enemy1").activeSelf);
+        Get("Enemy1").GetComponent<SixPower_IFA_NRTT>().SM = 0;
+        Run("frames 1");
+        Assert.False(Get("Enemies/Enemy1").activeSelf);
+    }
 }
