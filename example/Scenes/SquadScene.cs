@@ -13,7 +13,7 @@ namespace Scenes
         {
             var cam = MainCamera(new Vector3(17.2f, 30, 8.8f), new Vector3(90, 0, 0));
             cam.orthographic = true; cam.orthographicSize = 10.8f;
-            var choose = Add<CubeChoose>(cam.gameObject, c => { c.use = new GameObject[12]; c.rectMat = new Material(Shader.Find("Standard")); });
+            var choose = Add<CubeChoose>(cam.gameObject, c => c.rectMat = new Material(Shader.Find("Standard")));
             Prim(PrimitiveType.Plane, "Plane", null, new Vector3(15, 0, 8), new Vector3(5, 1, 5));
 
             var prefabs = Obj("Prefabs");
@@ -34,7 +34,7 @@ namespace Scenes
             {
                 var u = Prim(PrimitiveType.Cube, name, parent, new Vector3(x, 0.5f, z));
                 var look = Obj("Look", u.transform, u.transform.position);
-                if (parent == team)
+                if (parent == team) // an enemy's kinematic Rigidbody would carry a child trigger as its own
                 {
                     var sight = Obj("Sight", look.transform, u.transform.position);
                     sight.layer = 2; // Ignore Raycast: clicks go through the sight sphere
