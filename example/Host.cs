@@ -49,6 +49,13 @@ public static class Host
                 EngineHost.Frame();
                 break;
             case "show": Show(rest); break;
+            case "labels": foreach (var l in GUI.Drawn) Console.WriteLine("label " + l.text.Replace("\n", " | ")); break;
+            case "slide":
+                var sl = rest.Split(' ');
+                var slider = Find(sl[0])?.GetComponent<Slider>();
+                if (slider != null) slider.value = F(sl[1]);
+                EngineHost.Frame();
+                break;
             case "scroll": Input.SetScroll(F(rest)); EngineHost.Frame(); break;
             case "drag":
                 // drag NAME X Y: the EventSystem drags a UI object from its screen point to (X, Y), a frame a step.

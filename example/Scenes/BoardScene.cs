@@ -114,7 +114,6 @@ namespace Scenes
 
             // Extra lines: `slide NAME V` sets a slider, `get NAME Comp.member...` prints script values,
             // `tagged TAG` counts the tagged objects (and where the newest is), `labels` prints this frame's GUI labels.
-            Host.Verbs["slide"] = r => { var p = r.Split(' '); Host.Find(p[0])?.GetComponent<Slider>().value = Host.F(p[1]); EngineHost.Frame(); };
             Host.Verbs["get"] = r =>
             {
                 var p = r.Split(' ');
@@ -126,7 +125,6 @@ namespace Scenes
                 var all = GameObject.FindGameObjectsWithTag(r);
                 Console.WriteLine(r + " " + all.Length + (all.Length > 0 ? " newest=" + Host.V(all[all.Length - 1].transform.position) : ""));
             };
-            Host.Verbs["labels"] = r => { foreach (var l in GUI.Drawn) Console.WriteLine(l.text.Replace("\n", " | ")); };
         }
 
         static string work;

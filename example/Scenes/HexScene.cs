@@ -142,7 +142,6 @@ namespace Scenes
             Host.Verbs["piece"] = _ => Console.WriteLine(Piece(self));
             Host.Verbs["enemies"] = _ => { foreach (var e in self.关卡.GetComponent<stage>().ai) Console.WriteLine(EnemyLine(e)); };
             Host.Verbs["stage"] = _ => Console.WriteLine(StageLine(record, self));
-            Host.Verbs["labels"] = _ => { foreach (var l in GUI.Drawn) Console.WriteLine("label " + l.text.Replace("\n", "|")); };
             Host.Verbs["sound"] = _ => Console.WriteLine(SoundLine(voice, sub, slider.GetComponent<Slider>()));
             // activate ROOT/PATH: switch on an inactive object under an active root.
             Host.Verbs["activate"] = n =>

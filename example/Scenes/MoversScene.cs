@@ -125,7 +125,6 @@ namespace Scenes
             Host.Verbs["emit"] = Emit;
             Host.Verbs["info"] = Info;
             // slide NAME V: the player moves the slider NAME to V.
-            Host.Verbs["slide"] = r => { var p = r.Split(' '); var s = Host.Find(p[0])?.GetComponent<Slider>(); if (s != null) s.value = Host.F(p[1]); EngineHost.Frame(); };
         }
 
         static readonly string[] States = { "Female Walk", "Orc Idle", "Fox_Attack_Paws", "Fox_Attack_Tail", "Fox_Somersault", "Fox_Jump" };
