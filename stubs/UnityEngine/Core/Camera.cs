@@ -8,12 +8,9 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public int cullingMask = -1;
         public float depth;
         public DepthTextureMode depthTextureMode;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public Color backgroundColor;
         public RenderTexture targetTexture;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
@@ -32,7 +29,6 @@ namespace UnityEngine
         public float aspect { get { return (float)pixelWidth / pixelHeight; } }
         public int pixelWidth { get { return Mathf.RoundToInt(Screen.width * rect.width); } }
         public int pixelHeight { get { return Mathf.RoundToInt(Screen.height * rect.height); } }
-        public void Render() { }
 
         float HalfH(float z) { return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z; }
 

@@ -92,7 +92,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(this, routine, null); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, null, routine); }
         public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, null, null, methodName); }
-        public void StopAllCoroutines() { Engine.StopCoroutine(this, null, null, null, true); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
@@ -102,6 +101,5 @@ namespace UnityEngine
         public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
         public static void print(object message) { Debug.Log(message); }
-        public bool useGUILayout { get; set; } = true;
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        public static bool Loading { get { return Engine.s_Loading; } }
         public static TextWriter Output = Console.Out;
         public static event Action AfterFrame;
         public static event Action BeforeUpdate;
@@ -24,7 +23,6 @@ namespace UnityEngine
             Time.Reset(); Input.Reset(); Application.Reset(); Engine.s_Hover = null; Engine.s_Pressed = null;
             Engine.s_FixedAccum = 0f;
         }
-        public static void BeginScene() { Reset(); }
         public static void EndScene()
         {
             if (!Engine.s_Loading) return;

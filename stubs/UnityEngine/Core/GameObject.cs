@@ -56,7 +56,6 @@ namespace UnityEngine
             bool now = activeInHierarchy;
             if (was != now) Engine.ActivationChanged(this, now);
         }
-        public void SetActiveRecursively(bool state) { SetActive(state); }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type componentType)
@@ -173,12 +172,6 @@ namespace UnityEngine
                 var t = go.m_Transform.Find(rest);
                 if ((object)t != null) return t.m_GameObject;
             }
-            return null;
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in Engine.Objects) if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy) return go;
             return null;
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)

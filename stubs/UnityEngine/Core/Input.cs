@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Input, KeyCode, Time, Screen, Application, Debug and SceneManager (Unity is not on this machine).
+// Stand-in for UnityEngine's Input, KeyCode, Time, Screen, Application, Debug and the SceneManagement namespace (Unity is not on this machine).
 using System;
 using System.Collections.Generic;
 
@@ -88,10 +88,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static bool anyKey { get { return s_Held.Count > 0; } }
-        public static bool anyKeyDown { get { foreach (var k in s_Held) if (!s_Prev.Contains(k)) return true; return false; } }
         public static Vector3 mousePosition { get { return s_Mouse; } }
-        public static Vector2 mouseScrollDelta { get { return new Vector2(0f, s_Scroll * 10f); } }
 
         static bool Button(string name, Func<KeyCode, bool> f)
         {
@@ -135,45 +132,27 @@ namespace UnityEngine
         {
             s_Delta = 0.02f * s_Scale; s_Time += s_Delta; s_Level += s_Delta; s_Unscaled += 0.02f; s_Frames++;
         }
-        public const float FrameTime = 0.02f;
         public static float deltaTime { get { return s_InFixed ? s_Fixed : s_Delta; } }
-        public static float unscaledDeltaTime { get { return 0.02f; } }
-        public static float smoothDeltaTime { get { return s_Delta; } }
         public static float fixedDeltaTime { get { return s_Fixed; } set { s_Fixed = value; } }
-        public static float fixedUnscaledDeltaTime { get { return 0.02f; } }
         public static float time { get { return s_Time; } }
-        public static float fixedTime { get { return s_Time; } }
         public static float unscaledTime { get { return s_Unscaled; } }
         public static float timeSinceLevelLoad { get { return s_Level; } }
         public static float realtimeSinceStartup { get { return s_Unscaled; } }
-        public static int frameCount { get { return s_Frames; } }
         public static float timeScale { get { return s_Scale; } set { s_Scale = value < 0f ? 0f : value; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
     }
 
     public static class Screen
     {
         public static int width { get { return 1920; } }
         public static int height { get { return 1080; } }
-        public static float dpi { get { return 96f; } }
-        public static bool fullScreen { get; set; }
-        public static void SetResolution(int width, int height, bool fullscreen) { }
     }
 
-    public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, LinuxPlayer = 13 }
 
     public static class Application
     {
         public static bool QuitCalled { get; private set; }
         internal static void Reset() { QuitCalled = false; targetFrameRate = -1; }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool runInBackground { get; set; }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static string dataPath { get { return System.IO.Directory.GetCurrentDirectory(); } }
-        public static string persistentDataPath { get { return System.IO.Directory.GetCurrentDirectory(); } }
-        public static string streamingAssetsPath { get { return System.IO.Path.Combine(dataPath, "StreamingAssets"); } }
         public static void Quit() { QuitCalled = true; EngineHost.Log("Application.Quit"); }
         public static void OpenURL(string url) { EngineHost.Log("Application.OpenURL " + url); }
     }
@@ -182,39 +161,16 @@ namespace UnityEngine
     {
         public static void Log(object message) { EngineHost.Log(message == null ? "Null" : message.ToString()); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogWarning(object message, Object context) { Log(message); }
         public static void LogError(object message) { Log(message); }
         public static void LogError(object message, Object context) { Log(message); }
-        public static void LogException(Exception exception) { Engine.Report(exception); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal int m_Index; internal string m_Name;
-        public string name { get { return m_Name; } }
-        public int buildIndex { get { return m_Index; } }
-    }
-    public enum LoadSceneMode { Single, Additive }
-    public static class SceneManager
-    {
-        public static Scene s_Active = new Scene { m_Index = 0, m_Name = "Scene" };
-        public static string LastLoaded { get; private set; }
-        public static Scene GetActiveScene() { return s_Active; }
-        public static void LoadScene(int sceneBuildIndex) { LastLoaded = sceneBuildIndex.ToString(); s_Active = new Scene { m_Index = sceneBuildIndex, m_Name = LastLoaded }; EngineHost.Log("SceneManager.LoadScene " + LastLoaded); }
-        public static void LoadScene(string sceneName) { LastLoaded = sceneName; s_Active = new Scene { m_Index = -1, m_Name = sceneName }; EngineHost.Log("SceneManager.LoadScene " + sceneName); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(sceneBuildIndex); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
-    }
+    // The scripts import this namespace and call none of its members.
+    public static class SceneManager { }
 }

@@ -62,7 +62,6 @@ namespace UnityEngine
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
         public Vector3 TransformVector(Vector3 v)
         {
             var l = m_LocalRotation * Vector3.Scale(m_LocalScale, v);
@@ -74,8 +73,6 @@ namespace UnityEngine
             v = Quaternion.Inverse(m_LocalRotation) * v;
             return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
         }
-        public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
-        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
         public void Translate(Vector3 translation, Space relativeTo)
@@ -144,25 +141,9 @@ namespace UnityEngine
             bool nowActive = m_GameObject.activeInHierarchy;
             if (wasActive != nowActive) Engine.ActivationChanged(m_GameObject, nowActive);
         }
-        public void SetPositionAndRotation(Vector3 position, Quaternion rotation) { this.position = position; this.rotation = rotation; }
-        public void DetachChildren() { foreach (var c in m_Children.ToArray()) c.SetParent(null, true); }
 
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }
-        public int GetSiblingIndex() { return (object)m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
-        {
-            if ((object)m_Parent == null) return;
-            var l = m_Parent.m_Children; l.Remove(this);
-            l.Insert(Mathf.Clamp(index, 0, l.Count), this);
-        }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public bool IsChildOf(Transform parent)
-        {
-            for (var t = this; (object)t != null; t = t.m_Parent) if (ReferenceEquals(t, parent)) return true;
-            return false;
-        }
 
         public Transform Find(string n)
         {

@@ -14,22 +14,8 @@ namespace UnityEngine
         public float distance { get => m_Distance; set => m_Distance = value; }
         public Plane flipped => new Plane(-m_Normal, -m_Distance);
 
-        public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint) { m_Normal = Vector3.Normalize(inNormal); m_Distance = -Vector3.Dot(m_Normal, inPoint); }
-        public void Set3Points(Vector3 a, Vector3 b, Vector3 c) { this = new Plane(a, b, c); }
-        public void Flip() { m_Normal = -m_Normal; m_Distance = -m_Distance; }
         public void Translate(Vector3 translation) { m_Distance += Vector3.Dot(m_Normal, translation); }
-        public Vector3 ClosestPointOnPlane(Vector3 point)
-        {
-            float d = Vector3.Dot(m_Normal, point) + m_Distance;
-            return point - m_Normal * d;
-        }
         public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance;
-        public bool GetSide(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance > 0f;
-        public bool SameSide(Vector3 inPt0, Vector3 inPt1)
-        {
-            float d0 = GetDistanceToPoint(inPt0), d1 = GetDistanceToPoint(inPt1);
-            return (d0 > 0f && d1 > 0f) || (d0 <= 0f && d1 <= 0f);
-        }
         public bool Raycast(Ray ray, out float enter)
         {
             float vdot = Vector3.Dot(ray.direction, m_Normal);

@@ -114,15 +114,6 @@ namespace UnityEngine
             double half = angle * Mathf.Deg2Rad * 0.5, s = Math.Sin(half) / mag;
             return new Quaternion((float)(axis.x * s), (float)(axis.y * s), (float)(axis.z * s), (float)Math.Cos(half));
         }
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            double w = Math.Max(-1.0, Math.Min(1.0, q.w));
-            angle = (float)(2.0 * Math.Acos(w) * 180.0 / Math.PI);
-            double s = Math.Sqrt(1.0 - w * w);
-            if (s < 1e-6) axis = new Vector3(1f, 0f, 0f);
-            else axis = new Vector3((float)(q.x / s), (float)(q.y / s), (float)(q.z / s));
-        }
 
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
@@ -138,7 +129,6 @@ namespace UnityEngine
             Vector3 c = Vector3.Cross(f, t);
             return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
         }
-        public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
 
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -151,8 +141,6 @@ namespace UnityEngine
             Vector3 yAxis = Vector3.Cross(zAxis, xAxis);
             return FromBasis(xAxis, yAxis, zAxis);
         }
-        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
         // Rotation whose matrix has the given orthonormal columns.
         internal static Quaternion FromBasis(Vector3 c0, Vector3 c1, Vector3 c2)
@@ -183,7 +171,6 @@ namespace UnityEngine
             return new Quaternion((float)(qx / n), (float)(qy / n), (float)(qz / n), (float)(qw / n));
         }
 
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
         {
             double dot = (double)a.x * b.x + (double)a.y * b.y + (double)a.z * b.z + (double)a.w * b.w;
@@ -203,16 +190,6 @@ namespace UnityEngine
             double n = Math.Sqrt(rx * rx + ry * ry + rz * rz + rw * rw);
             if (n < 1e-12) return identity;
             return new Quaternion((float)(rx / n), (float)(ry / n), (float)(rz / n), (float)(rw / n));
-        }
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            Quaternion r;
-            if (Dot(a, b) < 0f)
-                r = new Quaternion(a.x + t * (-b.x - a.x), a.y + t * (-b.y - a.y), a.z + t * (-b.z - a.z), a.w + t * (-b.w - a.w));
-            else
-                r = new Quaternion(a.x + t * (b.x - a.x), a.y + t * (b.y - a.y), a.z + t * (b.z - a.z), a.w + t * (b.w - a.w));
-            return Normalize(r);
         }
         public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
         {

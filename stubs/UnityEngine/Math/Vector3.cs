@@ -23,12 +23,8 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 up => new Vector3(0f, 1f, 0f);
         public static Vector3 down => new Vector3(0f, -1f, 0f);
-        public static Vector3 left => new Vector3(-1f, 0f, 0f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
-        public static Vector3 back => new Vector3(0f, 0f, -1f);
-        public static Vector3 positiveInfinity => new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity);
-        public static Vector3 negativeInfinity => new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity);
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public float sqrMagnitude => x * x + y * y + z * z;
@@ -41,7 +37,6 @@ namespace UnityEngine
             return mag > kEpsilon ? value / mag : zero;
         }
         public static float Magnitude(Vector3 v) => (float)Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
-        public static float SqrMagnitude(Vector3 v) => v.x * v.x + v.y * v.y + v.z * v.z;
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b)
@@ -53,47 +48,12 @@ namespace UnityEngine
         public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
         public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z));
         public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z));
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            float sq = vector.sqrMagnitude;
-            if (sq > maxLength * maxLength)
-            {
-                float mag = (float)Math.Sqrt(sq);
-                return new Vector3(vector.x / mag * maxLength, vector.y / mag * maxLength, vector.z / mag * maxLength);
-            }
-            return vector;
-        }
-        public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
-        {
-            float f = -2f * Dot(inNormal, inDirection);
-            return new Vector3(f * inNormal.x + inDirection.x, f * inNormal.y + inDirection.y, f * inNormal.z + inDirection.z);
-        }
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            float sqrMag = Dot(onNormal, onNormal);
-            if (sqrMag < Mathf.Epsilon) return zero;
-            float dot = Dot(vector, onNormal);
-            return new Vector3(onNormal.x * dot / sqrMag, onNormal.y * dot / sqrMag, onNormal.z * dot / sqrMag);
-        }
-        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
-        {
-            float sqrMag = Dot(planeNormal, planeNormal);
-            if (sqrMag < Mathf.Epsilon) return vector;
-            float dot = Dot(vector, planeNormal);
-            return new Vector3(vector.x - planeNormal.x * dot / sqrMag, vector.y - planeNormal.y * dot / sqrMag, vector.z - planeNormal.z * dot / sqrMag);
-        }
         public static float Angle(Vector3 from, Vector3 to)
         {
             float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
             if (denominator < kEpsilonNormalSqrt) return 0f;
             float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
             return (float)Math.Acos(dot) * Mathf.Rad2Deg;
-        }
-        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
-        {
-            float unsignedAngle = Angle(from, to);
-            float cx = from.y * to.z - from.z * to.y, cy = from.z * to.x - from.x * to.z, cz = from.x * to.y - from.y * to.x;
-            return unsignedAngle * Mathf.Sign(axis.x * cx + axis.y * cy + axis.z * cz);
         }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
@@ -162,7 +122,6 @@ namespace UnityEngine
         }
         static Vector3 RotateAround(Vector3 v, Vector3 axis, float radians) => Quaternion.AngleAxis(radians * Mathf.Rad2Deg, axis) * v;
 
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
         {
             float aMag = a.magnitude, bMag = b.magnitude;
@@ -175,24 +134,6 @@ namespace UnityEngine
                 return RotateAround(aNorm, OrthoNormal(aNorm), Mathf.PI * t) * lerpedMagnitude;
             Vector3 axis = Normalize(Cross(a, b));
             return RotateAround(aNorm, axis, (float)Math.Acos(dot) * t) * lerpedMagnitude;
-        }
-        public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
-        {
-            float cMag = current.magnitude, tMag = target.magnitude;
-            if (cMag > kEpsilon && tMag > kEpsilon)
-            {
-                Vector3 cNorm = current / cMag, tNorm = target / tMag;
-                float dot = Dot(cNorm, tNorm);
-                if (dot > 1f - kEpsilon) return MoveTowards(current, target, maxMagnitudeDelta);
-                float delta = tMag - cMag;
-                float newMag = delta > 0 ? cMag + Math.Min(delta, maxMagnitudeDelta) : cMag - Math.Min(-delta, maxMagnitudeDelta);
-                if (dot < -1f + kEpsilon)
-                    return RotateAround(cNorm, OrthoNormal(cNorm), maxRadiansDelta) * newMag;
-                float angle = (float)Math.Acos(dot);
-                Vector3 axis = Normalize(Cross(cNorm, tNorm));
-                return RotateAround(cNorm, axis, Math.Min(maxRadiansDelta, angle)) * newMag;
-            }
-            return MoveTowards(current, target, maxMagnitudeDelta);
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);

@@ -30,7 +30,6 @@ namespace UnityEngine
             }
         }
 
-        internal Vector3 ClosestPointInternal(Vector3 p) { return PhysGeom.Closest(WorldShapeInternal(), p); }
 
         internal virtual PhysShape WorldShapeInternal() { return BoxShape(Vector3.zero, new Vector3(1, 1, 1)); }
 

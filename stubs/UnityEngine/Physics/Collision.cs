@@ -30,12 +30,9 @@ namespace UnityEngine
         }
 
         public Collider collider { get { return colliderField; } }
-        public Rigidbody rigidbody { get { return rigidbodyField; } }
         public GameObject gameObject { get { return colliderField != null ? colliderField.gameObject : null; } }
         public Transform transform { get { return rigidbodyField != null ? rigidbodyField.transform : colliderField != null ? colliderField.transform : null; } }
         public Vector3 relativeVelocity { get { return relativeVelocityField; } }
         public ContactPoint[] contacts { get { return contactsField; } }
-        public int contactCount { get { return contactsField.Length; } }
-        public ContactPoint GetContact(int index) { return contactsField[index]; }
     }
 }

@@ -10,10 +10,7 @@ namespace UnityEngine.AI
         internal Vector3 destinationField, velocityField;
 
         public float speed { get { return speedField; } set { speedField = value; } }
-        public float angularSpeed { get { return angularSpeedField; } set { angularSpeedField = value; } }
-        public float stoppingDistance { get { return stoppingDistanceField; } set { stoppingDistanceField = value; } }
         public bool isStopped { get { return isStoppedField; } set { isStoppedField = value; } }
-        public bool hasPath { get { return hasPathField; } }
         public Vector3 velocity { get { return velocityField; } set { velocityField = value; } }
         public Vector3 destination { get { return destinationField; } set { SetDestination(value); } }
         public float remainingDistance { get { return hasPathField ? PhysGeom.Len(Flat()) : 0f; } }
@@ -25,7 +22,6 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void ResetPath() { hasPathField = false; velocityField = Vector3.zero; }
 
         Vector3 Flat()
         {

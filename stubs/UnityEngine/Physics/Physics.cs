@@ -15,7 +15,6 @@ namespace UnityEngine
         public Vector3 normal { get { return normalField; } set { normalField = value; } }
         public float distance { get { return distanceField; } set { distanceField = value; } }
         public Collider collider { get { return colliderField; } }
-        public Rigidbody rigidbody { get { return colliderField != null ? colliderField.attachedRigidbody : null; } }
         public Transform transform
         {
             get
@@ -29,9 +28,7 @@ namespace UnityEngine
 
     public class Physics
     {
-        public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = ~4;
-        public const int AllLayers = -1;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitBackfaces = false;
         public static bool queriesHitTriggers = true;

@@ -11,8 +11,6 @@ namespace UnityEngine
         internal float _length, _speed;
 
         public bool IsName(string name) { return _name != null && (name == _name || name.EndsWith("." + _name)); }
-        public int shortNameHash { get { return Animator.StringToHash(_name ?? ""); } }
-        public int fullPathHash { get { return Animator.StringToHash("Base Layer." + (_name ?? "")); } }
         public float normalizedTime { get { return 0f; } }
         public float length { get { return _length; } }
         public float speed { get { return _speed; } }
@@ -30,7 +28,6 @@ namespace UnityEngine
         internal Vector3 _lookAtPosition;
         internal float _lookAtWeight;
         internal float _speed = 1f;
-        internal bool _applyRootMotion;
 
         public static int StringToHash(string name)
         {
@@ -43,27 +40,16 @@ namespace UnityEngine
         }
 
         public float speed { get { return _speed; } set { _speed = value; } }
-        public bool applyRootMotion { get { return _applyRootMotion; } set { _applyRootMotion = value; } }
 
         public void SetFloat(string name, float value) { _floats[StringToHash(name)] = value; }
         public void SetFloat(int id, float value) { _floats[id] = value; }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
         public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
         public float GetFloat(int id) { float f; return _floats.TryGetValue(id, out f) ? f : 0f; }
-        public void SetBool(string name, bool value) { _bools[StringToHash(name)] = value; }
-        public bool GetBool(string name) { bool b; return _bools.TryGetValue(StringToHash(name), out b) && b; }
-        public void SetInteger(string name, int value) { _ints[StringToHash(name)] = value; }
-        public int GetInteger(string name) { int i; return _ints.TryGetValue(StringToHash(name), out i) ? i : 0; }
-        public void SetTrigger(string name) { _triggers.Add(StringToHash(name)); }
-        public void ResetTrigger(string name) { _triggers.Remove(StringToHash(name)); }
-        public bool IsTriggerSetInternal(string name) { return _triggers.Contains(StringToHash(name)); }
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
         public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         public void Play(string stateName, int layer, float normalizedTime) { _stateByLayer[layer < 0 ? 0 : layer] = stateName; }
-        public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName, layer); }
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { Play(stateName); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -72,10 +58,6 @@ namespace UnityEngine
             return new AnimatorStateInfo { _name = s, _length = 1f, _speed = _speed };
         }
 
-        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { _ikPos[goal] = goalPosition; }
-        public void SetIKPositionWeight(AvatarIKGoal goal, float value) { _ikWeight[goal] = value; }
-        public Vector3 GetIKPosition(AvatarIKGoal goal) { Vector3 v; return _ikPos.TryGetValue(goal, out v) ? v : Vector3.zero; }
-        public float GetIKPositionWeight(AvatarIKGoal goal) { float w; return _ikWeight.TryGetValue(goal, out w) ? w : 0f; }
         public void SetLookAtPosition(Vector3 lookAtPosition) { _lookAtPosition = lookAtPosition; }
         public void SetLookAtWeight(float weight) { _lookAtWeight = weight; }
         public Vector3 lookAtPositionInternal { get { return _lookAtPosition; } }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's AudioSource, AudioClip and AudioListener (Unity is not on this machine).
+// Stand-in for UnityEngine's AudioSource and AudioClip (Unity is not on this machine).
 using System;
 
 namespace UnityEngine
@@ -21,7 +21,7 @@ namespace UnityEngine
     {
         internal AudioClip _clip;
         internal float _volume = 1f, _pitch = 1f;
-        internal bool _loop, _mute, _playOnAwake = true;
+        internal bool _loop;
         internal bool _playing, _paused;
         internal float _startTime, _pausedAt;
 
@@ -29,8 +29,6 @@ namespace UnityEngine
         public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
         public float pitch { get { return _pitch; } set { _pitch = value; } }
         public bool loop { get { return _loop; } set { _loop = value; } }
-        public bool mute { get { return _mute; } set { _mute = value; } }
-        public bool playOnAwake { get { return _playOnAwake; } set { _playOnAwake = value; } }
 
         float Elapsed { get { return (_paused ? _pausedAt : Time.unscaledTime - _startTime) * Mathf.Abs(_pitch); } }
 
@@ -65,14 +63,7 @@ namespace UnityEngine
         public void Play(ulong delay) { Play(); }
         public void Stop() { _playing = false; _paused = false; }
         public void Pause() { if (_playing && !_paused) { _pausedAt = Time.unscaledTime - _startTime; _paused = true; } }
-        public void UnPause() { if (_paused) { _startTime = Time.unscaledTime - _pausedAt; _paused = false; } }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
-    }
-
-    public sealed class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 }

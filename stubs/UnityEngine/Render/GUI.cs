@@ -33,7 +33,6 @@ namespace UnityEngine
         public bool richText { get; set; } = true;
         public bool wordWrap { get; set; }
         public Font font { get; set; }
-        public static GUIStyle none { get { return new GUIStyle(); } }
     }
 
     public static class GUI
@@ -61,15 +60,13 @@ namespace UnityEngine
 
     public sealed class GL
     {
-        public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1, LINE_STRIP = 2;
+        public const int QUADS = 7;
         public static void PushMatrix() { }
         public static void PopMatrix() { }
         public static void LoadPixelMatrix() { }
-        public static void LoadOrtho() { }
         public static void Begin(int mode) { }
         public static void End() { }
         public static void Color(Color c) { }
         public static void Vertex3(float x, float y, float z) { }
-        public static void Vertex(Vector3 v) { }
     }
 }

@@ -46,19 +46,12 @@ namespace UnityEngine
         }
 
         public Shader shader { get { return _shader; } set { _shader = value; } }
-        public int renderQueue { get { return _renderQueue; } set { _renderQueue = value; } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-        public bool HasProperty(string name) { return _colors.ContainsKey(name) || _floats.ContainsKey(name) || _textures.ContainsKey(name); }
         public void SetColor(string name, Color value) { _colors[name] = value; }
         public Color GetColor(string name) { Color c; return _colors.TryGetValue(name, out c) ? c : default(Color); }
         public void SetFloat(string name, float value) { _floats[name] = value; }
         public float GetFloat(string name) { float f; return _floats.TryGetValue(name, out f) ? f : 0f; }
-        public void SetInt(string name, int value) { _floats[name] = value; }
-        public int GetInt(string name) { return (int)GetFloat(name); }
-        public void SetTexture(string name, Texture value) { _textures[name] = value; }
-        public Texture GetTexture(string name) { Texture t; return _textures.TryGetValue(name, out t) ? t : null; }
         public bool SetPass(int pass) { return true; }
     }
 
@@ -87,13 +80,6 @@ namespace UnityEngine
 
         public TextureFormat format { get; private set; }
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < _width && y < _height) _pixels[y * _width + x] = color; }
-        public Color GetPixel(int x, int y)
-        {
-            x = Math.Clamp(x, 0, Math.Max(0, _width - 1)); y = Math.Clamp(y, 0, Math.Max(0, _height - 1));
-            return _pixels.Length == 0 ? default(Color) : _pixels[y * _width + x];
-        }
-        public Color[] GetPixels() { return (Color[])_pixels.Clone(); }
-        public void SetPixels(Color[] colors) { Array.Copy(colors, _pixels, Math.Min(colors.Length, _pixels.Length)); }
         public void ReadPixels(Rect source, int destX, int destY)
         {
             for (int y = 0; y < (int)source.height; y++)
@@ -101,20 +87,13 @@ namespace UnityEngine
                     SetPixel(destX + x, destY + y, Color.black);
         }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { ReadPixels(source, destX, destY); }
-        public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public bool Resize(int width, int height) { _width = width; _height = height; _pixels = new Color[Math.Max(0, width * height)]; return true; }
-        public byte[] EncodeToPNG() { return Png.Encode(_width, _height, _pixels); }
     }
 
     public class RenderTexture : Texture
     {
-        public static RenderTexture active { get; set; }
         public int depth { get; set; }
         public RenderTexture(int width, int height, int depth) { name = ""; _width = width; _height = height; this.depth = depth; }
         public bool Create() { return true; }
-        public void Release() { }
-        public bool IsCreated() { return true; }
     }
 
     public sealed class Sprite : Object
@@ -136,7 +115,6 @@ namespace UnityEngine
         public TextAsset() : this("") { }
         public TextAsset(string text) { name = ""; _bytes = Encoding.UTF8.GetBytes(text ?? ""); this.text = text ?? ""; }
         public string text { get; }
-        public byte[] bytes { get { return (byte[])_bytes.Clone(); } }
         public override string ToString() { return text; }
     }
 

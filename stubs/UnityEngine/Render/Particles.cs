@@ -40,13 +40,9 @@ namespace UnityEngine
             public int maxParticles { get { return _ps._maxParticles; } set { _ps._maxParticles = Math.Max(0, value); } }
             public float duration { get { return _ps._duration; } set { _ps._duration = value; } }
             public bool loop { get { return _ps._loop; } set { _ps._loop = value; } }
-            public bool playOnAwake { get { return _ps._playOnAwake; } set { _ps._playOnAwake = value; } }
             public MinMaxCurve startLifetime { get { return _ps._startLifetime; } set { _ps._startLifetime = value.constant; } }
-            public MinMaxCurve startSpeed { get { return _ps._startSpeed; } set { _ps._startSpeed = value.constant; } }
             public MinMaxCurve startSize { get { return _ps._startSize; } set { _ps._startSize = value.constant; } }
             public MinMaxGradient startColor { get { return _ps._startColor; } set { _ps._startColor = value.color; } }
-            public ParticleSystemSimulationSpace simulationSpace { get { return _ps._simulationSpace; } set { _ps._simulationSpace = value; } }
-            public float simulationSpeed { get { return _ps._simulationSpeed; } set { _ps._simulationSpeed = value; } }
         }
 
         public struct EmissionModule
@@ -54,12 +50,11 @@ namespace UnityEngine
             readonly ParticleSystem _ps;
             internal EmissionModule(ParticleSystem ps) { _ps = ps; }
             public bool enabled { get { return _ps._emissionEnabled; } set { _ps._emissionEnabled = value; } }
-            public MinMaxCurve rateOverTime { get { return _ps._rateOverTime; } set { _ps._rateOverTime = value.constant; } }
         }
 
         internal int _maxParticles = 1000;
-        internal float _duration = 5f, _startLifetime = 5f, _startSpeed = 5f, _startSize = 1f, _simulationSpeed = 1f, _rateOverTime = 10f;
-        internal bool _loop = true, _playOnAwake = true, _emissionEnabled = true;
+        internal float _duration = 5f, _startLifetime = 5f, _startSpeed = 5f, _startSize = 1f;
+        internal bool _loop = true, _emissionEnabled = true;
         internal Color _startColor = Color.white;
         internal ParticleSystemSimulationSpace _simulationSpace = ParticleSystemSimulationSpace.Local;
         internal bool _playing = true, _paused;
@@ -68,9 +63,7 @@ namespace UnityEngine
         public MainModule main { get { return new MainModule(this); } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
         public bool isPlaying { get { return _playing && !_paused; } }
-        public bool isPaused { get { return _paused; } }
         public bool isStopped { get { return !_playing && _particles.Count == 0; } }
-        public bool isEmitting { get { return _playing && !_paused && _emissionEnabled; } }
         public int particleCount { get { return _particles.Count; } }
 
         public void Play() { Play(true); }
@@ -103,16 +96,6 @@ namespace UnityEngine
                 });
         }
 
-        public void Simulate(float t)
-        {
-            for (int i = _particles.Count - 1; i >= 0; i--)
-            {
-                var p = _particles[i];
-                p.position += p.velocity * t;
-                p.remainingLifetime -= t;
-                if (p.remainingLifetime <= 0f) _particles.RemoveAt(i); else _particles[i] = p;
-            }
-        }
 
         public int GetParticles(Particle[] particles)
         {

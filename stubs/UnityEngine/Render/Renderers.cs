@@ -9,14 +9,8 @@ namespace UnityEngine
         internal bool _enabled = true;
         internal Material[] _shared = new Material[1];
         internal Material[] _owned = new Material[1];
-        internal int _sortingOrder;
-        internal ShadowCastingMode _shadowCastingMode = ShadowCastingMode.On;
-        internal bool _receiveShadows = true;
 
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
-        public int sortingOrder { get { return _sortingOrder; } set { _sortingOrder = value; } }
-        public ShadowCastingMode shadowCastingMode { get { return _shadowCastingMode; } set { _shadowCastingMode = value; } }
-        public bool receiveShadows { get { return _receiveShadows; } set { _receiveShadows = value; } }
 
         public Material sharedMaterial
         {
@@ -76,17 +70,14 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         internal Vector3[] _positions = { Vector3.zero, new Vector3(0, 0, 1) };
-        internal float _startWidth = 1f, _endWidth = 1f, _widthMultiplier = 1f;
-        internal Color _startColor = Color.white, _endColor = Color.white;
-        internal bool _useWorldSpace = true, _loop;
+        internal Color _startColor = Color.white;
+        internal bool _loop;
 
         public int positionCount
         {
             get { return _positions.Length; }
             set { var p = new Vector3[Math.Max(0, value)]; Array.Copy(_positions, p, Math.Min(p.Length, _positions.Length)); _positions = p; }
         }
-        [Obsolete] public int numPositions { get { return positionCount; } set { positionCount = value; } }
-        [Obsolete] public void SetVertexCount(int count) { positionCount = count; }
         public void SetPosition(int index, Vector3 position)
         {
             if (index < 0 || index >= _positions.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
@@ -102,18 +93,7 @@ namespace UnityEngine
             if (positions == null) return;
             Array.Copy(positions, _positions, Math.Min(positions.Length, _positions.Length));
         }
-        public int GetPositions(Vector3[] positions)
-        {
-            int n = Math.Min(positions.Length, _positions.Length);
-            Array.Copy(_positions, positions, n);
-            return n;
-        }
-        public float startWidth { get { return _startWidth; } set { _startWidth = value; } }
-        public float endWidth { get { return _endWidth; } set { _endWidth = value; } }
-        public float widthMultiplier { get { return _widthMultiplier; } set { _widthMultiplier = value; } }
         public Color startColor { get { return _startColor; } set { _startColor = value; } }
-        public Color endColor { get { return _endColor; } set { _endColor = value; } }
-        public bool useWorldSpace { get { return _useWorldSpace; } set { _useWorldSpace = value; } }
         public bool loop { get { return _loop; } set { _loop = value; } }
 
         internal override void OnClonedInternal(Component source)
@@ -142,26 +122,9 @@ namespace UnityEngine
             _triangles = (int[])src._triangles.Clone();
         }
 
-        public int vertexCount { get { return _vertices.Length; } }
         public Vector3[] vertices { get { return (Vector3[])_vertices.Clone(); } set { _vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
-        public Vector3[] normals { get { return (Vector3[])_normals.Clone(); } set { _normals = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
         public Color[] colors { get { return (Color[])_colors.Clone(); } set { _colors = value == null ? new Color[0] : (Color[])value.Clone(); } }
-        public Vector2[] uv { get { return (Vector2[])_uv.Clone(); } set { _uv = value == null ? new Vector2[0] : (Vector2[])value.Clone(); } }
-        public int[] triangles { get { return (int[])_triangles.Clone(); } set { _triangles = value == null ? new int[0] : (int[])value.Clone(); } }
         public void Clear() { _vertices = new Vector3[0]; _normals = new Vector3[0]; _colors = new Color[0]; _uv = new Vector2[0]; _triangles = new int[0]; }
-        public void RecalculateBounds() { }
-        public void RecalculateNormals()
-        {
-            var n = new Vector3[_vertices.Length];
-            for (int t = 0; t + 2 < _triangles.Length; t += 3)
-            {
-                int a = _triangles[t], b = _triangles[t + 1], c = _triangles[t + 2];
-                var f = Vector3.Cross(_vertices[b] - _vertices[a], _vertices[c] - _vertices[a]);
-                n[a] += f; n[b] += f; n[c] += f;
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            _normals = n;
-        }
     }
 
     public sealed class MeshFilter : Component

@@ -7,8 +7,6 @@ namespace UnityEngine
     public sealed class Canvas : Behaviour
     {
         internal RenderMode renderModeValue = RenderMode.ScreenSpaceOverlay;
-        public Camera worldCamera;
-        public int sortingOrder;
 
         public RenderMode renderMode
         {

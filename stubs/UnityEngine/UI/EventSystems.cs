@@ -24,7 +24,6 @@ namespace UnityEngine.EventSystems
     public class BaseEventData : AbstractEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public GameObject selectedObject { get; set; }
     }
 
     public class PointerEventData : BaseEventData
@@ -39,11 +38,9 @@ namespace UnityEngine.EventSystems
         public InputButton button { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public GameObject pointerEnter { get; set; }
         public bool dragging { get; set; }
         public bool eligibleForClick { get; set; }
         public int clickCount { get; set; }
-        public int pointerId { get; set; }
     }
 
     public interface IEventSystemHandler { }

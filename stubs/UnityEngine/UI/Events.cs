@@ -11,8 +11,6 @@ namespace UnityEngine.Events
     {
         internal List<Delegate> calls = new List<Delegate>();
 
-        public void RemoveAllListeners() { calls.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
 
         internal UnityEventBase CloneInternal()
         {
@@ -28,7 +26,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.RemoveAll(d => d.Equals(call)); }
         public void Invoke()
         {
             foreach (var d in calls.ToArray()) ((UnityAction)d)();
@@ -39,7 +36,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.RemoveAll(d => d.Equals(call)); }
         public void Invoke(T0 arg0)
         {
             foreach (var d in calls.ToArray()) ((UnityAction<T0>)d)(arg0);

@@ -5,16 +5,11 @@ namespace UnityEngine.UI
     public abstract class Graphic : UnityEngine.EventSystems.UIBehaviour
     {
         [SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
-        [SerializeField] bool m_RaycastTarget = true;
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public abstract class MaskableGraphic : Graphic
     {
-        [SerializeField] bool m_Maskable = true;
-        public bool maskable { get { return m_Maskable; } set { m_Maskable = value; } }
     }
 
     public class Text : MaskableGraphic
@@ -32,7 +27,5 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        [SerializeField] float m_FillAmount = 1f;
-        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp(value, 0f, 1f); } }
     }
 }

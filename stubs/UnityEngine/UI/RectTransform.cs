@@ -8,8 +8,6 @@ namespace UnityEngine
         internal Vector2 pivotValue = new Vector2(0.5f, 0.5f);
         internal Vector2 sizeDeltaValue = new Vector2(100f, 100f);
 
-        public Vector2 anchorMin { get { return anchorMinValue; } set { anchorMinValue = value; } }
-        public Vector2 anchorMax { get { return anchorMaxValue; } set { anchorMaxValue = value; } }
         public Vector2 pivot { get { return pivotValue; } set { pivotValue = value; } }
         public Vector2 sizeDelta { get { return sizeDeltaValue; } set { sizeDeltaValue = value; } }
 

@@ -10,7 +10,6 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         [SerializeField] bool m_Interactable = true;
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
         public virtual bool IsInteractable() { return m_Interactable; }
     }
 
@@ -42,30 +41,26 @@ namespace UnityEngine.UI
 
         [SerializeField] float m_MinValue = 0f;
         [SerializeField] float m_MaxValue = 1f;
-        [SerializeField] bool m_WholeNumbers;
         [SerializeField] float m_Value;
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value); } } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value); } } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value); } } }
-        public virtual float value { get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; } set { Set(value); } }
+        public virtual float value { get { return m_Value; } set { Set(value); } }
 
-        public void SetValueWithoutNotify(float input) { Set(input, false); }
 
         float ClampValue(float input)
         {
-            float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-            return m_WholeNumbers ? Mathf.Round(v) : v;
+            return Mathf.Clamp(input, m_MinValue, m_MaxValue);
         }
 
-        void Set(float input, bool sendCallback = true)
+        void Set(float input)
         {
             float v = ClampValue(input);
             if (m_Value == v) return;
             m_Value = v;
-            if (sendCallback) m_OnValueChanged.Invoke(v);
+            m_OnValueChanged.Invoke(v);
         }
 
         internal override void OnClonedInternal(Component source) { m_OnValueChanged = UnityEventBase.CloneOf(m_OnValueChanged); }
@@ -94,14 +89,13 @@ namespace UnityEngine.UI
         public List<OptionData> options { get { return m_Options; } set { m_Options = value ?? new List<OptionData>(); RefreshShownValue(); } }
         public int value { get { return m_Value; } set { Set(value); } }
 
-        public void SetValueWithoutNotify(int input) { Set(input, false); }
 
-        void Set(int v, bool sendCallback = true)
+        void Set(int v)
         {
             if (v == m_Value || m_Options.Count == 0) return;
             m_Value = Mathf.Clamp(v, 0, m_Options.Count - 1);
             RefreshShownValue();
-            if (sendCallback) m_OnValueChanged.Invoke(m_Value);
+            m_OnValueChanged.Invoke(m_Value);
         }
 
         public void RefreshShownValue()
@@ -112,7 +106,6 @@ namespace UnityEngine.UI
 
         public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
-        public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
 
         internal override void OnClonedInternal(Component source)
         {
@@ -125,31 +118,24 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
 
         [SerializeField] Text m_TextComponent;
         [SerializeField] string m_Text = "";
-        [SerializeField] int m_CharacterLimit;
-        [SerializeField] LineType m_LineType = LineType.SingleLine;
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-        public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = Math.Max(0, value); UpdateLabel(); } }
-        public LineType lineType { get { return m_LineType; } set { m_LineType = value; } }
         public string text { get { return m_Text; } set { SetText(value); } }
 
-        public void SetTextWithoutNotify(string input) { SetText(input, false); }
 
-        void SetText(string value, bool sendCallback = true)
+        void SetText(string value)
         {
             if (m_Text == value) return;
             if (value == null) value = "";
             value = value.Replace("\0", string.Empty);
-            if (m_LineType == LineType.SingleLine) value = value.Replace("\n", "").Replace("\t", "");
-            m_Text = m_CharacterLimit > 0 && value.Length > m_CharacterLimit ? value.Substring(0, m_CharacterLimit) : value;
-            if (sendCallback) m_OnValueChanged.Invoke(m_Text);
+            m_Text = value.Replace("\n", "").Replace("\t", "");
+            m_OnValueChanged.Invoke(m_Text);
             UpdateLabel();
         }
 
