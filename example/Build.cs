@@ -12,6 +12,14 @@ public static class Build
         return go;
     }
 
+    // A UI object: an object with a RectTransform (the Canvas too).
+    public static GameObject Ui(string name, Transform parent = null, Vector3? pos = null)
+    {
+        var go = Obj(name, parent, pos);
+        go.AddComponent<RectTransform>();
+        return go;
+    }
+
     public static GameObject Prim(PrimitiveType type, string name, Transform parent = null, Vector3? pos = null, Vector3? scale = null)
     {
         var go = GameObject.CreatePrimitive(type);

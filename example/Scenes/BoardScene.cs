@@ -44,11 +44,9 @@ namespace Scenes
             var arrows = Obj("箭头");
             for (int i = 1; i < 13; i++) Obj("箭" + i, arrows.transform, new Vector3(50, 0, 0));
 
-            var canvas = Obj("Canvas");
-            canvas.AddComponent<RectTransform>();
+            var canvas = Ui("Canvas");
             canvas.AddComponent<Canvas>();
-            var field = Obj("InputField", canvas.transform);
-            field.AddComponent<RectTransform>();
+            var field = Ui("InputField", canvas.transform);
             field.AddComponent<InputField>();
             Add<文本>(field, t =>
             {
@@ -56,8 +54,7 @@ namespace Scenes
                 t.招式攻击坐标记录 = new Vector3[1000]; t.damagel = new string[1000];
                 t.k = 1;
             });
-            var text1 = Obj("Text1", canvas.transform);
-            text1.AddComponent<RectTransform>();
+            var text1 = Ui("Text1", canvas.transform);
             text1.AddComponent<Text>();
 
             Unit("Zorua", Cell(0, 0, 0), 95, 60, 40, 75, 40, 95);
@@ -128,14 +125,6 @@ namespace Scenes
         }
 
         static string work;
-
-        static GameObject Ui(string name, Transform parent, Vector3? pos = null)
-        {
-            var go = Obj(name, parent);
-            go.AddComponent<RectTransform>();
-            if (pos.HasValue) go.transform.position = pos.Value;
-            return go;
-        }
 
         // A script's field or property by its path (Comp.member.member), as the host prints it (arrays: their set entries).
         static string Get(GameObject go, string member)

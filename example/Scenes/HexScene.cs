@@ -120,11 +120,9 @@ namespace Scenes
             Add<AiMove>(mover, a => { a.speed = 10; a.target = new[] { new Vector3(0, -20, 0), new Vector3(2, -20, 0), new Vector3(2, -20, 2) }; });
 
             // Subtitles with voice, the playlist, and the game speed (TimeControl starts switched off: `activate Canvas/时间`).
-            var canvas = Obj("Canvas");
-            canvas.AddComponent<RectTransform>();
+            var canvas = Ui("Canvas");
             canvas.AddComponent<Canvas>();
-            var sub = Obj("字幕", canvas.transform);
-            sub.AddComponent<RectTransform>();
+            var sub = Ui("字幕", canvas.transform);
             var subText = sub.AddComponent<Text>();
             var voice = Add<Say>(Obj("对话"), s =>
             {
@@ -132,8 +130,7 @@ namespace Scenes
                 s.say = new[] { Clip("v1", 1f), Clip("v2", 1.5f), Clip("v3", 2f) };
             });
             Add<Audio>(Obj("音乐"), a => a.say = new[] { Clip("曲1", 2f), Clip("曲2", 3f) });
-            var slider = Obj("速度", canvas.transform);
-            slider.AddComponent<RectTransform>();
+            var slider = Ui("速度", canvas.transform);
             Add<Slider>(slider, s => { s.minValue = 1; s.maxValue = 9; s.value = 5; });
             var time = Obj("时间", canvas.transform);
             Add<TimeControl>(time, t => t.slider = slider);

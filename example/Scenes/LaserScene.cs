@@ -161,12 +161,5 @@ namespace Scenes
                 u.rigidbodyMirror = mirrors; u.Ice = ice; u.IceEquationSet = panel; u.other = new[] { help };
             });
         }
-
-        static GameObject Ui(string name, Transform parent)
-        {
-            var go = Obj(name, parent);
-            go.AddComponent<RectTransform>();
-            return go;
-        }
     }
 }

@@ -34,13 +34,10 @@ namespace Scenes
             var beam = Obj("Beam", templates.transform);
             beam.AddComponent<LineRenderer>();
             var iceStart = Prim(PrimitiveType.Cube, "IceStart", templates.transform);
-            var canvas = Obj("Canvas");
-            canvas.AddComponent<RectTransform>();
+            var canvas = Ui("Canvas");
             canvas.AddComponent<Canvas>();
-            var iceText = Obj("IceText", canvas.transform);
-            iceText.AddComponent<RectTransform>();
-            var label = Obj("Text", iceText.transform);
-            label.AddComponent<RectTransform>();
+            var iceText = Ui("IceText", canvas.transform);
+            var label = Ui("Text", iceText.transform);
             iceText.AddComponent<InputField>().textComponent = label.AddComponent<Text>();
             iceText.SetActive(false);
             Add<FCCwith>(Obj("FCC"), f =>
@@ -64,8 +61,7 @@ namespace Scenes
             Add<ces>(Obj("Ces"), c => c.rotateSpace = Space.World);
             Obj("Viww").AddComponent<viww>();
             Add<viwdown>(Obj("Viwdown", null, new Vector3(0, 20, 15)), v => { v.big = 20; v.small = 5; v.transform.eulerAngles = new Vector3(90, 0, 0); });
-            var slider = Obj("Slider", canvas.transform);
-            slider.AddComponent<RectTransform>();
+            var slider = Ui("Slider", canvas.transform);
             Add<Slider>(slider, s => { s.minValue = 1; s.maxValue = 3; });
             Add<Viewbs>(canvas, v => v.tiao = slider.GetComponent<Slider>());
 

@@ -27,15 +27,13 @@ namespace Scenes
             cam.orthographic = true; cam.orthographicSize = 20;
             cam.cullingMask = ~(1 << 2 | 1 << 22); // range triggers (Ignore Raycast) and minimap copies unseen
 
-            canvas = Obj("Canvas");
-            canvas.AddComponent<RectTransform>(); canvas.AddComponent<Canvas>();
+            canvas = Ui("Canvas");
+            canvas.AddComponent<Canvas>();
             var time = Label("Time", ""); var win = Label("Win", "胜利"); var lose = Label("Lose", "失败"); var hello = Label("问好", "?");
-            var mode = Obj("Mode", canvas.transform);
-            mode.AddComponent<RectTransform>();
+            var mode = Ui("Mode", canvas.transform);
             var dd = mode.AddComponent<Dropdown>();
             dd.AddOptions(new List<string> { "自由", "攻击", "停火" });
-            var caption = Obj("Label", mode.transform);
-            caption.AddComponent<RectTransform>();
+            var caption = Ui("Label", mode.transform);
             dd.captionText = caption.AddComponent<Text>();
             Add<FrameSelection>(cam.gameObject, f => { f.ui = time; f.UI = mode; f.rectMat = new Material(Shader.Find("Sprites/Default")); f.style = new GUIStyle(); });
 
@@ -46,9 +44,9 @@ namespace Scenes
             prefabs.gameObject.SetActive(false);
             mini = Prim(PrimitiveType.Cube, "Mini", prefabs);
             UnityEngine.Object.DestroyImmediate(mini.GetComponent<Collider>());
-            hp = Obj("HP", prefabs);
-            hp.AddComponent<RectTransform>(); hp.AddComponent<Slider>();
-            foreach (var n in new[] { "Background", "Fill" }) { var c = Obj(n, hp.transform); c.AddComponent<RectTransform>(); c.AddComponent<Image>(); }
+            hp = Ui("HP", prefabs);
+            hp.AddComponent<Slider>();
+            foreach (var n in new[] { "Background", "Fill" }) { var c = Ui(n, hp.transform); c.AddComponent<Image>(); }
             route = Obj("Route", prefabs).AddComponent<LineRenderer>();
             shell = Shot("Shell", false); mortar = Shot("Mortar", true);
             var bullet = Prim(PrimitiveType.Sphere, "Bullet", prefabs, null, new Vector3(0.3f, 0.3f, 0.3f));
@@ -91,8 +89,7 @@ namespace Scenes
 
         static GameObject Label(string name, string text)
         {
-            var go = Obj(name, canvas.transform);
-            go.AddComponent<RectTransform>();
+            var go = Ui(name, canvas.transform);
             go.AddComponent<Text>().text = text;
             go.SetActive(false);
             return go;
