@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class EngineHost
     {
         public static TextWriter Output = Console.Out;
-        public static event Action AfterFrame;
         public static event Action BeforeUpdate;
         public static int Generation { get; private set; }
 
@@ -19,11 +18,11 @@ namespace UnityEngine
         {
             Engine.Objects.Clear(); Engine.s_Scripts.Clear(); Engine.s_Pending.Clear(); Engine.s_Destroys.Clear();
             Engine.s_Routines.Clear(); Engine.s_Invokes.Clear(); Engine.s_Loading = true;
-            AfterFrame = null; BeforeUpdate = null; Generation++;
+            BeforeUpdate = null; Generation++;
             Time.Reset(); Input.Reset(); Application.Reset(); Engine.s_Hover = null; Engine.s_Pressed = null;
             Engine.s_FixedAccum = 0f;
         }
-        public static void EndScene()
+        static void EndScene()
         {
             if (!Engine.s_Loading) return;
             Engine.s_Loading = false;
@@ -59,7 +58,6 @@ namespace UnityEngine
             GUI.BeginFrame();
             Engine.Call("OnGUI");
             Engine.StepRoutines(typeof(WaitForEndOfFrame));
-            AfterFrame?.Invoke();
             Engine.RunDestroys();
         }
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }

@@ -74,8 +74,6 @@ namespace UnityEngine
                 if (c >= 'a' && c <= 'z') return KeyCode.A + (c - 'a');
                 if (c >= '0' && c <= '9') return KeyCode.Alpha0 + (c - '0');
             }
-            if (name.StartsWith("[") && name.Length == 3 && char.IsDigit(name[1])) return KeyCode.Keypad0 + (name[1] - '0');
-            if (name.Length > 1 && name[0] == 'f' && int.TryParse(name.Substring(1), out int f) && f >= 1 && f <= 12) return KeyCode.F1 + (f - 1);
             throw new ArgumentException("Input Key named: " + name + " is unknown");
         }
 
