@@ -20,7 +20,6 @@ public struct Complex
 
     public static Complex operator +(Complex a, Complex b) { return new Complex(a.Re + b.Re, a.Im + b.Im); }
     public static Complex operator -(Complex a, Complex b) { return new Complex(a.Re - b.Re, a.Im - b.Im); }
-    public static Complex operator -(Complex a) { return new Complex(-a.Re, -a.Im); }
     public static Complex operator *(Complex a, Complex b) { return new Complex(a.Re * b.Re - a.Im * b.Im, a.Re * b.Im + a.Im * b.Re); }
     public static Complex operator /(Complex a, Complex b)
     {
@@ -29,9 +28,6 @@ public struct Complex
     }
 
     public bool Equals(Complex other) { return Re == other.Re && Im == other.Im; }
-    public override bool Equals(object obj) { return obj is Complex c && Equals(c); }
-    public override int GetHashCode() { return Re.GetHashCode() ^ Im.GetHashCode(); }
-    public override string ToString() { return "(" + Re + ", " + Im + ")"; }
 }
 
 /// <summary>
