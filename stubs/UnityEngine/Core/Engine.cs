@@ -40,7 +40,6 @@ namespace UnityEngine
                 Time.s_InFixed = true;
                 Engine.RunStarts();
                 Engine.Call("FixedUpdate");
-                Engine.StepRoutines(typeof(WaitForFixedUpdate));
                 Physics.SimulateInternal(Time.fixedDeltaTime);
                 Time.s_InFixed = false;
             }
@@ -49,7 +48,7 @@ namespace UnityEngine
             BeforeUpdate?.Invoke();
             Engine.RunStarts();
             Engine.Call("Update");
-            Engine.StepRoutines(null);
+            Engine.StepRoutines();
             Engine.RunInvokes();
             Engine.RunStarts();
             Engine.Call("LateUpdate");
@@ -57,7 +56,6 @@ namespace UnityEngine
             Engine.Call("OnPostRender", typeof(Camera));
             GUI.BeginFrame();
             Engine.Call("OnGUI");
-            Engine.StepRoutines(typeof(WaitForEndOfFrame));
             Engine.RunDestroys();
         }
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
@@ -105,7 +103,7 @@ namespace UnityEngine
         static bool IsMessage(string n) { return n == "Start" || n.StartsWith("OnTrigger") || n.StartsWith("OnCollision") || n.StartsWith("OnMouse"); }
         internal static void Report(Exception ex) { EngineHost.Log(ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace); }
 
-        internal static void Send(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options)
+        internal static void Send(GameObject go, string name, object arg)
         {
             if (Object.IsNull(go)) return;
             foreach (var c in go.m_Components.ToArray())
@@ -202,18 +200,18 @@ namespace UnityEngine
             }
             if (!ReferenceEquals(hit, s_Hover))
             {
-                if (s_Hover != null) Send(s_Hover, "OnMouseExit", null, false, SendMessageOptions.DontRequireReceiver);
+                if (s_Hover != null) Send(s_Hover, "OnMouseExit", null);
                 s_Hover = hit;
-                if (hit != null) Send(hit, "OnMouseEnter", null, false, SendMessageOptions.DontRequireReceiver);
+                if (hit != null) Send(hit, "OnMouseEnter", null);
             }
-            if (s_Hover != null) Send(s_Hover, "OnMouseOver", null, false, SendMessageOptions.DontRequireReceiver);
-            if (Input.GetMouseButtonDown(0) && s_Hover != null) { s_Pressed = s_Hover; Send(s_Pressed, "OnMouseDown", null, false, SendMessageOptions.DontRequireReceiver); }
-            else if (Input.GetMouseButton(0) && s_Pressed != null) Send(s_Pressed, "OnMouseDrag", null, false, SendMessageOptions.DontRequireReceiver);
+            if (s_Hover != null) Send(s_Hover, "OnMouseOver", null);
+            if (Input.GetMouseButtonDown(0) && s_Hover != null) { s_Pressed = s_Hover; Send(s_Pressed, "OnMouseDown", null); }
+            else if (Input.GetMouseButton(0) && s_Pressed != null) Send(s_Pressed, "OnMouseDrag", null);
             if (Input.GetMouseButtonUp(0) && s_Pressed != null)
             {
                 var p = s_Pressed; s_Pressed = null;
-                Send(p, "OnMouseUp", null, false, SendMessageOptions.DontRequireReceiver);
-                if (ReferenceEquals(p, s_Hover)) Send(p, "OnMouseUpAsButton", null, false, SendMessageOptions.DontRequireReceiver);
+                Send(p, "OnMouseUp", null);
+                if (ReferenceEquals(p, s_Hover)) Send(p, "OnMouseUpAsButton", null);
             }
         }
 
@@ -239,42 +237,21 @@ namespace UnityEngine
             catch (Exception ex) { Report(ex); Finish(co); }
         }
         static void Finish(Coroutine co) { co.m_Done = true; s_Routines.Remove(co); }
-        internal static void StepRoutines(Type phase)
+        internal static void StepRoutines()
         {
             foreach (var co in s_Routines.ToArray())
             {
                 if (co.m_Done || !s_Routines.Contains(co)) continue;
                 if (co.m_Owner.m_Destroyed) { Finish(co); continue; }
                 var w = co.m_Wait;
-                bool ready;
-                if (w is float due) ready = phase == null && Time.time >= due - 1e-5f;
-                else if (w is Coroutine inner) ready = phase == null && inner.m_Done;
-                else if (w is WaitForEndOfFrame) ready = phase == typeof(WaitForEndOfFrame);
-                else if (w is WaitForFixedUpdate) ready = phase == typeof(WaitForFixedUpdate);
-                else if (w is CustomYieldInstruction cy) ready = phase == null && !cy.keepWaiting;
-                else ready = phase == null;
-                if (ready) Advance(co);
+                if (w is float due ? Time.time >= due - 1e-5f : !(w is Coroutine inner) || inner.m_Done) Advance(co);
             }
-        }
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine co, IEnumerator routine, string name = null, bool all = false)
-        {
-            foreach (var c in s_Routines.ToArray())
-                if (c.m_Owner == owner && (all || c == co || (routine != null && c.m_Routine == routine) || (name != null && c.m_Routine.GetType().Name.Contains("<" + name + ">")))) Finish(c);
         }
 
         // Invoke
         internal static void AddInvoke(MonoBehaviour owner, string name, float time, float rate)
         {
             s_Invokes.Add(new InvokeEntry { owner = owner, name = name, due = Time.time + time, rate = rate });
-        }
-        internal static void CancelInvoke(MonoBehaviour owner, string name)
-        {
-            foreach (var e in s_Invokes) if (e.owner == owner && (name == null || e.name == name)) e.dead = true;
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            foreach (var e in s_Invokes) if (!e.dead && e.owner == owner && (name == null || e.name == name)) return true;
-            return false;
         }
         internal static void RunInvokes()
         {

@@ -45,8 +45,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public bool CompareTag(string tag) { return m_Tag == tag; }
 
         public void SetActive(bool value)
         {
@@ -101,12 +99,6 @@ namespace UnityEngine
             foreach (var c in m_Components) if (!c.m_Destroyed && c is T t) r.Add(t);
             return r.ToArray();
         }
-        public Component[] GetComponents(Type type)
-        {
-            var r = new List<Component>();
-            foreach (var c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) r.Add(c);
-            return r.ToArray();
-        }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive)
         {
@@ -136,25 +128,9 @@ namespace UnityEngine
             }
             return default(T);
         }
-        public T[] GetComponentsInParent<T>()
-        {
-            var r = new List<T>();
-            for (var t = m_Transform; (object)t != null; t = t.m_Parent) r.AddRange(t.m_GameObject.GetComponents<T>());
-            return r.ToArray();
-        }
 
-        public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, true, options); }
-        public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, false, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (var t = m_Transform; (object)t != null; t = t.m_Parent) Engine.Send(t.m_GameObject, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
-        }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var t in m_Transform.GetComponentsInChildren<Transform>(true)) Engine.Send(t.m_GameObject, methodName, parameter, parameter != null, SendMessageOptions.DontRequireReceiver);
-        }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value); }
+        public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null); }
 
         public static GameObject Find(string name)
         {

@@ -60,18 +60,14 @@ namespace UnityEngine
             return r.ToArray();
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Copy(original, null, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone.Copy(original, parent, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone.Copy(original, parent, worldPositionStays, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone.Copy(original, null, true, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone.Copy(original, parent, true, position, rotation); }
-        public static Object Instantiate(Object original) { return Clone.Copy(original, null, false, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone.Copy(original, null, true, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Copy(original, null, null, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone.Copy(original, parent, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone.Copy(original, null, position, rotation); }
     }
 
     static class Clone
     {
-        internal static Object Copy(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+        internal static Object Copy(Object original, Transform parent, Vector3? position, Quaternion? rotation)
         {
             if ((object)original == null || original.m_Destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
             if (IsPlain(original)) return original;
@@ -81,11 +77,7 @@ namespace UnityEngine
             var created = new List<Component>();
             Fill(src, map, created);
             var t = copy.transform;
-            if (parent != null)
-            {
-                if (position.HasValue || worldStays) { t.SetParent(parent, true); }
-                else { t.SetParent(parent, false); }
-            }
+            if (parent != null) t.SetParent(parent, false);
             if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
             else if (parent == null) { t.localPosition = src.transform.position; t.localRotation = src.transform.rotation; }
             copy.name = src.name + "(Clone)";

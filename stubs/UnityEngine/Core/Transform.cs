@@ -62,17 +62,6 @@ namespace UnityEngine
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-        public Vector3 TransformVector(Vector3 v)
-        {
-            var l = m_LocalRotation * Vector3.Scale(m_LocalScale, v);
-            return (object)m_Parent == null ? l : m_Parent.TransformVector(l);
-        }
-        public Vector3 InverseTransformVector(Vector3 v)
-        {
-            if ((object)m_Parent != null) v = m_Parent.InverseTransformVector(v);
-            v = Quaternion.Inverse(m_LocalRotation) * v;
-            return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
-        }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
         public void Translate(Vector3 translation, Space relativeTo)
