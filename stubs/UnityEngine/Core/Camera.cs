@@ -11,7 +11,6 @@ namespace UnityEngine
         public int cullingMask = -1;
         public float depth;
         public DepthTextureMode depthTextureMode;
-        public RenderTexture targetTexture;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
         public static Camera main

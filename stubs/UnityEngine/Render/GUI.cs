@@ -1,13 +1,9 @@
-// Stand-in for UnityEngine's immediate-mode GUI (GUI, GUIStyle, GUIStyleState, GUIContent, FontStyle, TextAnchor) and GL (Unity is not on this machine).
+// Stand-in for UnityEngine's immediate-mode GUI (GUI, GUIStyle, GUIStyleState) and GL (Unity is not on this machine).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-
-    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
-
     [Serializable]
     public class GUIStyleState
     {
@@ -18,44 +14,23 @@ namespace UnityEngine
     [Serializable]
     public class GUIStyle
     {
-        public GUIStyle() { normal = new GUIStyleState(); }
-        public GUIStyle(GUIStyle other)
-        {
-            normal = new GUIStyleState { textColor = other.normal.textColor, background = other.normal.background };
-            fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
-            richText = other.richText; wordWrap = other.wordWrap; font = other.font; name = other.name;
-        }
-        public string name { get; set; } = "";
-        public GUIStyleState normal { get; set; }
+        public GUIStyleState normal { get; set; } = new GUIStyleState();
         public int fontSize { get; set; }
-        public FontStyle fontStyle { get; set; }
-        public TextAnchor alignment { get; set; }
-        public bool richText { get; set; } = true;
-        public bool wordWrap { get; set; }
-        public Font font { get; set; }
     }
 
     public static class GUI
     {
         public struct DrawnItem
         {
-            public string kind;
             public Rect position;
             public string text;
-            public GUIStyle style;
-            public override string ToString() { return kind + " " + position + " " + text; }
         }
 
+        // The labels drawn this frame, for the host to read; the frame loop clears it before OnGUI.
         public static readonly List<DrawnItem> Drawn = new List<DrawnItem>();
         public static void BeginFrame() { Drawn.Clear(); }
 
-        static void Record(string kind, Rect position, string text, GUIStyle style)
-        {
-            Drawn.Add(new DrawnItem { kind = kind, position = position, text = text, style = style == null ? null : new GUIStyle(style) });
-        }
-
-        public static void Label(Rect position, string text) { Record("Label", position, text, null); }
-        public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, style); }
+        public static void Label(Rect position, string text, GUIStyle style) { Drawn.Add(new DrawnItem { position = position, text = text }); }
     }
 
     public sealed class GL

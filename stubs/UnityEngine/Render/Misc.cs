@@ -31,8 +31,7 @@ namespace UnityEngine
     {
         internal int _renders;
 
-        public int RenderProbe() { return RenderProbe(null); }
-        public int RenderProbe(RenderTexture targetTexture) { return ++_renders; }
+        public int RenderProbe() { return ++_renders; }
         public int renderCountInternal { get { return _renders; } }
     }
 }
