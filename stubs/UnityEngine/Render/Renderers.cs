@@ -1,68 +1,33 @@
 // Stand-in for UnityEngine's Renderer, MeshRenderer, LineRenderer, MeshFilter and Mesh (Unity is not on this machine).
 using System;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
     public class Renderer : Component
     {
         internal bool _enabled = true;
-        internal Material[] _shared = new Material[1];
-        internal Material[] _owned = new Material[1];
+        internal Material _shared, _owned;
 
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
+        public Material sharedMaterial { get { return _shared; } set { _shared = value; } }
 
-        public Material sharedMaterial
-        {
-            get { return _shared.Length > 0 ? _shared[0] : null; }
-            set { if (_shared.Length == 0) { _shared = new Material[1]; _owned = new Material[1]; } _shared[0] = value; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])_shared.Clone(); }
-            set
-            {
-                var old = _owned;
-                _shared = value == null ? new Material[0] : (Material[])value.Clone();
-                _owned = new Material[_shared.Length];
-                for (int i = 0; i < _owned.Length && i < old.Length; i++) _owned[i] = old[i];
-            }
-        }
-
-        Material InstanceAt(int i)
-        {
-            var m = _shared[i];
-            if (m != null && ReferenceEquals(m, _owned[i])) return m;
-            var inst = m != null ? new Material(m) : new Material(Shader.Find("Standard")) { name = "Default-Material" };
-            inst.name = inst.name + " (Instance)";
-            _shared[i] = inst;
-            _owned[i] = inst;
-            return inst;
-        }
-
+        // The renderer's own copy: the first read copies the shared material (a default one if none), as Unity does.
         public Material material
-        {
-            get { if (_shared.Length == 0) { _shared = new Material[1]; _owned = new Material[1]; } return InstanceAt(0); }
-            set { sharedMaterial = value; }
-        }
-
-        public Material[] materials
         {
             get
             {
-                var r = new Material[_shared.Length];
-                for (int i = 0; i < r.Length; i++) r[i] = InstanceAt(i);
-                return r;
+                if (_shared == null || !ReferenceEquals(_shared, _owned))
+                {
+                    var inst = _shared != null ? new Material(_shared) : new Material(Shader.Find("Standard")) { name = "Default-Material" };
+                    inst.name += " (Instance)";
+                    _shared = _owned = inst;
+                }
+                return _shared;
             }
-            set { sharedMaterials = value; }
+            set { _shared = value; }
         }
 
-        internal override void OnClonedInternal(Component source)
-        {
-            _shared = (Material[])_shared.Clone();
-            _owned = new Material[_shared.Length];
-        }
+        internal override void OnClonedInternal(Component source) { _owned = null; }
     }
 
     public class MeshRenderer : Renderer { }
@@ -106,25 +71,18 @@ namespace UnityEngine
     public sealed class Mesh : Object
     {
         Vector3[] _vertices = new Vector3[0];
-        Vector3[] _normals = new Vector3[0];
         Color[] _colors = new Color[0];
-        Vector2[] _uv = new Vector2[0];
-        int[] _triangles = new int[0];
 
         public Mesh() { name = ""; }
         internal Mesh(Mesh src)
         {
             name = src.name;
             _vertices = (Vector3[])src._vertices.Clone();
-            _normals = (Vector3[])src._normals.Clone();
             _colors = (Color[])src._colors.Clone();
-            _uv = (Vector2[])src._uv.Clone();
-            _triangles = (int[])src._triangles.Clone();
         }
 
         public Vector3[] vertices { get { return (Vector3[])_vertices.Clone(); } set { _vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
         public Color[] colors { get { return (Color[])_colors.Clone(); } set { _colors = value == null ? new Color[0] : (Color[])value.Clone(); } }
-        public void Clear() { _vertices = new Vector3[0]; _normals = new Vector3[0]; _colors = new Color[0]; _uv = new Vector2[0]; _triangles = new int[0]; }
     }
 
     public sealed class MeshFilter : Component
