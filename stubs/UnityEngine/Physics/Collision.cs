@@ -12,9 +12,6 @@ namespace UnityEngine
         }
         public Vector3 point { get { return pointField; } }
         public Vector3 normal { get { return normalField; } }
-        public Collider thisCollider { get { return thisColliderField; } }
-        public Collider otherCollider { get { return otherColliderField; } }
-        public float separation { get { return separationField; } }
     }
 
     public class Collision
@@ -32,7 +29,6 @@ namespace UnityEngine
         public Collider collider { get { return colliderField; } }
         public GameObject gameObject { get { return colliderField != null ? colliderField.gameObject : null; } }
         public Transform transform { get { return rigidbodyField != null ? rigidbodyField.transform : colliderField != null ? colliderField.transform : null; } }
-        public Vector3 relativeVelocity { get { return relativeVelocityField; } }
         public ContactPoint[] contacts { get { return contactsField; } }
     }
 }

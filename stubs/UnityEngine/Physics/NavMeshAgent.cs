@@ -9,10 +9,9 @@ namespace UnityEngine.AI
         internal bool isStoppedField, hasPathField;
         internal Vector3 destinationField, velocityField;
 
-        public float speed { get { return speedField; } set { speedField = value; } }
         public bool isStopped { get { return isStoppedField; } set { isStoppedField = value; } }
         public Vector3 velocity { get { return velocityField; } set { velocityField = value; } }
-        public Vector3 destination { get { return destinationField; } set { SetDestination(value); } }
+        public float speed { get { return speedField; } set { speedField = value; } }
         public float remainingDistance { get { return hasPathField ? PhysGeom.Len(Flat()) : 0f; } }
 
         public bool SetDestination(Vector3 target)
@@ -21,7 +20,6 @@ namespace UnityEngine.AI
             hasPathField = true;
             return true;
         }
-
 
         Vector3 Flat()
         {

@@ -13,7 +13,6 @@ namespace UnityEngine
         internal bool useGravityField = true, isKinematicField;
 
         public Vector3 velocity { get { return velocityField; } set { velocityField = value; } }
-        public float drag { get { return dragField; } set { dragField = Math.Max(0f, value); } }
         public bool useGravity { get { return useGravityField; } set { useGravityField = value; } }
         public bool isKinematic { get { return isKinematicField; } set { isKinematicField = value; } }
 

@@ -11,9 +11,7 @@ namespace UnityEngine
         internal float _length, _speed;
 
         public bool IsName(string name) { return _name != null && (name == _name || name.EndsWith("." + _name)); }
-        public float normalizedTime { get { return 0f; } }
         public float length { get { return _length; } }
-        public float speed { get { return _speed; } }
     }
 
     public class Animator : Behaviour
@@ -39,7 +37,6 @@ namespace UnityEngine
             }
         }
 
-        public float speed { get { return _speed; } set { _speed = value; } }
 
         public void SetFloat(string name, float value) { _floats[StringToHash(name)] = value; }
         public void SetFloat(int id, float value) { _floats[id] = value; }

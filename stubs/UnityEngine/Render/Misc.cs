@@ -14,17 +14,11 @@ namespace UnityEngine
     public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
 
 
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-
     public sealed class Light : Behaviour
     {
         internal Color _color = Color.white;
-        internal float _range = 10f;
-        internal LightType _type = LightType.Point;
 
         public Color color { get { return _color; } set { _color = value; } }
-        public float range { get { return _range; } set { _range = value; } }
-        public LightType type { get { return _type; } set { _type = value; } }
     }
 
     public sealed class ReflectionProbe : Behaviour

@@ -38,8 +38,6 @@ namespace UnityEngine
             readonly ParticleSystem _ps;
             internal MainModule(ParticleSystem ps) { _ps = ps; }
             public int maxParticles { get { return _ps._maxParticles; } set { _ps._maxParticles = Math.Max(0, value); } }
-            public float duration { get { return _ps._duration; } set { _ps._duration = value; } }
-            public bool loop { get { return _ps._loop; } set { _ps._loop = value; } }
             public MinMaxCurve startLifetime { get { return _ps._startLifetime; } set { _ps._startLifetime = value.constant; } }
             public MinMaxCurve startSize { get { return _ps._startSize; } set { _ps._startSize = value.constant; } }
             public MinMaxGradient startColor { get { return _ps._startColor; } set { _ps._startColor = value.color; } }
@@ -53,32 +51,26 @@ namespace UnityEngine
         }
 
         internal int _maxParticles = 1000;
-        internal float _duration = 5f, _startLifetime = 5f, _startSpeed = 5f, _startSize = 1f;
-        internal bool _loop = true, _emissionEnabled = true;
+        internal float _startLifetime = 5f, _startSpeed = 5f, _startSize = 1f;
+        internal bool _emissionEnabled = true;
         internal Color _startColor = Color.white;
         internal ParticleSystemSimulationSpace _simulationSpace = ParticleSystemSimulationSpace.Local;
-        internal bool _playing = true, _paused;
+        internal bool _playing = true;
         internal List<Particle> _particles = new List<Particle>();
 
         public MainModule main { get { return new MainModule(this); } }
-        public EmissionModule emission { get { return new EmissionModule(this); } }
-        public bool isPlaying { get { return _playing && !_paused; } }
         public bool isStopped { get { return !_playing && _particles.Count == 0; } }
         public int particleCount { get { return _particles.Count; } }
 
         public void Play() { Play(true); }
-        public void Play(bool withChildren) { _playing = true; _paused = false; }
-        public void Pause() { Pause(true); }
-        public void Pause(bool withChildren) { _paused = true; }
+        public void Play(bool withChildren) { _playing = true; }
         public void Stop() { Stop(true, ParticleSystemStopBehavior.StopEmitting); }
         public void Stop(bool withChildren) { Stop(withChildren, ParticleSystemStopBehavior.StopEmitting); }
         public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior)
         {
-            _playing = false; _paused = false;
+            _playing = false;
             if (stopBehavior == ParticleSystemStopBehavior.StopEmittingAndClear) _particles.Clear();
         }
-        public void Clear() { Clear(true); }
-        public void Clear(bool withChildren) { _particles.Clear(); }
 
         public void Emit(int count)
         {
@@ -105,7 +97,6 @@ namespace UnityEngine
             return n;
         }
 
-        public void SetParticles(Particle[] particles) { SetParticles(particles, particles == null ? 0 : particles.Length); }
         public void SetParticles(Particle[] particles, int size)
         {
             _particles.Clear();

@@ -36,7 +36,6 @@ namespace UnityEngine
     {
         internal Vector3[] _positions = { Vector3.zero, new Vector3(0, 0, 1) };
         internal Color _startColor = Color.white;
-        internal bool _loop;
 
         public int positionCount
         {
@@ -59,7 +58,6 @@ namespace UnityEngine
             Array.Copy(positions, _positions, Math.Min(positions.Length, _positions.Length));
         }
         public Color startColor { get { return _startColor; } set { _startColor = value; } }
-        public bool loop { get { return _loop; } set { _loop = value; } }
 
         internal override void OnClonedInternal(Component source)
         {

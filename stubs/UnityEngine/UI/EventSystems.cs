@@ -17,8 +17,6 @@ namespace UnityEngine.EventSystems
     public abstract class AbstractEventData
     {
         protected bool m_Used;
-        public virtual void Use() { m_Used = true; }
-        public virtual bool used { get { return m_Used; } }
     }
 
     public class BaseEventData : AbstractEventData
@@ -90,7 +88,6 @@ namespace UnityEngine.EventSystems
             return new PointerEventData(EventSystem.current) { position = at, pressPosition = at, button = button, eligibleForClick = true, clickCount = 1 };
         }
 
-        public static void Click(GameObject go) { Click(go, PointerEventData.InputButton.Left); }
 
         public static void Click(GameObject go, PointerEventData.InputButton button)
         {

@@ -8,7 +8,6 @@ namespace UnityEngine
         internal Vector2 pivotValue = new Vector2(0.5f, 0.5f);
         internal Vector2 sizeDeltaValue = new Vector2(100f, 100f);
 
-        public Vector2 pivot { get { return pivotValue; } set { pivotValue = value; } }
         public Vector2 sizeDelta { get { return sizeDeltaValue; } set { sizeDeltaValue = value; } }
 
         public Vector2 anchoredPosition

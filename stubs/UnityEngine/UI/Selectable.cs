@@ -86,7 +86,6 @@ namespace UnityEngine.UI
 
         public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public List<OptionData> options { get { return m_Options; } set { m_Options = value ?? new List<OptionData>(); RefreshShownValue(); } }
         public int value { get { return m_Value; } set { Set(value); } }
 
 
