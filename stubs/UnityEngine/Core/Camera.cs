@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Camera (Unity is not on this machine): projection maths for a 1920x1080 screen.
 namespace UnityEngine
 {
-
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;

@@ -135,7 +135,6 @@ namespace UnityEngine
         public static float time { get { return s_Time; } }
         public static float unscaledTime { get { return s_Unscaled; } }
         public static float timeSinceLevelLoad { get { return s_Level; } }
-        public static float realtimeSinceStartup { get { return s_Unscaled; } }
         public static float timeScale { get { return s_Scale; } set { s_Scale = value < 0f ? 0f : value; } }
     }
 
@@ -145,14 +144,12 @@ namespace UnityEngine
         public static int height { get { return 1080; } }
     }
 
-
     public static class Application
     {
         public static bool QuitCalled { get; private set; }
         internal static void Reset() { QuitCalled = false; targetFrameRate = -1; }
         public static int targetFrameRate { get; set; } = -1;
         public static void Quit() { QuitCalled = true; EngineHost.Log("Application.Quit"); }
-        public static void OpenURL(string url) { EngineHost.Log("Application.OpenURL " + url); }
     }
 
     public static class Debug

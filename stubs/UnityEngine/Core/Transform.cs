@@ -52,7 +52,6 @@ namespace UnityEngine
             var l = m_LocalPosition + m_LocalRotation * Vector3.Scale(m_LocalScale, p);
             return (object)m_Parent == null ? l : m_Parent.TransformPoint(l);
         }
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             if ((object)m_Parent != null) p = m_Parent.InverseTransformPoint(p);
@@ -107,7 +106,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
-        public Transform root { get { var t = this; while ((object)t.m_Parent != null) t = t.m_Parent; return t; } }
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {

@@ -4,10 +4,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_Rng = new System.Random();
-        static int s_Seed;
-
-        public static void InitState(int seed) { s_Seed = seed; s_Rng = new System.Random(seed); }
-        public static int seed { get => s_Seed; set => InitState(value); }
 
         // 0..1, both ends included.
         public static float value => s_Rng.Next(0, 16777217) / 16777216f;

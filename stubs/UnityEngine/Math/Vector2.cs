@@ -16,7 +16,6 @@ namespace UnityEngine
             get { switch (index) { case 0: return x; case 1: return y; default: throw new IndexOutOfRangeException("Invalid Vector2 index!"); } }
             set { switch (index) { case 0: x = value; break; case 1: y = value; break; default: throw new IndexOutOfRangeException("Invalid Vector2 index!"); } }
         }
-        public void Set(float newX, float newY) { x = newX; y = newY; }
 
         public static Vector2 zero => new Vector2(0f, 0f);
 

@@ -30,7 +30,6 @@ namespace UnityEngine
             }
         }
 
-
         internal virtual PhysShape WorldShapeInternal() { return BoxShape(Vector3.zero, new Vector3(1, 1, 1)); }
 
         internal PhysShape BoxShape(Vector3 localCenter, Vector3 localSize)

@@ -37,7 +37,6 @@ namespace UnityEngine
             }
         }
 
-
         public void SetFloat(string name, float value) { _floats[StringToHash(name)] = value; }
         public void SetFloat(int id, float value) { _floats[id] = value; }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }

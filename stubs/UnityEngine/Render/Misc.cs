@@ -13,7 +13,6 @@ namespace UnityEngine
     [Flags]
     public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
 
-
     public sealed class Light : Behaviour
     {
         internal Color _color = Color.white;

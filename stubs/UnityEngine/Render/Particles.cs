@@ -88,7 +88,6 @@ namespace UnityEngine
                 });
         }
 
-
         public int GetParticles(Particle[] particles)
         {
             if (particles == null) return 0;

@@ -88,7 +88,6 @@ namespace UnityEngine.EventSystems
             return new PointerEventData(EventSystem.current) { position = at, pressPosition = at, button = button, eligibleForClick = true, clickCount = 1 };
         }
 
-
         public static void Click(GameObject go, PointerEventData.InputButton button)
         {
             Vector2 at = go != null ? (Vector2)go.transform.position : new Vector2(0f, 0f);

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
     {
         internal List<Delegate> calls = new List<Delegate>();
 
-
         internal UnityEventBase CloneInternal()
         {
             var c = (UnityEventBase)MemberwiseClone();

@@ -49,7 +49,6 @@ namespace UnityEngine.UI
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value); } } }
         public virtual float value { get { return m_Value; } set { Set(value); } }
 
-
         float ClampValue(float input)
         {
             return Mathf.Clamp(input, m_MinValue, m_MaxValue);
@@ -88,7 +87,6 @@ namespace UnityEngine.UI
         public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public int value { get { return m_Value; } set { Set(value); } }
 
-
         void Set(int v)
         {
             if (v == m_Value || m_Options.Count == 0) return;
@@ -126,7 +124,6 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
         public string text { get { return m_Text; } set { SetText(value); } }
-
 
         void SetText(string value)
         {
