@@ -65,45 +65,6 @@ namespace UnityEngine
             float dist = (float)Math.Sqrt(sqdist);
             return new Vector3(current.x + tx / dist * maxDistanceDelta, current.y + ty / dist * maxDistanceDelta, current.z + tz / dist * maxDistanceDelta);
         }
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed)
-            => SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
-            => SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-        {
-            smoothTime = Mathf.Max(0.0001f, smoothTime);
-            float omega = 2f / smoothTime;
-            float x = omega * deltaTime;
-            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-            float cx = current.x - target.x, cy = current.y - target.y, cz = current.z - target.z;
-            Vector3 originalTo = target;
-            float maxChange = maxSpeed * smoothTime;
-            float maxChangeSq = maxChange * maxChange;
-            float sqrmag = cx * cx + cy * cy + cz * cz;
-            if (sqrmag > maxChangeSq)
-            {
-                float mag = (float)Math.Sqrt(sqrmag);
-                cx = cx / mag * maxChange; cy = cy / mag * maxChange; cz = cz / mag * maxChange;
-            }
-            target.x = current.x - cx; target.y = current.y - cy; target.z = current.z - cz;
-            float tx = (currentVelocity.x + omega * cx) * deltaTime;
-            float ty = (currentVelocity.y + omega * cy) * deltaTime;
-            float tz = (currentVelocity.z + omega * cz) * deltaTime;
-            currentVelocity.x = (currentVelocity.x - omega * tx) * exp;
-            currentVelocity.y = (currentVelocity.y - omega * ty) * exp;
-            currentVelocity.z = (currentVelocity.z - omega * tz) * exp;
-            float ox = target.x + (cx + tx) * exp, oy = target.y + (cy + ty) * exp, oz = target.z + (cz + tz) * exp;
-            float omcx = originalTo.x - current.x, omcy = originalTo.y - current.y, omcz = originalTo.z - current.z;
-            float moox = ox - originalTo.x, mooy = oy - originalTo.y, mooz = oz - originalTo.z;
-            if (omcx * moox + omcy * mooy + omcz * mooz > 0)
-            {
-                ox = originalTo.x; oy = originalTo.y; oz = originalTo.z;
-                currentVelocity.x = (ox - originalTo.x) / deltaTime;
-                currentVelocity.y = (oy - originalTo.y) / deltaTime;
-                currentVelocity.z = (oz - originalTo.z) / deltaTime;
-            }
-            return new Vector3(ox, oy, oz);
-        }
 
         // Any unit vector perpendicular to n (Unity's OrthoNormalVectorFast).
         internal static Vector3 OrthoNormal(Vector3 n)

@@ -4,12 +4,7 @@ namespace UnityEngine
     public struct ContactPoint
     {
         internal Vector3 pointField, normalField;
-        internal Collider thisColliderField, otherColliderField;
-        internal float separationField;
-        internal ContactPoint(Vector3 point, Vector3 normal, Collider thisCollider, Collider otherCollider, float separation)
-        {
-            pointField = point; normalField = normal; thisColliderField = thisCollider; otherColliderField = otherCollider; separationField = separation;
-        }
+        internal ContactPoint(Vector3 point, Vector3 normal) { pointField = point; normalField = normal; }
         public Vector3 point { get { return pointField; } }
         public Vector3 normal { get { return normalField; } }
     }
@@ -18,12 +13,11 @@ namespace UnityEngine
     {
         internal Collider colliderField;
         internal Rigidbody rigidbodyField;
-        internal Vector3 relativeVelocityField;
         internal ContactPoint[] contactsField;
 
-        internal Collision(Collider other, Rigidbody otherBody, Vector3 relativeVelocity, ContactPoint[] contacts)
+        internal Collision(Collider other, Rigidbody otherBody, ContactPoint[] contacts)
         {
-            colliderField = other; rigidbodyField = otherBody; relativeVelocityField = relativeVelocity; contactsField = contacts;
+            colliderField = other; rigidbodyField = otherBody; contactsField = contacts;
         }
 
         public Collider collider { get { return colliderField; } }

@@ -79,7 +79,6 @@ namespace UnityEngine
             public Rigidbody ra, rb;
             public bool trigger;
             public Vector3 n, point;
-            public float depth;
         }
 
         static Dictionary<(int, int), Pair> pairs = new Dictionary<(int, int), Pair>();
@@ -102,9 +101,8 @@ namespace UnityEngine
             foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
             {
                 if (rb == null || !rb.gameObject.activeInHierarchy) continue;
-                if (rb.isKinematicField) { rb.ClearForcesInternal(); rb.impactVelocityInternal = Vector3.zero; continue; }
+                if (rb.isKinematicField) { rb.ClearForcesInternal(); continue; }
                 rb.IntegrateInternal(dt);
-                rb.impactVelocityInternal = rb.velocityField;
                 List<Collider> mine = new List<Collider>();
                 for (int i = 0; i < cols.Count; i++) if (owners[i] == rb && !cols[i].isTriggerField) mine.Add(cols[i]);
                 Vector3 move = rb.velocityField * dt;
@@ -150,7 +148,7 @@ namespace UnityEngine
                     Pair p = ia < ib
                         ? new Pair { a = cols[i], b = cols[j], ra = owners[i], rb = owners[j], n = n, point = PhysGeom.Closest(shapes[j], shapes[i].c) }
                         : new Pair { a = cols[j], b = cols[i], ra = owners[j], rb = owners[i], n = n * -1f, point = PhysGeom.Closest(shapes[i], shapes[j].c) };
-                    p.trigger = trig; p.depth = depth;
+                    p.trigger = trig;
                     cur[ia < ib ? (ia, ib) : (ib, ia)] = p;
                 }
             }
@@ -212,13 +210,11 @@ namespace UnityEngine
 
         static void SendPair(Pair p, string msg, bool collision, bool withContact)
         {
-            Vector3 va = p.ra != null ? p.ra.impactVelocityInternal : Vector3.zero;
-            Vector3 vb = p.rb != null ? p.rb.impactVelocityInternal : Vector3.zero;
             object argA = p.b, argB = p.a;
             if (collision)
             {
-                argA = new Collision(p.b, p.rb, vb - va, withContact ? new[] { new ContactPoint(p.point, p.n, p.a, p.b, -p.depth) } : new ContactPoint[0]);
-                argB = new Collision(p.a, p.ra, va - vb, withContact ? new[] { new ContactPoint(p.point, p.n * -1f, p.b, p.a, -p.depth) } : new ContactPoint[0]);
+                argA = new Collision(p.b, p.rb, withContact ? new[] { new ContactPoint(p.point, p.n) } : new ContactPoint[0]);
+                argB = new Collision(p.a, p.ra, withContact ? new[] { new ContactPoint(p.point, p.n * -1f) } : new ContactPoint[0]);
             }
             Send(p.a, p.ra, msg, argA);
             Send(p.b, p.rb, msg, argB);

@@ -8,7 +8,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         internal Vector3 velocityField = Vector3.zero;
-        internal Vector3 accelInternal = Vector3.zero, deltaVInternal = Vector3.zero, impactVelocityInternal = Vector3.zero;
+        internal Vector3 accelInternal = Vector3.zero, deltaVInternal = Vector3.zero;
         internal float massField = 1f, dragField = 0f;
         internal bool useGravityField = true, isKinematicField;
 

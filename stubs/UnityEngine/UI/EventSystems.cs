@@ -14,12 +14,7 @@ namespace UnityEngine.EventSystems
         public static EventSystem current { get; set; }
     }
 
-    public abstract class AbstractEventData
-    {
-        protected bool m_Used;
-    }
-
-    public class BaseEventData : AbstractEventData
+    public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
     }

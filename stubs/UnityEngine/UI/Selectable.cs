@@ -9,8 +9,6 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class Selectable : UIBehaviour
     {
-        [SerializeField] bool m_Interactable = true;
-        public virtual bool IsInteractable() { return m_Interactable; }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -22,7 +20,7 @@ namespace UnityEngine.UI
 
         void Press()
         {
-            if (!IsActive() || !IsInteractable()) return;
+            if (!IsActive()) return;
             m_OnClick.Invoke();
         }
 
