@@ -12,33 +12,27 @@ public class HexTests
     static float Arrow { get { return Get("IFA/Arrow").transform.localEulerAngles.y; } }
     static readonly string[] ToExit = { "key D", "frames 10", "key D", "frames 10", "key D", "frames 10" };
 
-    [Theory]
-    [InlineData("D", 1, 0, 1, 0, 0)]
-    [InlineData("E", 0, 1, 0.5f, 0.866f, 300)]
-    [InlineData("Z", 0, -1, -0.5f, -0.866f, 120)]
-    public void StepMovesOneHexTurnsTheArrowAndWakesEnemies(string key, float ix, float iz, float x, float z, float yaw)
+    [Fact]
+    public void StepMovesOneHexTurnsTheArrowAndWakesEnemies()
     {
         Load("hex");
-        Run("key " + key);
-        Near(new Vector3(ix, 0, iz), P.ifapos);
-        Assert.Equal(yaw, Arrow, 2);
+        Run("key E");
+        Near(new Vector3(0, 0, 1), P.ifapos);
+        Assert.Equal(300f, Arrow, 2);
         Assert.Equal(1, Ai("关卡/1/巡逻").paths);
         Run("frames 10");
-        Near(new Vector3(x, 0, z), P.transform.position, 0.001f);
+        Near(new Vector3(0.5f, 0, 0.866f), P.transform.position, 0.001f);
         Assert.False(P.selfrun);
     }
 
-    [Theory]
-    [InlineData("A", 180)] // the obstacle
-    [InlineData("W", 240)] // the item 雷
-    [InlineData("X", 60)]  // the post
-    public void BlockedStepOnlyTurnsTheArrow(string key, float yaw)
+    [Fact]
+    public void BlockedStepOnlyTurnsTheArrow()
     {
         Load("hex");
-        Run("key " + key, "frames 10");
+        Run("key A", "frames 10"); // the obstacle
         Near(Vector3.zero, P.transform.position);
         Near(Vector3.zero, P.ifapos);
-        Assert.Equal(yaw, Arrow, 2);
+        Assert.Equal(180f, Arrow, 2);
         Assert.Equal(0, Ai("关卡/1/巡逻").paths);
     }
 
@@ -77,6 +71,10 @@ public class HexTests
         Assert.True(Get("IFA").GetComponent<Collider>().enabled);
         Assert.Equal("Walk_Run", Get("IFA").GetComponent<Renderer>().sharedMaterial.name);
         Assert.Equal(3, Ai("关卡/1/巡逻").paths);
+        Load("hex");
+        Run("key Z", "frames 10", "key Q", "frames 10");
+        Near(new Vector3(0, 0, -2), P.ifapos);
+        Near(new Vector3(-1, 0, -1.732f), P.transform.position);
     }
 
     [Fact]

@@ -61,7 +61,7 @@ namespace UnityEngine
         // Unity's order: z first, then x, then y (rotation = Ry * Rx * Rz).
         public static Quaternion Euler(float x, float y, float z)
         {
-            double hx = x * Mathf.Deg2Rad * 0.5, hy = y * Mathf.Deg2Rad * 0.5, hz = z * Mathf.Deg2Rad * 0.5;
+            double hx = x * (Math.PI / 180) * 0.5, hy = y * (Math.PI / 180) * 0.5, hz = z * (Math.PI / 180) * 0.5;
             double sx = Math.Sin(hx), cx = Math.Cos(hx), sy = Math.Sin(hy), cy = Math.Cos(hy), sz = Math.Sin(hz), cz = Math.Cos(hz);
             return new Quaternion(
                 (float)(cy * sx * cz + sy * cx * sz),
