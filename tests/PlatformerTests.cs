@@ -42,6 +42,16 @@ public class PlatformerTests
     }
 
     [Fact]
+    public void PlacedIconsBuildTheClockwiseRoller()
+    {
+        Load("platformer");
+        Run("desktop A@1,0 B@1,1 C@0,0");
+        var roller = Get("A/顺时针滚轮");
+        Near(new Vector3(0, 23.3f, -44.1f), roller.transform.position);
+        Assert.Equal(new Color(0, 0, 1, 0.5f), roller.GetComponent<Renderer>().material.color);
+    }
+
+    [Fact]
     public void WalkRidesTheCubeAndDashDecays()
     {
         Load("platformer");

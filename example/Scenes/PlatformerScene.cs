@@ -91,7 +91,8 @@ namespace Scenes
 
             Add<GameObjectPoolInfo>(Obj("Spark"), p => { p.lifetime = 1; p.poolName = "Spark"; });
 
-            // desktop NAME...: build the scene again on a desktop of these files (`song` and `rest` are MIDI files).
+            // desktop NAME...: build the scene again on a desktop of these files (`song` and `rest` are MIDI files);
+            // NAME@COLUMN,ROW places that icon in that grid cell.
             Host.Verbs["desktop"] = r => { next = r.Split(' ', StringSplitOptions.RemoveEmptyEntries); Host.Build("platformer"); };
             // body NAME: the object's parent, then what it has of Rigidbody velocity, Ori's flags, a sound playing, camera size;
             // line NAME I: a LineRenderer's point I; notes: what the midi object has loaded and spawned.
@@ -121,15 +122,19 @@ namespace Scenes
             };
         }
 
-        // A desktop folder of this process, found through XDG_DESKTOP_DIR (what .NET reads for DesktopDirectory on Linux).
+        // A desktop folder of this process, found through XDG_DESKTOP_DIR (what .NET reads for DesktopDirectory on Linux),
+        // with the placed icons' cells in its hidden .layout file.
         static void MakeDesktop(string[] files)
         {
             string dir = Path.Combine(Path.GetTempPath(), "platformer-desktop-" + Environment.ProcessId);
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", dir);
-            foreach (var f in files)
+            foreach (var entry in files)
             {
+                string[] placed = entry.Split('@');
+                string f = placed[0];
+                if (placed.Length > 1) File.AppendAllText(Path.Combine(dir, ".layout"), f + " " + placed[1].Replace(',', ' ') + "\n");
                 string path = Path.Combine(dir, f);
                 if (f == "song") WriteMidi(path, Tune);
                 else if (f == "rest") WriteMidi(path);
