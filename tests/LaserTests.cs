@@ -137,29 +137,19 @@ public class LaserTests
     }
 
     [Fact]
-    public void HitLineLeavesALensParallelAndRemovesALayer20Target()
+    public void StandingBeamCrossesTheLensParallelTurnsOffMirror2AndRemovesTarget()
     {
         Load("laser");
-        var lens = GameObject.CreatePrimitive(PrimitiveType.Cube);
-        lens.transform.position = new Vector3(0, 10, 0);
-        lens.transform.localScale = new Vector3(4, 1, 4);
-        lens.layer = 7;
-        lens.AddComponent<IFA_Light>().refractivity = 1.5f;
-        var target = GameObject.CreatePrimitive(PrimitiveType.Cube);
-        target.transform.position = new Vector3(2.03f, 8, 0);
-        target.layer = 20;
-        var beam = new GameObject("beam");
-        beam.transform.position = new Vector3(-1, 11.5f, 0);
-        beam.transform.LookAt(new Vector3(0, 10.5f, 0));
-        var line = new GameObject("Line");
-        line.transform.SetParent(beam.transform, false);
-        var fx = new GameObject("FX");
-        fx.transform.SetParent(beam.transform, false);
-        Build.Add<IFA_HitLine>(beam, h => { h.Line = line; h.FXef = fx; h.mask = (1 << 6) | (1 << 7) | (1 << 20); });
+        var target = Get("Target");
         Run("frames 5");
-        var exit = beam.transform.GetChild(2).GetChild(2);
-        Near(new Vector3(1, -1, 0).normalized, exit.forward, 1e-3f);
-        Near(new Vector3(0.534f, 9.5f, 0), exit.position, 0.01f);
+        var inside = Get("Beam/Beam(Clone)");
+        Assert.Equal(28.13f, Vector3.Angle(new Vector3(1, 0, -1), inside.transform.forward), 1);
+        var exit = inside.transform.Find("Beam(Clone)(Clone)");
+        Near(new Vector3(0, 0, -1), exit.forward, 1e-3f);
+        Near(new Vector3(-5.836f, 0.3f, -0.188f), exit.position);
+        var turned = exit.Find("Beam(Clone)(Clone)(Clone)");
+        Near(new Vector3(-1, 0, 0), turned.forward, 1e-3f);
+        Near(new Vector3(-5.832f, 0.3f, -5.691f), turned.position);
         Assert.True(target == null);
     }
 

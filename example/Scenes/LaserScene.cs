@@ -6,6 +6,7 @@ namespace Scenes
 {
     // The laser scene: the unit with its beams, six mirrors, a lens, ice from equations, enemies and the camera rig.
     // Mirror1 at (6,0.5,0) turns a beam going +x toward Enemy2 at (6,0.5,6); the lens at (-6,0.5,0) stands at 45 degrees.
+    // The standing beam (IFA_HitLine) at (-6,0.3,4) goes south through the lens and west off Mirror2 to Target.
     // The camera looks straight down from above (orthographic, size 10): world (x, z) is screen (960 + 54x, 540 + 54z).
     public static class LaserScene
     {
@@ -104,6 +105,14 @@ namespace Scenes
             lens.transform.eulerAngles = new Vector3(0, 45, 0);
             lens.layer = 7;
             lens.AddComponent<IFA_Light>().refractivity = 1.5f;
+            // A standing beam (IFA_HitLine) north of the lens, low enough to pass under IFA: it crosses the lens, turns
+            // west off Mirror2 and removes Target (layer 20).
+            var beam = Obj("Beam", null, new Vector3(-6, 0.3f, 4));
+            beam.transform.eulerAngles = new Vector3(0, 180, 0);
+            var beamLine = Obj("Line", beam.transform);
+            var beamFx = Obj("FX", beam.transform); beamFx.SetActive(false);
+            Add<IFA_HitLine>(beam, h => { h.Line = beamLine; h.FXef = beamFx; h.mask = (1 << 6) | (1 << 7) | (1 << 20); });
+            Prim(PrimitiveType.Cube, "Target", null, new Vector3(-9, 0.5f, -6)).layer = 20;
 
             var enemies = new GameObject[2];
             enemies[0] = Prim(PrimitiveType.Cube, "Enemy1", null, new Vector3(0, 0.5f, 8));
