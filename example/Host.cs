@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-// Plays the host's part for the scenes: runs the input lines of ../shared/PLAN.md against the engine stand-in.
+// Plays the host's part for the scenes: runs the input lines of the README's table against the engine stand-in.
 public static class Host
 {
     public static readonly Dictionary<string, Action<string>> Verbs = new Dictionary<string, Action<string>>();
@@ -110,7 +110,7 @@ public static class Host
             EngineHost.Frame();
             return;
         }
-        Input.SetMousePosition(ScreenPoint(go));
+        Input.WarpMousePosition(ScreenPoint(go));
         Input.SetKey(KeyCode.Mouse0 + button, true); EngineHost.Frame();
         Input.SetKey(KeyCode.Mouse0 + button, false); EngineHost.Frame();
     }

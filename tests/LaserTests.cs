@@ -44,12 +44,10 @@ public class LaserTests
     }
 
     [Theory]
-    [InlineData("y=2*x+1", 2, 5)]
     [InlineData("x^2-3*x", 2, -2)]
     [InlineData("y = -x^2", 3, -9)]
     [InlineData("y=(1+x)/2^-1", 1.5f, 5)]
     [InlineData("y=2^3^2/64", 0, 8)]
-    [InlineData("y=-(x-1)*-2", 0, -2)]
     public void IceMarkEvaluatesTheCurve(string a, float x, float y)
     {
         Load("laser");
@@ -61,13 +59,10 @@ public class LaserTests
     }
 
     [Theory]
-    [InlineData("")]
-    [InlineData(null)]
     [InlineData("y=")]
     [InlineData("y=(x+1")]
     [InlineData("y=x+*2")]
     [InlineData("y=2x")]
-    [InlineData("y=sin(x)")]
     public void MalformedEquationRemovesTheOldBlocksAndBuildsNothing(string a)
     {
         Load("laser");

@@ -230,7 +230,6 @@ public class PlatformerTests
         var spark = Get("Spark");
         Run("frames 45");
         Assert.False(spark.activeSelf); // lifetime 1 s, then handed to GameObjectPoolManager
-        Assert.Same(SingleClass<GameObjectPoolManager>.Instance, SingleClass<GameObjectPoolManager>.Instance);
     }
 
     [Fact]

@@ -120,7 +120,6 @@ namespace Scenes
 
             Host.Verbs["emit"] = Emit;
             Host.Verbs["info"] = Info;
-            // slide NAME V: the player moves the slider NAME to V.
         }
 
         static readonly string[] States = { "Female Walk", "Orc Idle", "Fox_Attack_Paws", "Fox_Attack_Tail", "Fox_Somersault", "Fox_Jump" };

@@ -42,6 +42,8 @@ namespace UnityEngine
         // Host side: changes take effect at the start of the next frame; a key pressed and released before it is held for that frame.
         public static void SetKey(KeyCode key, bool down) { if (down) { s_Next.Add(key); s_Pressed.Add(key); } else s_Next.Remove(key); }
         public static void SetMousePosition(Vector3 p) { s_NextMouse = p; }
+        // The pointer jumps there with no motion: the next frame's mouse axes read 0.
+        public static void WarpMousePosition(Vector3 p) { s_NextMouse = s_Mouse = p; }
         public static void SetScroll(float v) { s_NextScroll = v; }
 
         public static KeyCode KeyFromName(string name)
