@@ -15,28 +15,47 @@ public class IFAIceMark : MonoBehaviour
     {
         for (int i = transform.childCount - 1; i >= 0; i--)
         {
-            var c = transform.GetChild(i);
-            if (c.name == "IceBlock") { c.SetParent(null); Destroy(c.gameObject); }
+            Transform c = transform.GetChild(i);
+            if (c.name == "IceBlock")
+            {
+                c.SetParent(null);
+                Destroy(c.gameObject);
+            }
         }
-        var ys = new float[21];
+        float[] ys = new float[21];
         try
         {
             string s = (a ?? "").Replace(" ", "");
-            if (s.StartsWith("y=") || s.StartsWith("Y=")) s = s.Substring(2);
-            if (s.Length == 0) return;
+            if (s.StartsWith("y=") || s.StartsWith("Y="))
+            {
+                s = s.Substring(2);
+            }
+            if (s.Length == 0)
+            {
+                return;
+            }
             for (int i = 0; i < 21; i++)
             {
                 int p = 0;
                 ys[i] = (float)Sum(s, ref p, -5 + i * 0.5);
-                if (p != s.Length) return;
+                if (p != s.Length)
+                {
+                    return;
+                }
             }
         }
-        catch (FormatException) { return; }
-        var light = GetComponent<IFA_Light>();
+        catch (FormatException)
+        {
+            return;
+        }
+        IFA_Light light = GetComponent<IFA_Light>();
         for (int i = 0; i < 21; i++)
         {
-            if (float.IsNaN(ys[i]) || float.IsInfinity(ys[i])) continue;
-            var b = GameObject.CreatePrimitive(PrimitiveType.Cube);
+            if (float.IsNaN(ys[i]) || float.IsInfinity(ys[i]))
+            {
+                continue;
+            }
+            GameObject b = GameObject.CreatePrimitive(PrimitiveType.Cube);
             b.name = "IceBlock";
             b.layer = gameObject.layer;
             b.transform.SetParent(transform, false);
@@ -50,7 +69,16 @@ public class IFAIceMark : MonoBehaviour
     {
         double v = Product(s, ref p, x);
         while (p < s.Length && (s[p] == '+' || s[p] == '-'))
-            v = s[p++] == '+' ? v + Product(s, ref p, x) : v - Product(s, ref p, x);
+        {
+            if (s[p++] == '+')
+            {
+                v += Product(s, ref p, x);
+            }
+            else
+            {
+                v -= Product(s, ref p, x);
+            }
+        }
         return v;
     }
 
@@ -58,31 +86,64 @@ public class IFAIceMark : MonoBehaviour
     {
         double v = Unary(s, ref p, x);
         while (p < s.Length && (s[p] == '*' || s[p] == '/'))
-            v = s[p++] == '*' ? v * Unary(s, ref p, x) : v / Unary(s, ref p, x);
+        {
+            if (s[p++] == '*')
+            {
+                v *= Unary(s, ref p, x);
+            }
+            else
+            {
+                v /= Unary(s, ref p, x);
+            }
+        }
         return v;
     }
 
     static double Unary(string s, ref int p, double x)
     {
-        if (p < s.Length && (s[p] == '-' || s[p] == '+')) return s[p++] == '-' ? -Unary(s, ref p, x) : Unary(s, ref p, x);
+        if (p < s.Length && (s[p] == '-' || s[p] == '+'))
+        {
+            if (s[p++] == '-')
+            {
+                return -Unary(s, ref p, x);
+            }
+            return Unary(s, ref p, x);
+        }
         double v = Atom(s, ref p, x);
-        if (p < s.Length && s[p] == '^') { p++; v = Math.Pow(v, Unary(s, ref p, x)); }
+        if (p < s.Length && s[p] == '^')
+        {
+            p++;
+            v = Math.Pow(v, Unary(s, ref p, x));
+        }
         return v;
     }
 
     static double Atom(string s, ref int p, double x)
     {
-        if (p >= s.Length) throw new FormatException();
-        if (s[p] == 'x' || s[p] == 'X') { p++; return x; }
+        if (p >= s.Length)
+        {
+            throw new FormatException();
+        }
+        if (s[p] == 'x' || s[p] == 'X')
+        {
+            p++;
+            return x;
+        }
         if (s[p] == '(')
         {
             p++;
             double v = Sum(s, ref p, x);
-            if (p >= s.Length || s[p++] != ')') throw new FormatException();
+            if (p >= s.Length || s[p++] != ')')
+            {
+                throw new FormatException();
+            }
             return v;
         }
         int q = p;
-        while (p < s.Length && (char.IsDigit(s[p]) || s[p] == '.')) p++;
+        while (p < s.Length && (char.IsDigit(s[p]) || s[p] == '.'))
+        {
+            p++;
+        }
         return double.Parse(s.Substring(q, p - q), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture);
     }
 }

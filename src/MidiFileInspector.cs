@@ -12,25 +12,39 @@ using NAudio.Midi;
 /// </summary>
 public class MidiFileInspector
 {
-    public MidiFile MidiFile;
+    private MidiFile midiFile;
 
     public MidiFileInspector(string path)
     {
-        try { MidiFile = new MidiFile(path, false); }
-        catch (Exception e) when (e is IOException || e is FormatException || e is UnauthorizedAccessException) { }
+        try
+        {
+            midiFile = new MidiFile(path, false);
+        }
+        catch (IOException)
+        {
+        }
+        catch (FormatException)
+        {
+        }
+        catch (UnauthorizedAccessException)
+        {
+        }
     }
 
     public MidiNote[] GetNotes()
     {
-        if (MidiFile == null) return new MidiNote[0];
-        List<MidiEvent> events = MidiFile.Events.SelectMany(track => track).OrderBy(e => e.AbsoluteTime).ToList();
+        if (midiFile == null)
+        {
+            return new MidiNote[0];
+        }
+        List<MidiEvent> events = midiFile.Events.SelectMany(track => track).OrderBy(e => e.AbsoluteTime).ToList();
         List<MidiNote> notes = new List<MidiNote>();
-        double tempo = MidiFile.DeltaTicksPerQuarterNote * 1000000.0 / 500000;
+        double tempo = midiFile.DeltaTicksPerQuarterNote * 1000000.0 / 500000;
         foreach (MidiEvent e in events)
         {
             if (e is TempoEvent t)
             {
-                tempo = MidiFile.DeltaTicksPerQuarterNote * 1000000.0 / t.MicrosecondsPerQuarterNote;
+                tempo = midiFile.DeltaTicksPerQuarterNote * 1000000.0 / t.MicrosecondsPerQuarterNote;
             }
             else if (e is NoteOnEvent n && n.Velocity > 0)
             {
