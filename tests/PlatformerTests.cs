@@ -142,7 +142,7 @@ public class PlatformerTests
         Assert.Equal(new[] { 0.0, 480, 960, 1440, 1920 }, Midi.MidiNotes.Select(n => n.StartTime));
         Assert.All(Midi.MidiNotes, n => Assert.Equal(960.0, n.Tempo));
 
-        var first = Object.FindObjectOfType<Recycle>().gameObject;
+        var first = ((Recycle)Object.FindObjectOfType(typeof(Recycle))).gameObject;
         Near(new Vector3(0, -0.083f, -6.85f), Velocity(first));
         Run("frames 23");
         Assert.Equal(1, Midi._noteIndex); // the next note comes half a second later

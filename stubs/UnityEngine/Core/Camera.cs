@@ -8,7 +8,6 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
         public int cullingMask = -1;
-        public float depth;
         public DepthTextureMode depthTextureMode;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (Unity is not on this machine).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -17,24 +16,13 @@ namespace UnityEngine
         internal virtual void OnClonedInternal(Component source) { }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
     }
 
     public class Behaviour : Component
     {
         internal bool m_Enabled = true;
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set
-            {
-                if (m_Enabled == value) return;
-                m_Enabled = value;
-                if (this is MonoBehaviour mb && !m_Destroyed && m_GameObject.activeInHierarchy) Engine.EnabledChanged(mb, value);
-            }
-        }
+        public bool enabled { get { return m_Enabled; } }
         public bool isActiveAndEnabled { get { return m_Enabled && !m_Destroyed && m_GameObject.activeInHierarchy; } }
     }
 
@@ -54,8 +42,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 
         public static void print(object message) { Debug.Log(message); }
     }

@@ -74,7 +74,7 @@ namespace UnityEngine
         internal static float s_FixedAccum;
         internal static GameObject s_Hover, s_Pressed;
 
-        internal class InvokeEntry { public MonoBehaviour owner; public string name; public float due, rate; public bool dead; }
+        internal class InvokeEntry { public MonoBehaviour owner; public string name; public float due; public bool dead; }
 
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo FindMethod(Type t, string name)
@@ -140,13 +140,6 @@ namespace UnityEngine
                 if (e != null) Invoke(mb, e, null);
                 if (!mb.m_Started) s_Pending.Add(mb);
             }
-        }
-
-        internal static void EnabledChanged(MonoBehaviour mb, bool on)
-        {
-            if (s_Loading || !mb.m_Awoken) return;
-            if (on) Wake(mb);
-            else if (mb.m_EnabledOnce) { mb.m_EnabledOnce = false; var m = FindMethod(mb.GetType(), "OnDisable"); if (m != null) Invoke(mb, m, null); }
         }
 
         internal static void ActivationChanged(GameObject go, bool on)
@@ -249,9 +242,9 @@ namespace UnityEngine
         }
 
         // Invoke
-        internal static void AddInvoke(MonoBehaviour owner, string name, float time, float rate)
+        internal static void AddInvoke(MonoBehaviour owner, string name, float time)
         {
-            s_Invokes.Add(new InvokeEntry { owner = owner, name = name, due = Time.time + time, rate = rate });
+            s_Invokes.Add(new InvokeEntry { owner = owner, name = name, due = Time.time + time });
         }
         internal static void RunInvokes()
         {
@@ -259,7 +252,7 @@ namespace UnityEngine
             {
                 if (e.dead || e.owner.m_Destroyed) { e.dead = true; continue; }
                 if (Time.time < e.due - 1e-5f) continue;
-                if (e.rate > 0f) e.due += e.rate; else e.dead = true;
+                e.dead = true;
                 var m = FindMethod(e.owner.GetType(), e.name);
                 if (m != null) Invoke(e.owner, m, null);
             }

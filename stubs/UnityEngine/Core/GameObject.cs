@@ -17,10 +17,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, null, true) { }
-        public GameObject(string name, params Type[] components) : this(name, Array.Find(components ?? new Type[0], t => typeof(Transform).IsAssignableFrom(t)), true)
-        {
-            foreach (var t in components ?? new Type[0]) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
-        }
         internal GameObject(string name, Type transformType, bool register)
         {
             base.name = name;
@@ -72,8 +68,7 @@ namespace UnityEngine
                 return nt;
             }
             foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+                if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.m_GameObject = this;
             m_Components.Add(c);
@@ -105,7 +100,6 @@ namespace UnityEngine
             var a = GetComponentsInChildren<T>(includeInactive);
             return a.Length > 0 ? a[0] : default(T);
         }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var r = new List<T>();

@@ -133,7 +133,7 @@ namespace UnityEngine
             s_Delta = 0.02f * s_Scale; s_Time += s_Delta; s_Level += s_Delta; s_Unscaled += 0.02f; s_Frames++;
         }
         public static float deltaTime { get { return s_InFixed ? s_Fixed : s_Delta; } }
-        public static float fixedDeltaTime { get { return s_Fixed; } set { s_Fixed = value; } }
+        public static float fixedDeltaTime { get { return s_Fixed; } }
         public static float time { get { return s_Time; } }
         public static float unscaledTime { get { return s_Unscaled; } }
         public static float timeSinceLevelLoad { get { return s_Level; } }
@@ -157,12 +157,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { EngineHost.Log(message == null ? "Null" : message.ToString()); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogError(object message) { Log(message); }
-        public static void LogError(object message, Object context) { Log(message); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
 }
 
