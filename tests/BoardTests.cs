@@ -238,8 +238,7 @@ public class BoardJobTests
     static Vector3 Ground(Vector3 screen)
     {
         var ray = Camera.main.ScreenPointToRay(screen);
-        new Plane(Vector3.up, Vector3.zero).Raycast(ray, out float d);
-        return ray.GetPoint(d);
+        return ray.origin + ray.direction * (-ray.origin.y / ray.direction.y); // where it meets the ground plane y = 0
     }
 
     [Fact]

@@ -114,7 +114,7 @@ public class LaserTests
         mirror.transform.position = new Vector3(0, 9.9f, 0);
         mirror.transform.localScale = new Vector3(4, 0.2f, 4);
         mirror.layer = 6;
-        var beam = Object.Instantiate(Unit().HitLine, new Vector3(-1, 11, 0), Quaternion.LookRotation(new Vector3(1, -1, 0)));
+        var beam = Object.Instantiate(Unit().HitLine, new Vector3(-1, 11, 0), Quaternion.LookRotation(new Vector3(1, -1, 0), Vector3.up));
         Run("frames 2");
         var next = beam.transform.GetChild(2);
         Near(new Vector3(0, 10, 0), next.position);
@@ -124,10 +124,10 @@ public class LaserTests
         Object.Destroy(beam);
         mirror.layer = 7;
         mirror.AddComponent<IFA_Light>().refractivity = 1.5f;
-        var lensBeam = Object.Instantiate(Unit().InterferenceLine, new Vector3(-1, 11, 0), Quaternion.LookRotation(new Vector3(1, -1, 0)));
+        var lensBeam = Object.Instantiate(Unit().InterferenceLine, new Vector3(-1, 11, 0), Quaternion.LookRotation(new Vector3(1, -1, 0), Vector3.up));
         Run("frames 3");
         var inside = lensBeam.transform.GetChild(2);
-        Assert.Equal(28.13f, Vector3.Angle(Vector3.down, inside.forward), 1);
+        Assert.Equal(28.13f, (float)(System.Math.Acos(-inside.forward.normalized.y) * 180 / System.Math.PI), 1); // the angle from straight down
         Near(new Vector3(0, 9.999f, 0), inside.position, 1e-3f);
     }
 

@@ -102,7 +102,7 @@ public class PlatformerTests
 
         Ori.transform.position = new Vector3(0, 15, -52);
         float top = 0;
-        for (int i = 0; i < 30; i++) { Run("frames 1"); top = Mathf.Max(top, Velocity(Ori).y); }
+        for (int i = 0; i < 30; i++) { Run("frames 1"); top = System.Math.Max(top, Velocity(Ori).y); }
         Assert.Equal(15f, top, 3);
         Assert.True(Ori.transform.position.y > 17);
     }
