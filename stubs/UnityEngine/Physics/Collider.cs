@@ -59,7 +59,6 @@ namespace UnityEngine
     {
         internal Vector3 centerField = Vector3.zero;
         internal float radiusField = 0.5f;
-        public Vector3 center { get { return centerField; } set { centerField = value; } }
         public float radius { get { return radiusField; } set { radiusField = value; } }
         internal override PhysShape WorldShapeInternal()
         {

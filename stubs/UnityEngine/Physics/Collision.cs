@@ -3,10 +3,9 @@ namespace UnityEngine
 {
     public struct ContactPoint
     {
-        internal Vector3 pointField, normalField;
-        internal ContactPoint(Vector3 point, Vector3 normal) { pointField = point; normalField = normal; }
+        internal Vector3 pointField;
+        internal ContactPoint(Vector3 point) { pointField = point; }
         public Vector3 point { get { return pointField; } }
-        public Vector3 normal { get { return normalField; } }
     }
 
     public class Collision

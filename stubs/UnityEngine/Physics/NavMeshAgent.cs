@@ -10,9 +10,7 @@ namespace UnityEngine.AI
         internal Vector3 destinationField, velocityField;
 
         public bool isStopped { get { return isStoppedField; } set { isStoppedField = value; } }
-        public Vector3 velocity { get { return velocityField; } set { velocityField = value; } }
-        public float speed { get { return speedField; } set { speedField = value; } }
-        public float remainingDistance { get { return hasPathField ? PhysGeom.Len(Flat()) : 0f; } }
+        public Vector3 velocity { get { return velocityField; } }
 
         public bool SetDestination(Vector3 target)
         {

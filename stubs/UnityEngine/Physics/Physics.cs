@@ -11,19 +11,10 @@ namespace UnityEngine
         internal Collider colliderField;
         internal Vector3 pointField, normalField;
         internal float distanceField;
-        public Vector3 point { get { return pointField; } set { pointField = value; } }
-        public Vector3 normal { get { return normalField; } set { normalField = value; } }
-        public float distance { get { return distanceField; } set { distanceField = value; } }
+        public Vector3 point { get { return pointField; } }
+        public Vector3 normal { get { return normalField; } }
+        public float distance { get { return distanceField; } }
         public Collider collider { get { return colliderField; } }
-        public Transform transform
-        {
-            get
-            {
-                if (colliderField == null) return null;
-                Rigidbody rb = colliderField.attachedRigidbody;
-                return rb != null ? rb.transform : colliderField.transform;
-            }
-        }
     }
 
     public class Physics
@@ -78,7 +69,7 @@ namespace UnityEngine
             public Collider a, b;
             public Rigidbody ra, rb;
             public bool trigger;
-            public Vector3 n, point;
+            public Vector3 point;
         }
 
         static Dictionary<(int, int), Pair> pairs = new Dictionary<(int, int), Pair>();
@@ -146,8 +137,8 @@ namespace UnityEngine
                     if (depth <= -tol) continue;
                     int ia = cols[i].GetInstanceID(), ib = cols[j].GetInstanceID();
                     Pair p = ia < ib
-                        ? new Pair { a = cols[i], b = cols[j], ra = owners[i], rb = owners[j], n = n, point = PhysGeom.Closest(shapes[j], shapes[i].c) }
-                        : new Pair { a = cols[j], b = cols[i], ra = owners[j], rb = owners[i], n = n * -1f, point = PhysGeom.Closest(shapes[i], shapes[j].c) };
+                        ? new Pair { a = cols[i], b = cols[j], ra = owners[i], rb = owners[j], point = PhysGeom.Closest(shapes[j], shapes[i].c) }
+                        : new Pair { a = cols[j], b = cols[i], ra = owners[j], rb = owners[i], point = PhysGeom.Closest(shapes[i], shapes[j].c) };
                     p.trigger = trig;
                     cur[ia < ib ? (ia, ib) : (ib, ia)] = p;
                 }
@@ -213,8 +204,8 @@ namespace UnityEngine
             object argA = p.b, argB = p.a;
             if (collision)
             {
-                argA = new Collision(p.b, p.rb, withContact ? new[] { new ContactPoint(p.point, p.n) } : new ContactPoint[0]);
-                argB = new Collision(p.a, p.ra, withContact ? new[] { new ContactPoint(p.point, p.n * -1f) } : new ContactPoint[0]);
+                argA = new Collision(p.b, p.rb, withContact ? new[] { new ContactPoint(p.point) } : new ContactPoint[0]);
+                argB = new Collision(p.a, p.ra, withContact ? new[] { new ContactPoint(p.point) } : new ContactPoint[0]);
             }
             Send(p.a, p.ra, msg, argA);
             Send(p.b, p.rb, msg, argB);
