@@ -27,6 +27,5 @@ namespace UnityEngine
         public bool isPlaying { get { return _playing && _clip != null && Time.unscaledTime - _startTime < _clip.length; } }
 
         public void Play() { _playing = true; _startTime = Time.unscaledTime; }
-        public void Stop() { _playing = false; }
     }
 }

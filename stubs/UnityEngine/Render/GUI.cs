@@ -14,7 +14,7 @@ namespace UnityEngine
     [Serializable]
     public class GUIStyle
     {
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState normal { get; } = new GUIStyleState();
         public int fontSize { get; set; }
     }
 
@@ -22,7 +22,6 @@ namespace UnityEngine
     {
         public struct DrawnItem
         {
-            public Rect position;
             public string text;
         }
 
@@ -30,7 +29,7 @@ namespace UnityEngine
         public static readonly List<DrawnItem> Drawn = new List<DrawnItem>();
         public static void BeginFrame() { Drawn.Clear(); }
 
-        public static void Label(Rect position, string text, GUIStyle style) { Drawn.Add(new DrawnItem { position = position, text = text }); }
+        public static void Label(Rect position, string text, GUIStyle style) { Drawn.Add(new DrawnItem { text = text }); }
     }
 
     public sealed class GL

@@ -17,17 +17,17 @@ namespace UnityEngine
         {
             readonly ParticleSystem _ps;
             internal MainModule(ParticleSystem ps) { _ps = ps; }
-            public int maxParticles { get { return _ps._maxParticles; } set { _ps._maxParticles = Math.Max(0, value); } }
+            public int maxParticles { get { return _ps._maxParticles; } }
         }
 
         internal int _maxParticles = 1000;
-        internal bool _playing = true;
         internal List<Particle> _particles = new List<Particle>();
 
         public MainModule main { get { return new MainModule(this); } }
         public int particleCount { get { return _particles.Count; } }
 
-        public void Stop() { _playing = false; }
+        // Nothing emits here, so there is nothing to stop.
+        public void Stop() { }
 
         public int GetParticles(Particle[] particles)
         {

@@ -5,10 +5,8 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        internal bool _enabled = true;
         internal Material _shared, _owned;
 
-        public bool enabled { get { return _enabled; } set { _enabled = value; } }
         public Material sharedMaterial { get { return _shared; } set { _shared = value; } }
 
         // The renderer's own copy: the first read copies the shared material (a default one if none), as Unity does.
@@ -35,7 +33,6 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         internal Vector3[] _positions = { Vector3.zero, new Vector3(0, 0, 1) };
-        internal Color _startColor = Color.white;
 
         public int positionCount
         {
@@ -57,7 +54,6 @@ namespace UnityEngine
             if (positions == null) return;
             Array.Copy(positions, _positions, Math.Min(positions.Length, _positions.Length));
         }
-        public Color startColor { get { return _startColor; } set { _startColor = value; } }
 
         internal override void OnClonedInternal(Component source)
         {
@@ -98,7 +94,6 @@ namespace UnityEngine
                 _sharedMesh = _owned = m;
                 return m;
             }
-            set { _sharedMesh = value; }
         }
 
         internal override void OnClonedInternal(Component source) { _owned = null; }
