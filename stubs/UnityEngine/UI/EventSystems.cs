@@ -9,43 +9,23 @@ namespace UnityEngine.EventSystems
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
-    public class EventSystem : UIBehaviour
-    {
-        public static EventSystem current { get; set; }
-    }
-
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
+    public class BaseEventData { }
 
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
 
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
-        public GameObject pointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-        public bool dragging { get; set; }
-        public bool eligibleForClick { get; set; }
-        public int clickCount { get; set; }
     }
 
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
 
     public static class EventSystemHost
     {
@@ -80,7 +60,7 @@ namespace UnityEngine.EventSystems
 
         static PointerEventData Data(Vector2 at, PointerEventData.InputButton button)
         {
-            return new PointerEventData(EventSystem.current) { position = at, pressPosition = at, button = button, eligibleForClick = true, clickCount = 1 };
+            return new PointerEventData { position = at, button = button };
         }
 
         public static void Click(GameObject go, PointerEventData.InputButton button)
@@ -90,7 +70,6 @@ namespace UnityEngine.EventSystems
             GameObject down = HandlerObject<IPointerDownHandler>(go);
             Run<IPointerDownHandler>(down, h => h.OnPointerDown(data));
             GameObject press = down ?? HandlerObject<IPointerClickHandler>(go);
-            data.pointerPress = press;
             Run<IPointerUpHandler>(press, h => h.OnPointerUp(data));
             if (press != null && press == HandlerObject<IPointerClickHandler>(go))
                 Run<IPointerClickHandler>(press, h => h.OnPointerClick(data));
@@ -103,33 +82,18 @@ namespace UnityEngine.EventSystems
             onStep?.Invoke(from);
             GameObject down = HandlerObject<IPointerDownHandler>(go);
             Run<IPointerDownHandler>(down, h => h.OnPointerDown(data));
-            data.pointerPress = down;
             GameObject drag = HandlerObject<IDragHandler>(go);
-            data.pointerDrag = drag;
-            if (drag != null)
-            {
-                data.eligibleForClick = false;
-                data.dragging = true;
-                Run<IBeginDragHandler>(drag, h => h.OnBeginDrag(data));
-            }
-            Vector2 last = from;
+            if (drag != null) Run<IBeginDragHandler>(drag, h => h.OnBeginDrag(data));
             for (int i = 1; i <= steps; i++)
             {
                 float k = (float)i / steps;
                 Vector2 p = new Vector2(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k);
                 data.position = p;
-                data.delta = new Vector2(p.x - last.x, p.y - last.y);
-                last = p;
                 onStep?.Invoke(p);
                 if (drag != null) Run<IDragHandler>(drag, h => h.OnDrag(data));
             }
-            data.delta = new Vector2(0f, 0f);
             Run<IPointerUpHandler>(down, h => h.OnPointerUp(data));
-            if (drag != null)
-            {
-                data.dragging = false;
-                Run<IEndDragHandler>(drag, h => h.OnEndDrag(data));
-            }
+            if (drag != null) Run<IEndDragHandler>(drag, h => h.OnEndDrag(data));
         }
     }
 }

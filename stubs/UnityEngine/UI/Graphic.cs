@@ -15,9 +15,7 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         [SerializeField] string m_Text = "";
-        [SerializeField] int m_FontSize = 14;
 
-        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
         public virtual string text
         {
             get { return m_Text; }

@@ -8,13 +8,7 @@ namespace UnityEngine
         internal Vector2 pivotValue = new Vector2(0.5f, 0.5f);
         internal Vector2 sizeDeltaValue = new Vector2(100f, 100f);
 
-        public Vector2 sizeDelta { get { return sizeDeltaValue; } set { sizeDeltaValue = value; } }
-
-        public Vector2 anchoredPosition
-        {
-            get { Vector3 p = localPosition; return new Vector2(p.x, p.y); }
-            set { Vector3 p = localPosition; localPosition = new Vector3(value.x, value.y, p.z); }
-        }
+        public Vector2 anchoredPosition { get { Vector3 p = localPosition; return new Vector2(p.x, p.y); } }
 
         public Rect rect
         {

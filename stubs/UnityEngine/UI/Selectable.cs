@@ -16,7 +16,7 @@ namespace UnityEngine.UI
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
 
         [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        public ButtonClickedEvent onClick { get { return m_OnClick; } }
 
         void Press()
         {
@@ -42,7 +42,7 @@ namespace UnityEngine.UI
         [SerializeField] float m_Value;
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public SliderEvent onValueChanged { get { return m_OnValueChanged; } }
         public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value); } } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value); } } }
         public virtual float value { get { return m_Value; } set { Set(value); } }
@@ -71,7 +71,7 @@ namespace UnityEngine.UI
             [SerializeField] string m_Text;
             public OptionData() { }
             public OptionData(string text) { m_Text = text; }
-            public string text { get { return m_Text; } set { m_Text = value; } }
+            public string text { get { return m_Text; } }
         }
 
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
@@ -82,7 +82,7 @@ namespace UnityEngine.UI
         [SerializeField] DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
-        public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public DropdownEvent onValueChanged { get { return m_OnValueChanged; } }
         public int value { get { return m_Value; } set { Set(value); } }
 
         void Set(int v)
@@ -99,7 +99,6 @@ namespace UnityEngine.UI
             if (m_CaptionText != null) m_CaptionText.text = data.text ?? "";
         }
 
-        public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
 
         internal override void OnClonedInternal(Component source)
@@ -119,7 +118,7 @@ namespace UnityEngine.UI
         [SerializeField] string m_Text = "";
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
-        public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } }
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
         public string text { get { return m_Text; } set { SetText(value); } }
 
