@@ -138,7 +138,7 @@ public class LaserTests
         var target = Get("Target");
         Run("frames 5");
         var inside = Get("Beam/Beam(Clone)");
-        Assert.Equal(28.13f, Vector3.Angle(new Vector3(1, 0, -1), inside.transform.forward), 1);
+        Assert.Equal(28.13f, (float)(System.Math.Acos(Vector3.Dot(new Vector3(1, 0, -1).normalized, inside.transform.forward)) * 180 / System.Math.PI), 1);
         var exit = inside.transform.Find("Beam(Clone)(Clone)");
         Near(new Vector3(0, 0, -1), exit.forward, 1e-3f);
         Near(new Vector3(-5.836f, 0.3f, -0.188f), exit.position);
