@@ -15,7 +15,7 @@ public class ces : MonoBehaviour {
 		
 	}
 
-    void OnGUI()
+    void LateUpdate()
     {
         if (Input.GetMouseButton(1))
         {

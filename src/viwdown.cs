@@ -16,10 +16,9 @@ public class viwdown : MonoBehaviour
     }
 
     /// <summary>
-    /// OnGUI can run several times per frame, so zoom and pan may be applied more than once per
-    /// frame.
+    /// Runs once a frame, so zoom, pan and turn are applied once per frame.
     /// </summary>
-    void OnGUI()
+    void LateUpdate()
     {
 
 

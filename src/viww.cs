@@ -8,9 +8,9 @@ public class viww : MonoBehaviour
     public float VerticalSpeed = 0.5f;
     public Space rotateSpace = Space.World;
     /// <summary>
-    /// A rotation-only control, with no pan or zoom. OnGUI can run several times per frame.
+    /// A rotation-only control, with no pan or zoom. Runs once a frame.
     /// </summary>
-    void OnGUI()
+    void LateUpdate()
     {
         
 
