@@ -146,7 +146,7 @@ public class FCCwith : MonoBehaviour
         else if(Input.GetKeyUp(KeyCode.B))
         {
             Time.timeScale = 1.0f;
-            // go1 is only set by A, so a template must have been made with Enter first.
+            // go1 is only set by A, so nothing is placed until Enter has made a template.
             Ice();
         }
     }
@@ -158,8 +158,8 @@ public class FCCwith : MonoBehaviour
     }
     void A()
     {
-        IceWriteToMark[0] = IceText.GetComponent<InputField>().textComponent.text;
-        IceText.GetComponent<InputField>().textComponent.text = "";
+        IceWriteToMark[0] = IceText.GetComponent<InputField>().text;
+        IceText.GetComponent<InputField>().text = "";
         IceText.SetActive(false);
 
 
@@ -177,6 +177,9 @@ public class FCCwith : MonoBehaviour
 
     void Ice()
     {
-        Instantiate(go1, save, this.transform.rotation);
+        if (go1 != null)
+        {
+            Instantiate(go1, save, this.transform.rotation);
+        }
     }
 }

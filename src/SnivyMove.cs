@@ -51,10 +51,9 @@ public class SnivyMove : MonoBehaviour
         
     }
     /// <summary>
-    /// OnGUI runs once per GUI event, so this body can run several times in one frame, and each run
-    /// applies the forces and aim steps again.
+    /// Runs once a frame, so the forces and aim steps are applied once per frame.
     /// </summary>
-    private void OnGUI()
+    private void LateUpdate()
     {
         speed=gameObject.GetComponent<Rigidbody>().velocity;
         angley=GameObject.Find("GO").GetComponent<Transform>().eulerAngles.y;
@@ -75,9 +74,10 @@ public class SnivyMove : MonoBehaviour
         }
         if(Input.GetKey(KeyCode.S))
         {
-            // OnGUI still runs while timeScale is 0, so aiming keeps working when physics is
-            // stopped.
+            // LateUpdate still runs while timeScale is 0, so aiming keeps working when physics is
+            // stopped. No walking force is added while aiming.
             Time.timeScale=0;
+            pos=new Vector3(0f,0f,0f);
             lineRenderer.SetPosition(0,transform.position);
             speedsave.Normalize();
             lineRenderer.SetPosition(1,transform.position+speedsave*3);
@@ -216,8 +216,8 @@ public class SnivyMove : MonoBehaviour
                 speedsave=speed;
             }
         }
-        // pos is only reassigned in the walking branch, so while aiming or on a dash press the
-        // previous direction is reused.
+        // pos is only reassigned in the walking branch and cleared while aiming, so on a dash press
+        // the previous direction is reused.
         if(pos!=new Vector3(0,0,0))
         {
             // Rotates the input by angley. The factor 6 scales the force.
@@ -230,12 +230,13 @@ public class SnivyMove : MonoBehaviour
             if(GameObject.Find("GO").GetComponent<Transform>().position.y>GameObject.Find("MC").GetComponent<Transform>().position.y)
             {
             GetComponent<Rigidbody>().AddForce(-vsx*pos.x-vx*pos.z,0,-vx*pos.x+vsx*pos.z);
-                // speed was read before AddForce. The whole velocity, including y, is rescaled:
-                // (8,0,6) with speedmax 5 becomes (4,0,3).
+                // speed was read before AddForce. Only the horizontal velocity is rescaled and the
+                // body's vertical speed is kept: (8,2,6) with speedmax 5 becomes (4,2,3).
                 if (Mathf.Sqrt(Mathf.Pow(speed.x, 2) + Mathf.Pow(speed.z, 2))>speedmax)
                 {
+                    speed.y = 0;
                     speed.Normalize();
-                    GetComponent<Rigidbody>().velocity = speedmax * speed;
+                    GetComponent<Rigidbody>().velocity = speedmax * speed + new Vector3(0, GetComponent<Rigidbody>().velocity.y, 0);
                 }
             }
             else
@@ -243,8 +244,9 @@ public class SnivyMove : MonoBehaviour
                 GetComponent<Rigidbody>().AddForce(vs* pos.x + v * pos.z, 0, -v * pos.x + vs * pos.z);
                 if (Mathf.Sqrt(Mathf.Pow(speed.x, 2) + Mathf.Pow(speed.z, 2)) > speedmax)
                 {
+                    speed.y = 0;
                     speed.Normalize();
-                    GetComponent<Rigidbody>().velocity = speedmax * speed;
+                    GetComponent<Rigidbody>().velocity = speedmax * speed + new Vector3(0, GetComponent<Rigidbody>().velocity.y, 0);
                 }
             }
         }

@@ -71,6 +71,17 @@ public class MoversTests
     }
 
     [Fact]
+    public void SnivyKeepsItsJumpAtFullSpeedAndAimingAddsNoWalkingPush()
+    {
+        Load("movers");
+        Run("down D", "frames 60", "key Space");
+        Near(new Vector3(5, 10, 0), Body("Snivy").velocity);
+        Load("movers");
+        Run("down D", "frames 20", "down S", "frames 20", "up D", "up S", "frames 1");
+        Near(new Vector3(2.52f, 0, 0), Body("Snivy").velocity);
+    }
+
+    [Fact]
     public void FoxArrowsEaseTheBlendAndKeysPlayAttacks()
     {
         Load("movers");
@@ -252,6 +263,8 @@ public class MoversTests
         var copy = Get("IceStart(Clone)(Clone)");
         Near(new Vector3(5.773f, 1.045f, 24), copy.transform.position);
         Assert.Equal(21, copy.transform.childCount);
+        Run("key Tab");
+        Assert.Equal("", Get("Canvas/IceText").GetComponent<UnityEngine.UI.InputField>().text);
     }
 
     [Fact]
