@@ -148,12 +148,14 @@ public class FrameSelection : MonoBehaviour
                                                 {
 
                                                     // Without Ctrl, units already selected under Shift
-                                                    // are added again, so UseSaveGameObject can hold
-                                                    // duplicates.
+                                                    // stay in UseSaveGameObject once.
                                                     i.GetComponent<Reflect_Camera>().self = true;
 
                                                     i.GetComponent<Reflect_Camera>().round.SetActive(true);
-                                                    UseSaveGameObject.Add(i);
+                                                    if (!UseSaveGameObject.Contains(i))
+                                                    {
+                                                        UseSaveGameObject.Add(i);
+                                                    }
                                                 }
                                             }
                                         }
@@ -230,9 +232,15 @@ public class FrameSelection : MonoBehaviour
                     {
                         if (hit.collider.gameObject.layer == 20||hit.collider.gameObject.layer==24)
                         {
-                            UseSaveGameObject.Add(hit.collider.gameObject);
-                            hit.collider.gameObject.GetComponent<Reflect_Camera>().self = true;
-                            hit.collider.gameObject.GetComponent<Reflect_Camera>().round.SetActive(true);
+                            // Ctrl toggles a selected unit off; otherwise it is added once.
+                            bool on = !(Input.GetKey(KeyCode.LeftControl) && UseSaveGameObject.Contains(hit.collider.gameObject));
+                            UseSaveGameObject.Remove(hit.collider.gameObject);
+                            if (on)
+                            {
+                                UseSaveGameObject.Add(hit.collider.gameObject);
+                            }
+                            hit.collider.gameObject.GetComponent<Reflect_Camera>().self = on;
+                            hit.collider.gameObject.GetComponent<Reflect_Camera>().round.SetActive(on);
                         }
                     }
                 }
@@ -255,13 +263,12 @@ public class FrameSelection : MonoBehaviour
                             if (i != null && i.layer!=24)
                             {
                                 // a is set on the Shift key-down, so the first waypoint click
-                                // resets the path counters; it is cleared after the first unit, so
-                                // later units in the same click keep their counters.
+                                // resets the path counters of every selected unit; it is cleared
+                                // after the loop.
                                 if(a==true)
                                 {
                                     i.GetComponent<Move_All>().recordPoint = 0;
                                     i.GetComponent<Move_All>().recordRunPoint = 0;
-                                    a = false;
                                 }
                                 if ((hit.collider.name == "Plane" || hit.collider.name == "Terrain")&&i.gameObject.layer==20)
                                 {
@@ -287,6 +294,7 @@ public class FrameSelection : MonoBehaviour
                             }
 
                         }
+                        a = false;
                     } 
                     else
                     {
@@ -311,10 +319,9 @@ public class FrameSelection : MonoBehaviour
                                 }
                                     else
                                     {
-                                        if (hit.collider.gameObject.layer == 20||hit.collider.gameObject.layer==24)
+                                        if ((hit.collider.gameObject.layer == 20||hit.collider.gameObject.layer==24) && i.gameObject.layer != 24)
                                         {
-                                            // This branch also runs for selected bases and so
-                                            // calls Move_All on them.
+                                            // Selected bases have no Move_All and are skipped.
                                             i.GetComponent<Move_All>().Emery = hit.collider.gameObject;
                                             i.GetComponent<Reflect_Camera>().Mode = 1;
                                         }
@@ -626,7 +633,7 @@ public class FrameSelection : MonoBehaviour
                UI.GetComponent<Dropdown>().value = 0;
             foreach (GameObject i in Camera.main.GetComponent<FrameSelection>().UseSaveGameObject)
             {
-                
+                if (i != null)
                     i.GetComponent<Reflect_Camera>().Mode = 0;
                 
             }
@@ -636,7 +643,7 @@ public class FrameSelection : MonoBehaviour
             UI.GetComponent<Dropdown>().value = 1;
             foreach (GameObject i in Camera.main.GetComponent<FrameSelection>().         UseSaveGameObject)
             {
-                
+                if (i != null)
                    i.GetComponent<Reflect_Camera>().Mode = 1;
                 
             }

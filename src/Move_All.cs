@@ -19,7 +19,7 @@ public class Move_All : MonoBehaviour
     /// waypoints not yet reached. recordPoint is the number of path points and recordRunPoint the
     /// index of the current one.
     /// </summary>
-    public Vector3[] save = new Vector3[30];
+    public Vector3[] save = new Vector3[31];
     public Vector3[] path = new Vector3[30];
     public bool isPath;
 
@@ -82,7 +82,7 @@ public class Move_All : MonoBehaviour
                 }
                 try
                 {
-                    // A bad positionCount, such as more than the 30 slots in save, is caught here
+                    // A bad positionCount, such as more than the 31 slots in save, is caught here
                     // and only the two counters are printed.
                     go.positionCount = recordPoint + 1 - recordRunPoint;
                     go.SetPositions(save);
@@ -104,10 +104,9 @@ public class Move_All : MonoBehaviour
         else if (isPath)
         {
             // On reaching a path point the unit moves on to the next. When recordRunPoint reaches
-            // the last point, path[recordRunPoint] is read one index past the drawn points before
-            // the reset below runs.
+            // the last point, the unit stays where it is until the reset below runs.
             recordRunPoint++;
-            target = path[recordRunPoint];
+            target = recordRunPoint < recordPoint ? path[recordRunPoint] : transform.position;
             agent.SetDestination(target);
             save[0] = transform.position;
             for (int i = 1; i < recordPoint - recordRunPoint + 1; i++)
@@ -141,7 +140,7 @@ public class Move_All : MonoBehaviour
     {
         // The route line and the son objects are not children of this unit, so they are destroyed
         // here by hand.
-        Destroy(go);
+        Destroy(go.gameObject);
         foreach (GameObject i in son)
         {
             Destroy(i);

@@ -59,13 +59,13 @@ public class Reflect_Camera : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Exceptions are swallowed, so if Camera.main or FrameSelection is gone the two Destroy
-        // calls are skipped.
+        // Exceptions are swallowed, so if Camera.main or FrameSelection is gone only the list
+        // entry is left; the copy and the slider are destroyed first.
         try
         {
-            Camera.main.GetComponent<FrameSelection>().SaveGameObject.Remove(gameObject);
             Destroy(Reflect);
             Destroy(Usehp);
+            Camera.main.GetComponent<FrameSelection>().SaveGameObject.Remove(gameObject);
         }
         catch
         { }

@@ -69,6 +69,11 @@ public class RtsTests
         Assert.False(Ring("Blue1"));
         Assert.True(Ring("Red1") && Ring("Blue2"));
         Assert.Equal(new[] { "Blue2", "Red1" }, Fs.UseSaveGameObject.Select(g => g.name));
+        Run("down LeftShift"); // Blue2 boxed again is held once, so a plain click clears it
+        Drag(900, 150, 1000, 600);
+        Run("up LeftShift");
+        Drag(700, 700, 700, 700);
+        Assert.Empty(Fs.UseSaveGameObject);
     }
 
     [Fact]
@@ -121,6 +126,35 @@ public class RtsTests
 
         Run("click Base0", "mouse 420 810", "down Mouse1", "up Mouse1");
         Near(new Vector3(-20, 0.5f, 10), Get("Base0").GetComponent<Home_Produce>().attackPosition);
+        Run("down LeftShift", "click Blue1", "up LeftShift", "rclick Red1"); // the base takes no attack order
+        Assert.Same(Get("Red1"), Move("Blue1").Emery);
+    }
+
+    [Fact]
+    public void ThirtyWaypointsAreDrawnAndWalkedToTheLast()
+    {
+        Load("rts");
+        Run("click Blue1", "down LeftShift");
+        for (int k = 0; k < 30; k++) Run("mouse " + (932 - 14 * k) + " 540", "down Mouse1", "up Mouse1");
+        Run("up LeftShift", "key S", "frames 1");
+        var line = Object.FindObjectsOfType<LineRenderer>().First(l => l.GetPosition(0) == Get("Blue1").transform.position);
+        Assert.Equal(31, line.positionCount);
+        Run("frames 300");
+        Assert.False(Move("Blue1").isPath);
+        Near(new Vector3(-16.074f, 0.5f, 0), Get("Blue1").transform.position, 0.6f);
+    }
+
+    [Fact]
+    public void ANewShiftPathRestartsEverySelectedUnit()
+    {
+        Load("rts");
+        Drag(900, 150, 1000, 600);
+        Run("down LeftShift", "mouse 933 216", "down Mouse1", "up Mouse1", "mouse 879 216", "down Mouse1", "up Mouse1", "up LeftShift");
+        Run("key S", "frames 10", "key S");
+        Assert.Equal(1, Move("Blue2").recordRunPoint);
+        Run("down LeftShift", "mouse 933 702", "down Mouse1", "up Mouse1", "up LeftShift");
+        Assert.True(Move("Blue2").isPath);
+        Near(new Vector3(-1, 0.5f, 6), Move("Blue2").target);
     }
 
     [Fact]
@@ -153,7 +187,7 @@ public class RtsTests
     public void RightModifierKeysSetTheModeAndModeTwoHoldsFire()
     {
         Load("rts");
-        Run("click Blue1", "down LeftShift", "click Blue3", "up LeftShift", "key RightShift");
+        Run("click Red4", "down LeftShift", "click Blue1", "click Blue3", "up LeftShift", "key RightShift");
         Assert.Equal(2, Get("Canvas/Mode").GetComponent<Dropdown>().value);
         Assert.Equal("停火", Get("Canvas/Mode/Label").GetComponent<Text>().text);
         Assert.Equal(2, Get("Blue1").GetComponent<Reflect_Camera>().Mode);
@@ -161,6 +195,7 @@ public class RtsTests
         Run("key S", "frames 100");
         Assert.Empty(Shots("Shell").Where(s => s.velocity.x > 0));
         Near(new Vector3(0, 0.5f, 12), Get("Blue3").transform.position);
+        Assert.Null(GameObject.Find("Red4")); // still in the selection, passed over
         Run("key RightAlt");
         Assert.Equal(0, Get("Blue3").GetComponent<Reflect_Camera>().Mode);
         Run("key RightControl", "frames 60");
