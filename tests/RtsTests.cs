@@ -126,8 +126,8 @@ public class RtsTests
 
         Run("click Base0", "mouse 420 810", "down Mouse1", "up Mouse1");
         Near(new Vector3(-20, 0.5f, 10), Get("Base0").GetComponent<Home_Produce>().attackPosition);
-        Run("down LeftShift", "click Blue1", "up LeftShift", "rclick Red1"); // the base takes no attack order
-        Assert.Same(Get("Red1"), Move("Blue1").Emery);
+        Run("down LeftShift", "click Blue1", "up LeftShift", "rclick Base1"); // Base0, selected too, takes no attack order
+        Assert.Same(Get("Base1"), Move("Blue1").Emery);
     }
 
     [Fact]
@@ -200,6 +200,7 @@ public class RtsTests
         Assert.Equal(0, Get("Blue3").GetComponent<Reflect_Camera>().Mode);
         Run("key RightControl", "frames 60");
         Assert.Equal("攻击", Get("Canvas/Mode/Label").GetComponent<Text>().text);
+        Assert.Equal(1, Get("Blue3").GetComponent<Reflect_Camera>().Mode);
         Assert.NotEmpty(Shots("Shell").Where(s => s.velocity.x > 0));
         Assert.True(Get("Blue3").transform.position.x > 1);
     }
