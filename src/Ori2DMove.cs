@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -12,6 +13,8 @@ public class Ori2DMove : MonoBehaviour
     public float Alt;
 
     public bool isOnCollisionStay;
+    // The colliders touched now: contact ends only when the last of them is left.
+    List<Collider> 接触物 = new List<Collider>();
     public float 重力 = -10f;
     public float 滑翔下降速率 = -2.5f;
     public float jumpself;
@@ -424,7 +427,7 @@ public class Ori2DMove : MonoBehaviour
             }
             if (Input.GetKeyDown("space"))
             {
-                // Space is 0 on contact, and each OnCollisionExit adds one. Values 1 and 2 each
+                // Space is 0 on contact, and leaving the last contact adds one. Values 1 and 2 each
                 // allow one mid-air jump; 3 stops them.
                 if (Space == 1 || Space == 2)
                 {
@@ -463,6 +466,7 @@ public class Ori2DMove : MonoBehaviour
         重力层 = 0;
         Space = 0;
         Alt = 0;
+        接触物.Add(collision.collider);
 
         if (collision.gameObject.name == "cubeface")
         {
@@ -488,11 +492,21 @@ public class Ori2DMove : MonoBehaviour
     }
     private void OnCollisionExit(Collision collision)
     {
-        isOnCollisionStay = false;
-        Space++;
+        // A collider destroyed or switched off while touched sends no exit, so it is dropped here too.
+        接触物.Remove(collision.collider);
+        接触物.RemoveAll(c => c == null || !c.enabled || !c.gameObject.activeInHierarchy);
+        if (接触物.Count == 0)
+        {
+            isOnCollisionStay = false;
+            Space++;
+        }
         移动层上 = 0f;
         移动层下 = 0f;
-        a = 0;
+        // A dash that goes on in the air keeps decaying from where it was.
+        if (左冲刺 == false && 右冲刺 == false)
+        {
+            a = 0;
+        }
     }
     private void OnCollisionStay(Collision collision)
     {

@@ -71,6 +71,24 @@ public class PlatformerTests
     }
 
     [Fact]
+    public void WalkOntoTheNextCubeStaysGroundedAndADashOffItKeepsDecaying()
+    {
+        Load("platformer");
+        Land(Ori.transform.position);
+        Run("down left", "frames 10", "up left"); // touches b.txt before it leaves song
+        Assert.Equal("b.txt", Ori.transform.parent.name);
+        Assert.True(Move.isOnCollisionStay);
+        Assert.Equal(0f, Move.Space);
+        Run("down left alt", "up left alt");
+        for (int i = 0; i < 15; i++) // off b.txt's left edge in the air, the dash goes on slowing down
+        {
+            float was = Velocity(Ori).z;
+            Run("frames 1");
+            Assert.InRange(Velocity(Ori).z, was, 0f);
+        }
+    }
+
+    [Fact]
     public void JumpThenTwoAirJumpsThenNoMore()
     {
         Load("platformer");
@@ -230,6 +248,10 @@ public class PlatformerTests
         var spark = Get("Spark");
         Run("frames 45");
         Assert.False(spark.activeSelf); // lifetime 1 s, then handed to GameObjectPoolManager
+        Object.Destroy(GameObjectPoolManager.Instance.gameObject); // as a scene change destroys a placed one
+        spark.SetActive(true);
+        Run("frames 55");
+        Assert.False(spark.activeSelf);
     }
 
     [Fact]
