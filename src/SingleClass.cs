@@ -12,8 +12,8 @@ public class SingleClass<T> : MonoBehaviour where T: SingleClass<T>
     {
         get
         {
-            // Once any instance has been destroyed, Instance returns null for the rest of the
-            // session.
+            // Once the application is quitting, Instance returns null, so that no new one is
+            // created while the objects are torn down.
             if (applicationIsQuitting)
             {
                 return default(T);
@@ -48,7 +48,7 @@ public class SingleClass<T> : MonoBehaviour where T: SingleClass<T>
             }
         }
     }
-    public void OnDestroy()
+    public void OnApplicationQuit()
     {
         applicationIsQuitting = true;
     }
