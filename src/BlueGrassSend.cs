@@ -14,8 +14,8 @@ public class BlueGrassSend : MonoBehaviour
         center = GameObject.Find("Center");
         Ori = center.GetComponent<getDesktopIcon>().Ori;
         Cross = Instantiate(center.GetComponent<getDesktopIcon>().cross);
-        // Go1 is cloned from the Cross clone, and only Go1 is moved below.
-        Go1 = Instantiate(Cross);
+        // Go1 is that clone, the marker moved below.
+        Go1 = Cross;
     }
     void Update()
     {

@@ -13,6 +13,8 @@ public class ObjectPool : MonoBehaviour
     /// pool的键为go的名字。值为队列，队列中存储具体的Go物体。
     /// </summary>
     private Dictionary<string, Queue<GameObject>> pool;
+    // Objects handed to PutObject that wait out their delay before they join their queue, by name.
+    private Dictionary<string, int> putting = new Dictionary<string, int>();
     private int maxCount = int.MaxValue;
     public int MaxCount
     {
@@ -57,13 +59,16 @@ public class ObjectPool : MonoBehaviour
     /// </summary>
     public void PutObject(GameObject go, float t)
     {
-        // Once this name's queue holds MaxCount objects, extra objects are destroyed after t
-        // seconds.
-        if (pool[go.name].Count >= MaxCount)
+        // Once this name's queue, with the objects still waiting to join it, holds MaxCount
+        // objects, extra objects are destroyed after t seconds.
+        int waiting;
+        putting.TryGetValue(go.name, out waiting);
+        if (pool[go.name].Count + waiting >= MaxCount)
         {
             GameObject.Destroy(go, t);
             return;
         }
+        putting[go.name] = waiting + 1;
         StartCoroutine(ExecutePut(go, t));
 
     }
@@ -71,6 +76,7 @@ public class ObjectPool : MonoBehaviour
     {
         // The object stays active for t seconds before it is hidden and queued.
         yield return new WaitForSeconds(t);
+        putting[go.name]--;
         go.SetActive(false);
         pool[go.name].Enqueue(go);
     }

@@ -341,7 +341,7 @@ public class getDesktopIcon : MonoBehaviour
                 if (ldaojiao1 + ldaojiao2 + ldaojiao3 + ldaojiao4 == 3)
                 {
                     // With three diagonals, the missing one picks the direction. The second cube
-                    // is offset one diagonal step away from the missing corner: 3.8 in Y and 4.2
+                    // is offset one diagonal step away from the missing corner: 4.2 in Y and 3.8
                     // in Z, matching the 84 px × 0.05 row and 76 px × 0.05 column. These cubes are
                     // not parented, so they are not part of any "gezi" cube's hierarchy.
                     if (ldaojiao1 == 0)
@@ -351,7 +351,7 @@ public class getDesktopIcon : MonoBehaviour
                         hengxie.GetComponent<Renderer>().material.color = new Color(1, 0, 1, 0.5f);
 
                         GameObject hengxie2 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] - 3.8f, iconZ[i] + 4.2f);
+                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] - 4.2f, iconZ[i] + 3.8f);
                         hengxie2.GetComponent<Renderer>().material.color = new Color(0, 0, 1, 0.5f);
                     }
                     else if (ldaojiao4 == 0)
@@ -361,7 +361,7 @@ public class getDesktopIcon : MonoBehaviour
                         hengxie.GetComponent<Renderer>().material.color = new Color(1, 0, 1, 0.5f);
 
                         GameObject hengxie2 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] - 3.8f, iconZ[i] - 4.2f);
+                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] - 4.2f, iconZ[i] - 3.8f);
                         hengxie2.GetComponent<Renderer>().material.color = new Color(0, 0, 1, 0.5f);
                     }
                     else if (ldaojiao3 == 0)
@@ -371,7 +371,7 @@ public class getDesktopIcon : MonoBehaviour
                         hengxie.GetComponent<Renderer>().material.color = new Color(1, 0, 1, 0.5f);
 
                         GameObject hengxie2 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] + 3.8f, iconZ[i] - 4.2f);
+                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] + 4.2f, iconZ[i] - 3.8f);
                         hengxie2.GetComponent<Renderer>().material.color = new Color(0, 0, 1, 0.5f);
                     }
                     else if (ldaojiao2 == 0)
@@ -381,14 +381,14 @@ public class getDesktopIcon : MonoBehaviour
                         hengxie.GetComponent<Renderer>().material.color = new Color(1, 0, 1, 0.5f);
 
                         GameObject hengxie2 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] + 3.8f, iconZ[i] + 4.2f);
+                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] + 4.2f, iconZ[i] + 3.8f);
                         hengxie2.GetComponent<Renderer>().material.color = new Color(0, 0, 1, 0.5f);
                     }
                 }
                 else if (ldaojiao1 + ldaojiao2 + ldaojiao3 + ldaojiao4 == 2)
                 {
                     // With two diagonals on the same side, the second cube goes two steps away on
-                    // that axis: 7.6 is two rows and 8.4 is two columns. Opposite-corner pairs
+                    // that axis: 8.4 is two rows and 7.6 is two columns. Opposite-corner pairs
                     // fall through and place nothing.
                     if (ldaojiao1 == 1 && ldaojiao4 == 1)
                     {
@@ -397,7 +397,7 @@ public class getDesktopIcon : MonoBehaviour
                         hengxie.GetComponent<Renderer>().material.color = new Color(1, 0, 1, 0.5f);
 
                         GameObject hengxie2 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] - 7.6f, iconZ[i]);
+                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] - 8.4f, iconZ[i]);
                         hengxie2.GetComponent<Renderer>().material.color = new Color(0, 0, 1, 0.5f);
                     }
                     else if (ldaojiao1 == 1 && ldaojiao2 == 1)
@@ -407,7 +407,7 @@ public class getDesktopIcon : MonoBehaviour
                         hengxie.GetComponent<Renderer>().material.color = new Color(1, 0, 1, 0.5f);
 
                         GameObject hengxie2 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i], iconZ[i] + 8.4f);
+                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i], iconZ[i] + 7.6f);
                         hengxie2.GetComponent<Renderer>().material.color = new Color(0, 0, 1, 0.5f);
                     }
                     else if (ldaojiao4 == 1 && ldaojiao3 == 1)
@@ -417,7 +417,7 @@ public class getDesktopIcon : MonoBehaviour
                         hengxie.GetComponent<Renderer>().material.color = new Color(1, 0, 1, 0.5f);
 
                         GameObject hengxie2 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i], iconZ[i] - 8.4f);
+                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i], iconZ[i] - 7.6f);
                         hengxie2.GetComponent<Renderer>().material.color = new Color(0, 0, 1, 0.5f);
                     }
                     else if (ldaojiao3 == 1 && ldaojiao2 == 1)
@@ -427,7 +427,7 @@ public class getDesktopIcon : MonoBehaviour
                         hengxie.GetComponent<Renderer>().material.color = new Color(1, 0, 1, 0.5f);
 
                         GameObject hengxie2 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] + 7.6f, iconZ[i]);
+                        hengxie2.GetComponent<Transform>().position = new Vector3(0, iconY[i] + 8.4f, iconZ[i]);
                         hengxie2.GetComponent<Renderer>().material.color = new Color(0, 0, 1, 0.5f);
                     }
                 }

@@ -273,7 +273,7 @@ public class PlatformerTests
     public void BlueGrassCandleAndUpdraft()
     {
         Load("platformer");
-        var marker = Get("cross(Clone)(Clone)");
+        var marker = Get("cross(Clone)");
         Land(new Vector3(0, 18.5f, -36)); // in range, facing right toward the grass
         Run("frames 1");
         Near(new Vector3(0, 19, -33), marker.transform.position);
