@@ -115,9 +115,9 @@ public class Ai1 : MonoBehaviour {
                             }
                         }
                         // Player is spotted when the bearing from the waypoint to the player lies
-                        // within 31 degrees of angle; the x + z/2, 0.866z terms project grid
-                        // offsets onto the plane.
-                        if (Mathf.Abs(angle - 57.3f * Mathf.Atan2(player.GetComponent<IFASelf>().ifapos.x - path[paths].x + 0.5f * (player.GetComponent<IFASelf>().ifapos.z - path[paths].z), 0.866f * (player.GetComponent<IFASelf>().ifapos.z - path[paths].z))) <= 31)
+                        // within 31 degrees of angle, across the ±180 seam too; the x + z/2, 0.866z
+                        // terms project grid offsets onto the plane.
+                        if (Mathf.Abs(Mathf.DeltaAngle(angle, 57.3f * Mathf.Atan2(player.GetComponent<IFASelf>().ifapos.x - path[paths].x + 0.5f * (player.GetComponent<IFASelf>().ifapos.z - path[paths].z), 0.866f * (player.GetComponent<IFASelf>().ifapos.z - path[paths].z)))) <= 31)
                         {
                             // One sighting alerts every enemy in the parent stage; each entry in
                             // stage.ai must carry an Ai1.
@@ -339,9 +339,8 @@ public class Ai1 : MonoBehaviour {
             }
             move = false;
         }
-        // Moves at a constant speed toward end each frame; the test is against the raw grid
-        // waypoint, not end.
-        if (transform.position != path[paths])//采用移动庭的方法使其匀速移动
+        // Moves at a constant speed toward end each frame until it is there.
+        if (transform.position != end)//采用移动庭的方法使其匀速移动
         {
             transform.position = Vector3.MoveTowards(transform.position, end, speed * Time.deltaTime);
         }

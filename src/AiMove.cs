@@ -7,7 +7,8 @@ public class AiMove : MonoBehaviour {
     public Vector3[] target;
     public int record;
     void Start() {
-        end = transform.position;
+        // Heads for the current waypoint first, wherever the object starts.
+        end = target[record];
     }
 
     void Update() {

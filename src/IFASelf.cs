@@ -197,9 +197,9 @@ public class IFASelf : MonoBehaviour
                 if (Input.GetKeyDown(KeyCode.Q))
                 {
                     // Unity normalizes localEulerAngles.y to the 0..360 range when read, so SE's
-                    // -60 comes back as 300. Each case label must equal the float's string form
-                    // exactly.
-                    switch (transform.Find("Arrow").GetComponent<Transform>().localEulerAngles.y.ToString())
+                    // -60 comes back as 300. The read-back may be a little off the set value, so it
+                    // is rounded to whole degrees before it is matched against the case labels.
+                    switch (Mathf.Round(transform.Find("Arrow").GetComponent<Transform>().localEulerAngles.y).ToString())
                     {
                         case "0":
                             if (transform.Find("D").GetComponent<moveOk>().keyuse)
@@ -432,6 +432,7 @@ public class IFASelf : MonoBehaviour
                     else
                     {
                         realuse = true;
+                        have = null;
                         GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(0, 0, 0);
                         seepos.SetActive(true);
                     }
@@ -803,7 +804,7 @@ public class IFASelf : MonoBehaviour
     /// <summary>
     /// Step methods aim the Arrow and arm a slide even when the neighbour is blocked. The move,
     /// turn and arrow animation happen only when keyuse allows it. In stage 3, Energy is added
-    /// regardless.
+    /// for each step, and once a press toward a blocked neighbour (they run every frame it is held).
     /// </summary>
     void SA()
     {
@@ -818,7 +819,7 @@ public class IFASelf : MonoBehaviour
             NextTime();
             transform.Find("Arrow/箭头").GetComponent<ArrowInfor>().moveb = true;
         }
-        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3)
+        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3 && (selfrun || Input.GetKeyDown(KeyCode.A)))
         {
             关卡.transform.Find("d").GetComponent<KillLight>().Energy += 1;
         }
@@ -835,7 +836,7 @@ public class IFASelf : MonoBehaviour
             NextTime();
             transform.Find("Arrow/箭头").GetComponent<ArrowInfor>().moveb = true;
         }
-        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3)
+        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3 && (selfrun || Input.GetKeyDown(KeyCode.Z)))
         {
             关卡.transform.Find("d").GetComponent<KillLight>().Energy += 1;
         }
@@ -853,7 +854,7 @@ public class IFASelf : MonoBehaviour
             NextTime();
             transform.Find("Arrow/箭头").GetComponent<ArrowInfor>().moveb = true;
         }
-        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3)
+        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3 && (selfrun || Input.GetKeyDown(KeyCode.X)))
         {
             关卡.transform.Find("d").GetComponent<KillLight>().Energy += 1;
         }
@@ -870,7 +871,7 @@ public class IFASelf : MonoBehaviour
             NextTime();
             transform.Find("Arrow/箭头").GetComponent<ArrowInfor>().moveb = true;
         }
-        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3)
+        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3 && (selfrun || Input.GetKeyDown(KeyCode.D)))
         {
             关卡.transform.Find("d").GetComponent<KillLight>().Energy += 1;
         }
@@ -888,7 +889,7 @@ public class IFASelf : MonoBehaviour
             NextTime();
             transform.Find("Arrow/箭头").GetComponent<ArrowInfor>().moveb = true;
         }
-        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3)
+        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3 && (selfrun || Input.GetKeyDown(KeyCode.E)))
         {
             关卡.transform.Find("d").GetComponent<KillLight>().Energy += 1;
         }
@@ -906,7 +907,7 @@ public class IFASelf : MonoBehaviour
             NextTime();
             transform.Find("Arrow/箭头").GetComponent<ArrowInfor>().moveb = true;
         }
-        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3)
+        if (关卡.transform.parent.GetComponent<recondStage>().关卡数 == 3 && (selfrun || Input.GetKeyDown(KeyCode.W)))
         {
             关卡.transform.Find("d").GetComponent<KillLight>().Energy += 1;
         }

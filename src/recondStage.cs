@@ -54,7 +54,7 @@ public class recondStage : MonoBehaviour {
 	
 	[System.Obsolete]
 	void Update () {
-		if (Input.GetKeyDown(KeyCode.Space) && nextstage == true)//进入下一关
+		if (Input.GetKeyDown(KeyCode.Space) && nextstage == true && 关卡数 < 6)//进入下一关
 		{
 			// Raising moveend by 1.5·1.633 lifts the player one level, matching ifapos +=
 			// (-1,3,-1).
@@ -62,8 +62,7 @@ public class recondStage : MonoBehaviour {
 			ifa.GetComponent<IFASelf>().ifapos += new Vector3(-1,3,-1);
 			ifa.GetComponent<IFASelf>().isrun = true;
 			Destroy(transform.FindChild(关卡数.ToString()).gameObject);
-			// At stage 6 the count stays put, so the stage just destroyed is looked up again and
-			// that fails.
+			// Stage 6 is the last one, so Space there does not get this far.
 			if(关卡数<6){
 				关卡数++;
 			}

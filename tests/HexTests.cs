@@ -159,6 +159,9 @@ public class HexTests
         Assert.Equal(100 - 0.84f * 156 * 40 / 100, Ai("关卡/1/木桩").生命, 3);
         Assert.False(P.realuse);
         Assert.False(P.seepos.activeSelf);
+        Load("hex");
+        Run("key W", "key C", "key B", "key S", "key V", "key X", "frames 10", "key Return"); // 雷 chosen with B, then V: a bare strike
+        Assert.Equal(100 - 0.84f * 156 * 40 / 100, Ai("关卡/1/木桩").生命, 3);
     }
 
     static void ToStage3()
@@ -173,7 +176,8 @@ public class HexTests
     {
         ToStage3();
         Assert.Same(Get("关卡/3/d"), P.道具[0]);
-        for (int i = 0; i < 9; i++) Run("key D");
+        Run("down D", "frames 5", "up D"); // held toward d: one charge
+        for (int i = 0; i < 8; i++) Run("key D");
         var d = Get("关卡/3/d").GetComponent<KillLight>();
         Assert.Equal(9, d.Energy);
         Near(new Vector3(3, 4.899f, 0), P.transform.position);
@@ -228,6 +232,14 @@ public class HexTests
         Assert.Null(GameObject.Find("关卡/1"));
         Assert.Null(GameObject.Find("关卡/2"));
         Assert.Same(Get("关卡/3"), P.关卡);
+        EngineHost.Reset();
+        Scenes.HexScene.Build();
+        Record.关卡数 = 6;
+        EngineHost.Frame();
+        Record.nextstage = true; // the last stage's exit reached
+        Run("key Space", "frames 30");
+        Assert.Same(Get("关卡/6"), P.关卡);
+        Near(new Vector3(-10, 15, -4), P.ifapos);
     }
 
     [Fact]
@@ -245,6 +257,23 @@ public class HexTests
         Near(new Vector3(2, 0, 3), p.find);
         Near(new Vector3(3.5f, 0, 2.598f), p.transform.position);
         Assert.Equal("搜索", p.GetComponent<Renderer>().sharedMaterial.name);
+    }
+
+    [Fact]
+    public void PatrolSightsAcrossTheSeamAndChasesFromAWaypointOnTheXAxis()
+    {
+        Load("hex");
+        var p = Ai("关卡/1/巡逻");
+        p.path = new[] { new Vector3(3, 0, 3), new Vector3(-1, 0, 3) };
+        p.angle = 170; // the piece lies at bearing -169 from (-1,0,3)
+        Run("key S");
+        Assert.True(p.see);
+        Load("hex");
+        p = Ai("关卡/1/巡逻");
+        p.path = new[] { new Vector3(3, 0, 3), new Vector3(3, 0, 0) }; // grid and world (3,0,0) coincide
+        p.angle = -90;
+        Run("key S", "frames 30", "key S", "frames 30");
+        Near(new Vector3(2, 0, 0), p.transform.position);
     }
 
     [Fact]
@@ -291,6 +320,12 @@ public class HexTests
         Run("frames 16");
         Near(new Vector3(0, -20, 0), m.transform.position);
         Assert.Equal(0, m.GetComponent<AiMove>().record);
+        EngineHost.Reset();
+        Scenes.HexScene.Build();
+        GameObject.Find("浮台").transform.position = new Vector3(0, -20, -2); // off its first waypoint
+        EngineHost.Frame();
+        Run("frames 20");
+        Near(new Vector3(2, -20, 0), Get("浮台").transform.position);
     }
 
     [Fact]

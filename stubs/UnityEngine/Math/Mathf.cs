@@ -31,6 +31,7 @@ namespace UnityEngine
         public static int Clamp(int value, int min, int max) { if (value < min) value = min; else if (value > max) value = max; return value; }
         public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        public static float DeltaAngle(float current, float target) { float d = (target - current) % 360f; if (d < 0f) d += 360f; return d > 180f ? d - 360f : d; }
 
         // Formats like Unity's Mono runtime: invariant culture, no "-0.00" for tiny negatives.
         internal static string Fmt(float v, string format)
