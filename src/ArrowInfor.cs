@@ -24,7 +24,7 @@ public class ArrowInfor : MonoBehaviour {
     void Update () {
         if (see == true && Input.GetKeyDown(KeyCode.C))
         {
-            if (it != null)
+            if (it != null && it.GetComponent<GetItem>() != null)
             {
                 if (it.GetComponent<GetItem>().get == true)
                 {

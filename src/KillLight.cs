@@ -55,8 +55,8 @@ public class KillLight : MonoBehaviour {
     }
     private void OnDestroy()
     {
-        // Clears slot 0 on destroy even if it points to a different light.
-        if (player.GetComponent<IFASelf>().道具[0] != null)
+        // Clears slot 0 on destroy when it points to this light.
+        if (player.GetComponent<IFASelf>().道具[0] == gameObject)
         {
             player.GetComponent<IFASelf>().道具[0] = null;
         }

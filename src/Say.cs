@@ -87,7 +87,7 @@ public class Say : MonoBehaviour
         }
         else
         {
-            if (record < saytxt.Length-1)
+            if (saytxt != null && record < saytxt.Length-1)
             {
                 record++;
                 // A line with no matching clip, or a null clip, is skipped silently and the next

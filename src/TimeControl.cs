@@ -52,8 +52,8 @@ public class TimeControl : MonoBehaviour {
                 Time.timeScale = 0;
             }
         }
-        // Stepping speed while paused overwrites timeScale 0, so the game resumes although ifm
-        // stays true; the next Space press then pauses again.
+        // Stepping speed while paused keeps timeScale at 0; the new level applies when Space
+        // resumes.
         if (Input.GetKeyDown(KeyCode.LeftArrow)) {
             if (TimeSpeed > 1) {
                 TimeSpeed--;
@@ -85,6 +85,9 @@ public class TimeControl : MonoBehaviour {
                     case 9:
                         Time.timeScale = 5;
                         break;
+                }
+                if (ifm) {
+                    Time.timeScale = 0;
                 }
                 // Keeps the UI slider in step with keyboard changes; the slider is expected to
                 // span 1..9.
@@ -122,6 +125,9 @@ public class TimeControl : MonoBehaviour {
                     case 9:
                         Time.timeScale = 5;
                         break;
+                }
+                if (ifm) {
+                    Time.timeScale = 0;
                 }
                 slider.GetComponent<Slider>().value = TimeSpeed;
             }

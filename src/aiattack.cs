@@ -28,8 +28,11 @@ public class aiattack : MonoBehaviour {
             Destroy(transform.gameObject);
             if (rope) {
                 transform.parent = collision.transform;
-                // A rope sets the target's 自由 to 0 and requires the hit object to carry IFASelf.
-                transform.parent.gameObject.GetComponent<IFASelf>().自由 = 0;
+                // A rope sets the target's 自由 to 0 when the hit object carries IFASelf.
+                if (transform.parent.gameObject.GetComponent<IFASelf>() != null)
+                {
+                    transform.parent.gameObject.GetComponent<IFASelf>().自由 = 0;
+                }
                 Instantiate(束缚,collision.gameObject.transform.position, collision.gameObject.transform.rotation);
             }
             if (bullet) {
