@@ -272,11 +272,18 @@ public class Move_IFA_ALL : MonoBehaviour
                     {
                         if (Input.GetKey(KeyCode.LeftShift))
                         {
-                            isPath = true;
                             // Only colliders named Plane or Terrain are walkable. A hit on layer
-                            // 20 selects Emery instead.
-                            if (raycastHit.collider.name == "Plane" || raycastHit.collider.name == "Terrain")
+                            // 20 selects Emery instead. A route holds at most 29 waypoints, as the
+                            // line needs one more slot for the current position.
+                            if ((raycastHit.collider.name == "Plane" || raycastHit.collider.name == "Terrain") && record < path.Length - 1)
                             {
+                                isPath = true;
+                                // The first waypoint after Shift was released starts a new route,
+                                // which replaces the one being run.
+                                if (record == 0)
+                                {
+                                    recordRunPoint = 0;
+                                }
                                 // Waypoints and click targets use a fixed height of 0.5, matching
                                 // the line end drawn in the arrived branch.
                                 path[record] = new Vector3(raycastHit.point.x, 0.5f, raycastHit.point.z);

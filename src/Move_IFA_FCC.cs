@@ -158,7 +158,7 @@ public class Move_IFA_FCC : MonoBehaviour {
         }
         
         // Return commits all ten fields back to the prefabs, runs IceMark on each, then closes the
-        // panel. Closing with Tab instead commits nothing.
+        // panel and everything in "other". Closing with Tab instead commits nothing.
         if (Input.GetKeyDown(KeyCode.Return) && IceEquationSet.activeSelf)
         {
             Ice[1].GetComponent<IFAIceMark>().a = IceEquationSet.transform.GetChild(0).GetComponent<UnityEngine.UI.InputField>().text;
@@ -182,6 +182,10 @@ public class Move_IFA_FCC : MonoBehaviour {
             Ice[9].GetComponent<IFAIceMark>().IceMark();
             Ice[0].GetComponent<IFAIceMark>().IceMark();
             IceEquationSet.SetActive(false);
+            foreach (var VARIABLE in other)
+            {
+                VARIABLE.SetActive(false);
+            }
         }
         
         // All order input is ignored unless the IFA camera reports self.
@@ -265,7 +269,8 @@ public class Move_IFA_FCC : MonoBehaviour {
                 }
                 else if (Input.GetKey(KeyCode.LeftShift))
                 {
-                    if (Input.GetMouseButtonDown(0))
+                    // Clicks past the 30 slots of the queue are ignored.
+                    if (Input.GetMouseButtonDown(0) && _record < _save.Length)
                     {
                         isSeePath = true;
                         RaycastHit hit; // 声明一个碰撞检测结果值
@@ -725,12 +730,21 @@ public class Move_IFA_FCC : MonoBehaviour {
                             useRigidbodyMirror.transform.parent = null;
 
                             RaycastHit hit; // 声明一个碰撞检测结果值
+                            // A route holds at most 29 waypoints, as the line needs one more slot
+                            // for the mirror.
                             if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit,
-                                1000f, Camera.main.cullingMask))
+                                1000f, Camera.main.cullingMask) && useRigidbodyMirror.GetComponent<rigidbodyMirror>().record <
+                                useRigidbodyMirror.GetComponent<rigidbodyMirror>().path.Length - 1)
                             {
                                 // Ground hits are flattened to y 0.5. Other hits use the hit
                                 // object's pivot, not the hit point.
                                 useRigidbodyMirror.GetComponent<rigidbodyMirror>().isPath = true;
+                                // The first waypoint after Shift was released starts a new route,
+                                // which replaces the one being run.
+                                if (useRigidbodyMirror.GetComponent<rigidbodyMirror>().record == 0)
+                                {
+                                    useRigidbodyMirror.GetComponent<rigidbodyMirror>().recordRunPoint = 0;
+                                }
                                 if (hit.collider.name == "Plane" || hit.collider.name == "Terrain")
                                 {
                                     useRigidbodyMirror.GetComponent<rigidbodyMirror>().path[
@@ -862,9 +876,17 @@ public class Move_IFA_FCC : MonoBehaviour {
                         if (Input.GetKey(KeyCode.LeftShift))
                         {
                             // Waypoints keep the unit's current height, so travel stays level.
-                            isPath = true;
-                            if (hit.collider.name == "Plane" || hit.collider.name == "Terrain")
+                            // A route holds at most 29 waypoints, as the line needs one more slot
+                            // for the unit.
+                            if ((hit.collider.name == "Plane" || hit.collider.name == "Terrain") && record < path.Length - 1)
                             {
+                                isPath = true;
+                                // The first waypoint after Shift was released starts a new route,
+                                // which replaces the one being run.
+                                if (record == 0)
+                                {
+                                    recordRunPoint = 0;
+                                }
                                 path[record] = new Vector3(hit.point.x, transform.position.y, hit.point.z);
                                 record++;
                                 recordPoint = record;
@@ -1095,11 +1117,15 @@ public class Move_IFA_FCC : MonoBehaviour {
             }
             else
             {
-                // With no replay running, the queue state is cleared on every aligned frame.
-                isSeePath = false;
-                _recordPoint = 0;
-                _record = 0;
-                _recordEmery = new GameObject[30];
+                // With no replay running, the queue state is cleared on every aligned frame,
+                // except while V is held and aims are being queued.
+                if (!Input.GetKey(KeyCode.V))
+                {
+                    isSeePath = false;
+                    _recordPoint = 0;
+                    _record = 0;
+                    _recordEmery = new GameObject[30];
+                }
                 if (_line == null && open)
                 {
                     if (isHit)

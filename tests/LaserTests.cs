@@ -354,4 +354,37 @@ public class LaserPlayerTests
         Assert.True(Get("Canvas/Lose").activeSelf);
         Assert.Null(GameObject.Find("IFA"));
     }
+
+    [Fact]
+    public void ShiftRoutesHold29GroundPointsIgnoreOtherHitsAndANewRouteReplacesTheOld()
+    {
+        Load("laser");
+        // Thirty Shift clicks while paused: the route keeps 29 and runs them.
+        Run(new[] { "down left shift", At(-8, 3) }.Concat(Enumerable.Repeat(new[] { "down Mouse1", "up Mouse1" }, 30).SelectMany(l => l))
+            .Concat(new[] { "up left shift", "key S", "frames 60" }).ToArray());
+        Near(new Vector3(-8, 0.5f, 3), Pos());
+        // A Shift right click on an enemy queues nothing: the player stays.
+        Run("down left shift", "rclick Enemy1", "up left shift", "frames 60");
+        Near(new Vector3(-8, 0.5f, 3), Pos());
+        // A new Shift route while the old one is still run replaces it.
+        Run(new[] { "down left shift" }.Concat(Press(1, -8, 0)).Concat(Press(1, -8, -3)).Concat(new[] { "up left shift", "frames 40", "down left shift" })
+            .Concat(Press(1, -11, 0)).Concat(new[] { "up left shift", "frames 100" }).ToArray());
+        Near(new Vector3(-11, 0.5f, 0), Pos(), 0.1f);
+    }
+
+    [Fact]
+    public void UnitFacingItsAimKeepsTheVShiftQueueAndUnitAndMirrorRoutesStartAfresh()
+    {
+        Load("laser");
+        Run(new[] { "key S", "frames 10", "down V", "key 4", "down left shift" }.Concat(Press(0, 12, 0)).Concat(Press(0, 0, -9))
+            .Concat(new[] { "up left shift", "up V", "frames 120" }).ToArray());
+        Near(new Vector3(0, 0, -9), Get("setPoint").transform.position);
+        // Q, Shift and a right click on an enemy queue no waypoint: the unit stays.
+        Run("down Q", "down left shift", "rclick Enemy1", "up left shift", "up Q", "frames 30");
+        Near(new Vector3(0, 0.5f, 0), Get("Unit").transform.position);
+        // A new N Shift route while Mirror3 still runs the old one replaces it.
+        Run(new[] { "down N", "key 3", "down left shift" }.Concat(Press(1, -3, 6)).Concat(Press(1, 3, 6)).Concat(new[] { "up left shift", "frames 20", "down left shift" })
+            .Concat(Press(1, 3, -3)).Concat(new[] { "up left shift", "up N", "frames 60" }).ToArray());
+        Near(new Vector3(3, 0.5f, -3), Get("Mirror3").transform.position);
+    }
 }
