@@ -171,9 +171,9 @@ public class Cimera_IFA_ALL : MonoBehaviour
             {
                 #region
                 mouse = Input.mousePosition;
-                // The angle from screen center assumes a 1920x1080 screen; combined with the
+                // The angle from the screen's center, at any window size; combined with the
                 // camera's yaw, 57.3 converts degrees to radians.
-                save = Mathf.Atan2(mouse.x - 960f, mouse.y - 540f);
+                save = Mathf.Atan2(mouse.x - Screen.width / 2f, mouse.y - Screen.height / 2f);
                 x = Mathf.Sin(transform.rotation.eulerAngles.y / 57.3f + save);
                 z = Mathf.Cos(transform.rotation.eulerAngles.y / 57.3f + save);
 
@@ -191,8 +191,9 @@ public class Cimera_IFA_ALL : MonoBehaviour
                     {
                         print(MouseUp);
                         // Speed scales with orthographic size, so moving across the screen takes
-                        // about the same time at every zoom.
-                        transform.position += new Vector3(x, 0, z) * speed * Time.fixedDeltaTime / 50f * Camera.main.orthographicSize;
+                        // about the same time at every zoom; unscaled frame time keeps it steady at
+                        // any frame rate and during pauses.
+                        transform.position += new Vector3(x, 0, z) * speed * Time.unscaledDeltaTime / 50f * Camera.main.orthographicSize;
                     }
 
 

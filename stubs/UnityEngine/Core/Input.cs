@@ -136,6 +136,7 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return s_Fixed; } }
         public static float time { get { return s_Time; } }
         public static float unscaledTime { get { return s_Unscaled; } }
+        public static float unscaledDeltaTime { get { return 0.02f; } }
         public static float timeSinceLevelLoad { get { return s_Level; } }
         public static float timeScale { get { return s_Scale; } set { s_Scale = value < 0f ? 0f : value; } }
     }
