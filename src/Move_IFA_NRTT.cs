@@ -11,9 +11,9 @@ public class Move_IFA_NRTT : MonoBehaviour {
 	public float addspeed;
 	public LineRenderer line;
 	/// <summary>
-	/// save and path hold 30 points each, which caps the route length.
+	/// path holds 30 points, which caps the route length; save holds them and the unit's own position.
 	/// </summary>
-	public Vector3[] save = new Vector3[30];
+	public Vector3[] save = new Vector3[31];
 	private LineRenderer go;//运动
 	public int record = 0;//路线坐标记录
 	public Vector3[] path = new Vector3[30];//路线坐标点
@@ -54,10 +54,13 @@ public class Move_IFA_NRTT : MonoBehaviour {
 			{
 				if (Input.GetKey(KeyCode.LeftShift))//路线点
 				{
-					isPath = true;
-					if (hit.collider.name == "Plane")
+					// Only a ground point starts or extends a route, and a full route takes no more.
+					if (hit.collider.name == "Plane" && recordPoint < path.Length)
 					{
+						isPath = true;
 						GetComponent<Attack_IFA_NRTT>().PlayerControl = true;
+						// The point goes after the route still being run, or at path[0] when none runs.
+						record = recordPoint;
 						// y is fixed at 0.5 whatever height the ray hit.
 						path[record] = new Vector3(hit.point.x, 0.5f, hit.point.z);
 						record++;
@@ -86,7 +89,7 @@ public class Move_IFA_NRTT : MonoBehaviour {
 		}
 		if (Input.GetKeyUp(KeyCode.LeftShift))
 		{
-			// Releasing Shift resets record, so the next Shift click writes from path[0] again.
+			// Releasing Shift resets record; the next Shift click takes it from recordPoint again.
 			record = 0;
 		}
 		if(target != transform.position)
@@ -122,13 +125,12 @@ public class Move_IFA_NRTT : MonoBehaviour {
 		}
         else
         {
-			// When the last waypoint is reached, recordRunPoint equals recordPoint. The check
-			// below then resets the path in the same frame, so the slot read here is never moved
-			// toward.
+			// When the last waypoint is reached, recordRunPoint equals recordPoint: no slot is
+			// read, and the check below resets the path in the same frame.
 			if(isPath)
 			{
 				recordRunPoint++;
-				target = path[recordRunPoint];
+				if (recordRunPoint < recordPoint) target = path[recordRunPoint];
 			}
 			else
 			{
@@ -166,10 +168,12 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				if (Input.GetKeyDown(KeyCode.Alpha0))
 				{
 					// Control with a digit stores this unit in that number's group on the parent
-					// Team. Each group array needs at least 12 entries.
+					// Team. Each group array needs at least 12 entries. Every selected unit runs this in
+					// the same frame, so a slot is emptied only if it holds no other selected unit.
 					for (int i = 0; i < 12; i++)
                     {
-						transform.parent.GetComponent<Team>().team0[i] = null;
+						if (transform.parent.GetComponent<Team>().team0[i] == null || transform.parent.GetComponent<Team>().team0[i] == gameObject || !transform.parent.GetComponent<Team>().team0[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team0[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -184,7 +188,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team1[i] = null;
+						if (transform.parent.GetComponent<Team>().team1[i] == null || transform.parent.GetComponent<Team>().team1[i] == gameObject || !transform.parent.GetComponent<Team>().team1[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team1[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -199,7 +204,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team2[i] = null;
+						if (transform.parent.GetComponent<Team>().team2[i] == null || transform.parent.GetComponent<Team>().team2[i] == gameObject || !transform.parent.GetComponent<Team>().team2[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team2[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -214,7 +220,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team3[i] = null;
+						if (transform.parent.GetComponent<Team>().team3[i] == null || transform.parent.GetComponent<Team>().team3[i] == gameObject || !transform.parent.GetComponent<Team>().team3[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team3[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -229,7 +236,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team4[i] = null;
+						if (transform.parent.GetComponent<Team>().team4[i] == null || transform.parent.GetComponent<Team>().team4[i] == gameObject || !transform.parent.GetComponent<Team>().team4[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team4[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -244,7 +252,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team5[i] = null;
+						if (transform.parent.GetComponent<Team>().team5[i] == null || transform.parent.GetComponent<Team>().team5[i] == gameObject || !transform.parent.GetComponent<Team>().team5[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team5[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -259,7 +268,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team6[i] = null;
+						if (transform.parent.GetComponent<Team>().team6[i] == null || transform.parent.GetComponent<Team>().team6[i] == gameObject || !transform.parent.GetComponent<Team>().team6[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team6[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -274,7 +284,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team7[i] = null;
+						if (transform.parent.GetComponent<Team>().team7[i] == null || transform.parent.GetComponent<Team>().team7[i] == gameObject || !transform.parent.GetComponent<Team>().team7[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team7[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -289,7 +300,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team8[i] = null;
+						if (transform.parent.GetComponent<Team>().team8[i] == null || transform.parent.GetComponent<Team>().team8[i] == gameObject || !transform.parent.GetComponent<Team>().team8[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team8[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{
@@ -304,7 +316,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				{
 					for (int i = 0; i < 12; i++)
 					{
-						transform.parent.GetComponent<Team>().team9[i] = null;
+						if (transform.parent.GetComponent<Team>().team9[i] == null || transform.parent.GetComponent<Team>().team9[i] == gameObject || !transform.parent.GetComponent<Team>().team9[i].GetComponent<Move_IFA_NRTT>().self)
+							transform.parent.GetComponent<Team>().team9[i] = null;
 					}
 					for (int i = 0; i < 12; i++)
 					{

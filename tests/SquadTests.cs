@@ -47,6 +47,9 @@ public class SquadTests
         Assert.Same(Get("Eevee"), Get("Team").GetComponent<Team>().team1[0]);
         Run("key 3"); // an empty group clears the selection
         Assert.False(Selected("Eevee"));
+        // Both units of a box selection go into the group, not only the last one to run.
+        Run("mouse 50 50", "down Mouse0", "mouse 350 150", "up Mouse0", "down LeftControl", "key 2", "up LeftControl", "click Vaporeon", "key 2");
+        Assert.True(Selected("Eevee")); Assert.True(Selected("Jolteon"));
     }
 
     [Fact]
@@ -74,6 +77,34 @@ public class SquadTests
         // A right drag issues nothing.
         Run("mouse 600 600", "down Mouse1", "mouse 700 600", "up Mouse1", "frames 20");
         Near(stopped, Get("Eevee").transform.position);
+    }
+
+    [Fact]
+    public void ShiftRoutesTakeGroundPointsAddToARunningRouteAndHoldThirty()
+    {
+        Load("squad");
+        var log = new System.IO.StringWriter();
+        var was = EngineHost.Output;
+        EngineHost.Output = log;
+        try
+        {
+            Run("click Eevee", "down LeftShift");
+            RightClickAt(200, 200);
+            RightClickAt(200, 400);
+            RightClickAt(400, 400);
+            Run("up LeftShift", "frames 40", "down LeftShift"); // on the way to (2,0,6): a new point follows (6,0,6)
+            RightClickAt(600, 400);
+            Run("up LeftShift", "frames 160");
+            Near(new Vector3(10, 0.5f, 6), Get("Eevee").transform.position);
+            Run("down LeftShift", "rclick Enemy1", "up LeftShift", "frames 20"); // off the ground: no route
+            Near(new Vector3(10, 0.5f, 6), Get("Eevee").transform.position);
+            Run("down LeftShift");
+            for (int k = 0; k < 31; k++) RightClickAt(1200, 100 + 20 * k); // the 31st is refused
+            Run("up LeftShift", "frames 300");
+            Near(new Vector3(22, 0.5f, 11.6f), Get("Eevee").transform.position);
+        }
+        finally { EngineHost.Output = was; }
+        Assert.Equal("", log.ToString());
     }
 
     [Fact]
