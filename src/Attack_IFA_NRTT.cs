@@ -496,8 +496,9 @@ public class Attack_IFA_NRTT : MonoBehaviour
                     case KeyCode.N:
                         // This timer is shared with the Leafeon N branch. The 0.2 is only
                         // subtracted when a shot is actually fired, so a frame with no positive t
-                        // leaves the timer full and the next frame tries again.
-                        runTime += Time.deltaTime;
+                        // leaves the timer full (held at 0.2, so no backlog builds up) and the next
+                        // frame tries again.
+                        runTime = Min(runTime, 0.2f) + Time.deltaTime;
                         if(runTime >= 0.2f)
                         {
                             // A target equal to the current position is treated as a standing
