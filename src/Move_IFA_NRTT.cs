@@ -340,11 +340,14 @@ public class Move_IFA_NRTT : MonoBehaviour {
 		MC.GetComponent<CubeChoose>().choose = transform.gameObject;
 	}
 	/// <summary>
-	/// Stops in place. target becomes the current position, the route line collapses to a point,
-	/// and seeTarget snaps to look so turning stops too.
+	/// Stops in place. target becomes the current position, a route is dropped, the route line
+	/// collapses to a point, and seeTarget snaps to look so turning stops too.
 	/// </summary>
 	public void S()
 	{
+		isPath = false;
+		recordPoint = 0;
+		recordRunPoint = 0;
 		target = transform.position;
 		save[0] = transform.position;
 		save[1] = transform.position;

@@ -80,7 +80,7 @@ public class SquadTests
     }
 
     [Fact]
-    public void ShiftRoutesTakeGroundPointsAddToARunningRouteAndHoldThirty()
+    public void ShiftRoutesTakeGroundPointsAddToARunningRouteHoldThirtyAndStopOnS()
     {
         Load("squad");
         var log = new System.IO.StringWriter();
@@ -102,6 +102,13 @@ public class SquadTests
             for (int k = 0; k < 31; k++) RightClickAt(1200, 100 + 20 * k); // the 31st is refused
             Run("up LeftShift", "frames 300");
             Near(new Vector3(22, 0.5f, 11.6f), Get("Eevee").transform.position);
+            Run("down LeftShift"); // S stops a route too
+            RightClickAt(1200, 300);
+            RightClickAt(1000, 300);
+            Run("up LeftShift", "frames 10", "key S");
+            var stopped = Get("Eevee").transform.position;
+            Run("frames 50");
+            Near(stopped, Get("Eevee").transform.position);
         }
         finally { EngineHost.Output = was; }
         Assert.Equal("", log.ToString());
