@@ -16,11 +16,12 @@ public class 退出 : MonoBehaviour {
     // Use this for initialization
     void Start () {
        
-        // Each click sends one keybd_event through user32, so this needs a Windows player.
+        // Each click presses and releases the key through user32's keybd_event, so this needs a Windows player.
         GetComponent<Button>().onClick.AddListener(() =>
         {           
             byte key = 0x1b;
-            Keybd_event(key, 0, 1, 0);     //按键按下               
+            Keybd_event(key, 0, 0, 0);     //按键按下
+            Keybd_event(key, 0, 0x02, 0);  //按键释放
             return;
         });      
     }

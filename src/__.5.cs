@@ -6,15 +6,15 @@ public class 点击 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        // This adds one listener, which does nothing.
+        GetComponent<Button>().onClick.AddListener(() => {
+
+        });
     }
 
     // Update is called once per frame
     void Update()
     {
-        // This adds another listener on every frame, and each one does nothing.
-        GetComponent<Button>().onClick.AddListener(() => {
-
-        });
+        
     }
 }

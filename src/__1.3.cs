@@ -116,6 +116,8 @@ public class 文本 : MonoBehaviour
 		// the path is rebuilt once for each qualifying edit.
 		if (b)
 		{
+			// The damage entries that V records are rebuilt with the preview.
+			y = 0;
 			// Hides arrows 1 to 12 by moving them to x = 50. A path therefore shows at most 12
 			// arrows.
 			for (int i = 1; i < 13; i++)
@@ -129,6 +131,7 @@ public class 文本 : MonoBehaviour
 				if (aa[i].Trim().Length == 1)
 				{
 					move[i] = true;
+					yid[i] = yid[i - 1];
 					switch (aa[i])
 					{
 						case "D":
@@ -176,7 +179,7 @@ public class 文本 : MonoBehaviour
 							GameObject.Find("移动").GetComponent<角色确认>().sz += 1;
 							break;
 						// The vertical letters T/G/Y/H/U/J move only when fly is set. Otherwise
-						// the step keeps its previous yid value but is still counted as a move.
+						// the step stays on the previous cell but is still counted as a move.
 						// Example: T is sy+1 and sx-1, which gives (-0.5,0.816,0.289).
 						case "T":
 							if (fly)
@@ -331,10 +334,20 @@ public class 文本 : MonoBehaviour
 			{
 				// Appends every confirmed command line to a log file, one per line.
 				recond1 = recond1 + recond + "\n";
-				File.WriteAllText("E:/u3d/New Unity Project/Assets/1.txt", recond1);
+				try
+				{
+					File.WriteAllText("E:/u3d/New Unity Project/Assets/1.txt", recond1);
+				}
+				catch (IOException ex)
+				{
+					// Without that drive or folder the line goes unlogged and the turn still plays.
+					print(ex.Message);
+				}
 				k = 1;
 				a = true;
-				start = true;
+				// A line with no steps ends the turn at once.
+				start = 空格数存 > 1;
+				d = !start;
 				GameObject.Find("移动").GetComponent<Transform>().position = new UnityEngine.Vector3(30, 0, 0);
 				// The planned end cell is written to the unit before the animation plays. Later
 				// lookups then see the unit at its destination.
@@ -438,6 +451,11 @@ public class 文本 : MonoBehaviour
 	void V(int yz, string a, string c)//招式之一(v(x,y,z,32768))
 	{
 		yid[yz] = yid[yz - 1];
+		// While the power is still being typed there is nothing to build.
+		if (c == "")
+		{
+			return;
+		}
 		GameObject.Find("Line").GetComponent<linel>().vector3 = yid[yz];
 		GameObject.Find("高音").GetComponent<Transform>().position = yid[yz];
 		GameObject.Find("高音").GetComponent<Transform>().localScale = new Vector3(Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 / 3, Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 / 3, Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 / 3);
@@ -504,7 +522,7 @@ public class 文本 : MonoBehaviour
 				Pokemon = GameObject.FindGameObjectsWithTag("Pokemon");
 				for (int r = 0; r < Pokemon.Length; r++)
 				{
-					for (int z = 0; z < 招式攻击坐标记录.Length; z++)
+					for (int z = 0; z < j; z++)
 					{
 						if (new Vector3(Pokemon[r].GetComponent<weizload>().x, Pokemon[r].GetComponent<weizload>().y, Pokemon[r].GetComponent<weizload>().z) == 招式攻击坐标记录[z])
 						{
@@ -556,61 +574,52 @@ public class 文本 : MonoBehaviour
 			{
 				if (targetx == 0 && targety == 0)
 				{
-					z = 1;
+					z = targetz / Mathf.Abs(targetz);
 				}
 				else if (targetz == 0 && targety == 0)
 				{
-					x = 1;
+					x = targetx / Mathf.Abs(targetx);
 				}
 				else if (targetx == 0 && targetz == 0)
 				{
-					y = 1;
+					y = targety / Mathf.Abs(targety);
 				}
 				else if (targetx == 0)
 				{
-					if (Mathf.Abs(targety) >= Mathf.Abs(targetz))
+					// Divides by the largest common divisor, searching downward. Example:
+					// (4,0,2) reaches the targety == 0 branch, i = 2 divides both, and the
+					// step is (2,0,1).
+					for (int i = Mathf.Abs(targetz); i > 0; i--)
 					{
-						// Divides by the largest common divisor, searching downward. Example:
-						// (4,0,2) reaches the targety == 0 branch, i = 2 divides both, and the
-						// step is (2,0,1).
-						for (int i = Mathf.Abs(targetz); i > 0; i--)
+						if (Mathf.Abs(targety) % i == 0 && Mathf.Abs(targetz) % i == 0)
 						{
-							if (Mathf.Abs(targety) % i == 0 && Mathf.Abs(targetz) % i == 0)
-							{
-								y = targety / i;
-								z = targetz / i;
-								break;
-							}
+							y = targety / i;
+							z = targetz / i;
+							break;
 						}
 					}
 				}
 				else if (targety == 0)
 				{
-					if (Mathf.Abs(targetx) >= Mathf.Abs(targetz))
+					for (int i = Mathf.Abs(targetz); i > 0; i--)
 					{
-						for (int i = Mathf.Abs(targetz); i > 0; i--)
+						if (Mathf.Abs(targetx) % i == 0 && Mathf.Abs(targetz) % i == 0)
 						{
-							if (Mathf.Abs(targetx) % i == 0 && Mathf.Abs(targetz) % i == 0)
-							{
-								x = targetx / i;
-								z = targetz / i;
-								break;
-							}
+							x = targetx / i;
+							z = targetz / i;
+							break;
 						}
 					}
 				}
 				else if (targetz == 0)
 				{
-					if (Mathf.Abs(targetx) >= Mathf.Abs(targety))
+					for (int i = Mathf.Abs(targety); i > 0; i--)
 					{
-						for (int i = Mathf.Abs(targety); i > 0; i--)
+						if (Mathf.Abs(targetx) % i == 0 && Mathf.Abs(targety) % i == 0)
 						{
-							if (Mathf.Abs(targetx) % i == 0 && Mathf.Abs(targety) % i == 0)
-							{
-								x = targetx / i;
-								y = targety / i;
-								break;
-							}
+							x = targetx / i;
+							y = targety / i;
+							break;
 						}
 					}
 				}
@@ -642,10 +651,9 @@ public class 文本 : MonoBehaviour
 				}
 			}
 		}
-		// Reuses slot 0 of the found array for the new marker.
-		evr[0] = Instantiate(GameObject.Find("fcc"));
-		evr[0].tag = "gezi";
-		evr[0].GetComponent<Transform>().position = yid[yz] + new Vector3(x + 0.5f * y + 0.5f * z, 0.816f * y, 0.289f * y + 0.866f * z);
+		GameObject moni = Instantiate(GameObject.Find("fcc"));
+		moni.tag = "gezi";
+		moni.GetComponent<Transform>().position = yid[yz] + new Vector3(x + 0.5f * y + 0.5f * z, 0.816f * y, 0.289f * y + 0.866f * z);
 	}
 	void N(int yz, string a, string c)//招式之一(v(x,y,z,32768))
 	{
@@ -671,9 +679,9 @@ public class 文本 : MonoBehaviour
 		{
 			Destroy(evr[0]);
 		}
-		evr[0] = Instantiate(GameObject.Find("fcc"));
-		evr[0].tag = "gezi";
-		evr[0].GetComponent<Transform>().position = yid[yz];
+		GameObject moni = Instantiate(GameObject.Find("fcc"));
+		moni.tag = "gezi";
+		moni.GetComponent<Transform>().position = yid[yz];
 	}
 	void K(int yz, string a, string c)//招式之一(v(x,y,z,32768))
 	{

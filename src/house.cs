@@ -22,8 +22,7 @@ public class house : MonoBehaviour
         
         // The sphere spawns one unit along z from this building.
         p.GetComponent<Transform>().position = gameObject.GetComponent<Transform>().position+(new Vector3(0,0,1));
-        // Attaches houseman to whichever object named "Sphere" Find returns first, which is not
-        // necessarily the sphere just made.
-        GameObject.Find("Sphere").AddComponent<houseman>();
+        // Attaches houseman to the sphere just made.
+        p.AddComponent<houseman>();
     }
 }

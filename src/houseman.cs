@@ -48,12 +48,15 @@ public class houseman : MonoBehaviour
     }
     private void ABC()
     {
-        // This collects every "gezi" object, including tiles from earlier clicks, which may then
-        // receive a second yuangemove.
+        // This collects every "gezi" object, including tiles from earlier clicks, which already
+        // have their yuangemove.
         sb = GameObject.FindGameObjectsWithTag("gezi");
         for(int k = 0;k < sb.Length; k++)
         {
-            sb[k].AddComponent<yuangemove>();
+            if (sb[k].GetComponent<yuangemove>() == null)
+            {
+                sb[k].AddComponent<yuangemove>();
+            }
         }
     }
 }

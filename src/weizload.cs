@@ -65,8 +65,8 @@ public class  weizload : MonoBehaviour {
         }
         if(TL>TLlimitu)
         {
+            SM-=(int)((TL-TLlimit)/4);
             TL=TLlimit;
-            SM=(int)((TL-TLlimit)/4);
         }
 
         //战斗中变化

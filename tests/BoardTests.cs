@@ -75,6 +75,24 @@ public class BoardJobTests
     }
 
     [Fact]
+    public void TurnsWithoutTheLogFolderWithNoStepsAndWithAVerticalStepOnFoot()
+    {
+        Load("board");
+        Directory.Delete("E:/u3d", true);
+        Run("type Canvas/InputField Zorua D", "key Return", "frames 40");
+        Lattice("Zorua", 1, 0, 0);
+        Near(BoardScene.Cell(1, 0, 0), Get("Zorua1").transform.position);
+        // Only the name, after a longer preview: the turn ends where it stands.
+        Run("type Canvas/InputField Zorua D D", "type Canvas/InputField Zorua", "key Return", "frames 40");
+        Near(BoardScene.Cell(1, 0, 0), Get("Zorua1").transform.position);
+        Assert.Equal("", Text());
+        // T moves only a flyer: Zorua stays on the cell D reached, not on a stale preview's.
+        Run("type Canvas/InputField Zorua D D D", "type Canvas/InputField Zorua D T", "key Return", "frames 60");
+        Lattice("Zorua", 2, 0, 0);
+        Near(BoardScene.Cell(2, 0, 0), Get("Zorua1").transform.position);
+    }
+
+    [Fact]
     public void AreaAttackMarksItsRangeAndConfirmingAppliesTheDamage()
     {
         Load("board");
@@ -95,6 +113,11 @@ public class BoardJobTests
         Assert.Empty(Markers());
         Near(new Vector3(50, 0, 0), Get("高音").transform.position);
         Near(new Vector3(7, 0.5f, 5), Get("unity移动坐标").transform.position);
+        // A later turn's attack applies no earlier damage; Sylveon's area misses everyone, Zorua at the lattice origin too.
+        Run("type Canvas/InputField Zorua B(0(0", "key Return", "frames 2");
+        Assert.Equal(95 - 7 * 11, Unit("Sylveon").SM);
+        Run("click Sylveon", "frames 1", "type Canvas/InputField Sylveon V(1,0,0(6");
+        Assert.Equal(0, Line().y);
     }
 
     [Fact]
@@ -112,7 +135,12 @@ public class BoardJobTests
     public void SingleCellAttacksPlaceOneMarker()
     {
         Load("board");
-        Run("click Zorua", "frames 1", "type Canvas/InputField Zorua V(1,0,0(6", "type Canvas/InputField Zorua B(0(0");
+        // With no marker yet, O and B each leave one on the unit.
+        Run("click Zorua", "frames 1", "type Canvas/InputField Zorua O(0(0");
+        Near(new Vector3(0, 0.816f, 0), Assert.Single(Markers()).transform.position);
+        Run("key Return", "frames 2", "type Canvas/InputField Zorua B(0(0");
+        Near(new Vector3(0, 0.816f, 0), Assert.Single(Markers()).transform.position);
+        Run("type Canvas/InputField Zorua V(1,0,0(6", "type Canvas/InputField Zorua B(0(0");
         Assert.Equal(63, Markers().Length);
         Near(new Vector3(1, 0.816f, 0), Markers()[62].transform.position);
         // A far target is cut to its smallest step in the same direction: (4,0,2) gives (2,0,1).
@@ -120,6 +148,11 @@ public class BoardJobTests
         Near(new Vector3(2.5f, 0.816f, 0.866f), Markers()[Markers().Length - 1].transform.position);
         Run("type Canvas/InputField Zorua O(0(0");
         Near(new Vector3(0, 0.816f, 0), Markers()[Markers().Length - 1].transform.position);
+        // A far target on the negative z axis steps one cell back; (0,2,4) steps (0,1,2).
+        Run("type Canvas/InputField Zorua V(0,0,-4(6", "type Canvas/InputField Zorua B(0(0");
+        Near(new Vector3(-0.5f, 0.816f, -0.866f), Markers()[Markers().Length - 1].transform.position);
+        Run("type Canvas/InputField Zorua V(0,2,4(6", "type Canvas/InputField Zorua B(0(0");
+        Near(new Vector3(1.5f, 1.632f, 2.021f), Markers()[Markers().Length - 1].transform.position);
     }
 
     [Fact]
@@ -139,6 +172,11 @@ public class BoardJobTests
         Run("frames 1");
         Assert.Equal(3f, e.Al);
         Assert.Equal(22f, e.Cl);
+        // Stamina past its upper limit is cut back to the limit, and the unit lives on.
+        e.TL = 3;
+        Run("frames 2");
+        Assert.Equal(55, e.SM);
+        Assert.Equal(e.TLlimit, e.TL);
         Run("click Zorua", "frames 1");
         Assert.Equal("mypkm", Get("Zorua").tag);
         Assert.Equal("Pokemon", Get("Sylveon").tag);
@@ -183,7 +221,7 @@ public class BoardJobTests
     }
 
     [Fact]
-    public void EnterButtonConfirmsThroughKeybdEventAndExitHoldsEscape()
+    public void EnterButtonConfirmsThroughKeybdEventAndExitReleasesEscape()
     {
         Load("board");
         File.Delete(Log);
@@ -193,7 +231,7 @@ public class BoardJobTests
         Assert.Equal("Zorua D D \n", File.ReadAllText(Log));
         Assert.False(Input.GetKey(KeyCode.Return));
         Run("click Canvas/退出", "frames 1");
-        Assert.True(Input.GetKey(KeyCode.Escape));
+        Assert.False(Input.GetKey(KeyCode.Escape));
     }
 
     [Fact]
@@ -222,6 +260,10 @@ public class BoardJobTests
         Run("click yuange", "frames 40");
         Near(tile, sphere.transform.position);
         Assert.Empty(Markers());
+        // A second sphere gets its own houseman; a second ring adds no second yuangemove to the first.
+        Run("click house", "click Sphere", "click Sphere");
+        Assert.All(GameObject.FindGameObjectsWithTag("player"), p => Assert.NotNull(p.GetComponent<houseman>()));
+        Assert.All(Markers(), t => Assert.Single(t.GetComponents<yuangemove>()));
     }
 
     [Fact]
