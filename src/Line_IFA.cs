@@ -28,6 +28,9 @@ public class Line_IFA : MonoBehaviour
     public bool isHit;
     public bool isInterference;
     public GameObject 追踪;
+    // This segment's place in its chain (0 for the first). At 100 a mirror or lens ends the beam,
+    // so two mirrors facing each other do not copy it without end.
+    public int depth;
 
     void Awake()
     {
@@ -47,6 +50,9 @@ public class Line_IFA : MonoBehaviour
     /// </summary>
     void use()
     {
+        // The backface flag is global: each segment sets it for its own ray, so an inside segment
+        // meets the lens's exit face whichever segment ran before it.
+        Physics.queriesHitBackfaces = back;
         if (this.isHit)
         {
             RaycastHit hit;
@@ -68,8 +74,9 @@ public class Line_IFA : MonoBehaviour
                     score.GetComponent<UiUpdate>().update();
                 }
                 // Layer 6 reflects the beam. The child segment is created only once per segment,
-                // guarded by a, and is then repositioned every frame.
-                if (hit.collider.gameObject.layer == 6)
+                // guarded by a, and is then repositioned every frame while the ray stays on
+                // mirrors and lenses.
+                if (hit.collider.gameObject.layer == 6 && depth < 100)
                 {
                     if (a == 0)
                     {
@@ -80,8 +87,12 @@ public class Line_IFA : MonoBehaviour
                         // rest of the chain.
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
+                        go.GetComponent<Line_IFA>().depth = depth + 1;
                         go.transform.parent = go.GetComponent<Line_IFA>().goFather.transform;
                     }
+                    // A child first made at a lens may be reused here: the reflected beam stays on
+                    // this segment's side.
+                    go.GetComponent<Line_IFA>().back = back;
 
                     go.transform.position = hit.point;
                     // Mirror reflection of the source point across the hit plane: 2*hit - source +
@@ -90,22 +101,24 @@ public class Line_IFA : MonoBehaviour
                     go.transform.LookAt(2 * hit.point + 2 * new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position) * hit.normal - transform.position);
                     Physics.queriesHitBackfaces = false;
                 }
-                else if (hit.collider.gameObject.layer == 7)
+                else if (hit.collider.gameObject.layer == 7 && depth < 100)
                 {
                     if (a == 0)
                     {
                         a += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
-                        if (back)
-                        {
-                            go.GetComponent<Line_IFA>().back = false;
-                        }
-                        else
-                        {
-                            go.GetComponent<Line_IFA>().back = true;
-                        }
+                        go.GetComponent<Line_IFA>().depth = depth + 1;
                         go.transform.parent = go.GetComponent<Line_IFA>().goFather.transform;
+                    }
+                    // The child flips side every frame, also when it was first made at a mirror.
+                    if (back)
+                    {
+                        go.GetComponent<Line_IFA>().back = false;
+                    }
+                    else
+                    {
+                        go.GetComponent<Line_IFA>().back = true;
                     }
                     if (back == false)
                     {
@@ -113,12 +126,12 @@ public class Line_IFA : MonoBehaviour
                         // surface and m the in-plane offset, so m/dis is the sine of the incidence
                         // angle. Entering divides this sine by refractivity (Snell's law), and
                         // save scales the in-plane direction so the look point lies at depth d
-                        // behind the surface. Hitting head-on gives m = 0 and a zero division, and
-                        // a sine above 1 gives NaN from Asin.
+                        // behind the surface. Hitting head-on gives m = 0, and then save is 0 and
+                        // the beam goes straight on.
                         dis = Vector3.Distance(transform.position, hit.point);
                         d = new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position);
                         m = Mathf.Sqrt(dis * dis - d * d);
-                        save = (Mathf.Tan(Mathf.Asin(m / dis / (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d;
+                        save = m > 0 ? (Mathf.Tan(Mathf.Asin(m / dis / (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d : 0;
 
                         var 空恒间交点 = hit.point - d * hit.normal + (save) * (hit.point - transform.position + d * hit.normal);
 
@@ -127,34 +140,49 @@ public class Line_IFA : MonoBehaviour
                         // the surface instead of hitting the face it sits on.
                         go.transform.position = hit.point - 0.001f * hit.normal;
                         go.transform.LookAt(空恒间交点);
-                        // Physics.queriesHitBackfaces is global state. It is turned on here so the
-                        // inside segment can hit the lens's exit face from within, and other
-                        // segments and scripts reset it every frame, so the result depends on
-                        // Update order.
+                        // Physics.queriesHitBackfaces is global state. Each segment sets it for its
+                        // own ray at the top of use(), so the inside segment hits the lens's exit
+                        // face from within; other raycasts see whichever value was written last.
                         Physics.queriesHitBackfaces = true;
                     }
                     else if (back == true)
                     {
                         // Leaving the lens multiplies the sine by refractivity, which is the
                         // reverse of entering. Past the critical angle (sine times refractivity
-                        // above 1) Asin returns NaN and the look target becomes invalid.
+                        // above 1) the beam reflects inside instead.
                         dis = Vector3.Distance(transform.position, hit.point);
                         d = new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position);
                         m = Mathf.Sqrt(dis * dis - d * d);
-                        save = (Mathf.Tan(Mathf.Asin(m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d;
+                        save = m > 0 ? (Mathf.Tan(Mathf.Asin(m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d : 0;
 
                         // The in-plane term is subtracted here, not added as when entering.
                         var 空恒间交点 = hit.point - d * hit.normal - (save) * (hit.point - transform.position + d * hit.normal);
 
 
                         go.transform.position = hit.point - 0.001f * hit.normal;
-                        go.transform.LookAt(空恒间交点);
+                        if (m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity) > 1)
+                        {
+                            // Past the critical angle the beam reflects inside, as at a mirror,
+                            // and stays an inside segment.
+                            go.transform.LookAt(2 * hit.point + 2 * d * hit.normal - transform.position);
+                            go.GetComponent<Line_IFA>().back = true;
+                        }
+                        else
+                        {
+                            go.transform.LookAt(空恒间交点);
+                        }
                         Physics.queriesHitBackfaces = false;
                     }
                 }
+                else if (a != 0)
+                {
+                    // Off mirrors and lenses the child segment goes; a later hit makes a new one.
+                    Destroy(go);
+                    a = 0;
+                }
                 // The Line mesh is stretched along its local Y to the hit distance, and to the
-                // full 1200 range when nothing is hit. An existing child segment is not removed
-                // when the ray misses.
+                // full 1200 range when nothing is hit. An existing child segment is removed when
+                // the ray misses or hits anything but a mirror or lens.
                 Line.transform.localScale = new Vector3(0.3f, hit.distance, 0.3f);
             }
             else
@@ -162,6 +190,11 @@ public class Line_IFA : MonoBehaviour
                 Line.transform.localScale = new Vector3(0.3f, 1200f, 0.3f);
                 FXef.SetActive(false);
                 Physics.queriesHitBackfaces = false;
+                if (a != 0)
+                {
+                    Destroy(go);
+                    a = 0;
+                }
             }
             // Stores the global backface flag this segment left behind.
             saveSee = Physics.queriesHitBackfaces;
@@ -174,43 +207,46 @@ public class Line_IFA : MonoBehaviour
                 FXef.transform.position = hit.point;
                 FXef.SetActive(true);
                 record = hit.collider.gameObject.layer;
-                if (hit.collider.gameObject.layer == 6)
+                if (hit.collider.gameObject.layer == 6 && depth < 100)
                 {
                     if (a == 0)
                     {
                         a += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
+                        go.GetComponent<Line_IFA>().depth = depth + 1;
                         go.transform.parent = go.GetComponent<Line_IFA>().goFather.transform;
                     }
+                    go.GetComponent<Line_IFA>().back = back;
 
                     go.transform.position = hit.point;
                     go.transform.LookAt(2 * hit.point + 2 * new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position) * hit.normal - transform.position);
                     Physics.queriesHitBackfaces = false;
                 }
-                else if (hit.collider.gameObject.layer == 7)
+                else if (hit.collider.gameObject.layer == 7 && depth < 100)
                 {
                     if (a == 0)
                     {
                         a += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
-                        if (back)
-                        {
-                            go.GetComponent<Line_IFA>().back = false;
-                        }
-                        else
-                        {
-                            go.GetComponent<Line_IFA>().back = true;
-                        }
+                        go.GetComponent<Line_IFA>().depth = depth + 1;
                         go.transform.parent = go.GetComponent<Line_IFA>().goFather.transform;
+                    }
+                    if (back)
+                    {
+                        go.GetComponent<Line_IFA>().back = false;
+                    }
+                    else
+                    {
+                        go.GetComponent<Line_IFA>().back = true;
                     }
                     if (back == false)
                     {
                         dis = Vector3.Distance(transform.position, hit.point);
                         d = new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position);
                         m = Mathf.Sqrt(dis * dis - d * d);
-                        save = (Mathf.Tan(Mathf.Asin(m / dis / (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d;
+                        save = m > 0 ? (Mathf.Tan(Mathf.Asin(m / dis / (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d : 0;
 
                         var 空恒间交点 = hit.point - d * hit.normal + (save) * (hit.point - transform.position + d * hit.normal);
 
@@ -224,15 +260,28 @@ public class Line_IFA : MonoBehaviour
                         dis = Vector3.Distance(transform.position, hit.point);
                         d = new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position);
                         m = Mathf.Sqrt(dis * dis - d * d);
-                        save = (Mathf.Tan(Mathf.Asin(m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d;
+                        save = m > 0 ? (Mathf.Tan(Mathf.Asin(m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d : 0;
 
                         var 空恒间交点 = hit.point - d * hit.normal - (save) * (hit.point - transform.position + d * hit.normal);
 
 
                         go.transform.position = hit.point - 0.001f * hit.normal;
-                        go.transform.LookAt(空恒间交点);
+                        if (m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity) > 1)
+                        {
+                            go.transform.LookAt(2 * hit.point + 2 * d * hit.normal - transform.position);
+                            go.GetComponent<Line_IFA>().back = true;
+                        }
+                        else
+                        {
+                            go.transform.LookAt(空恒间交点);
+                        }
                         Physics.queriesHitBackfaces = false;
                     }
+                }
+                else if (a != 0)
+                {
+                    Destroy(go);
+                    a = 0;
                 }
                 Line.transform.localScale = new Vector3(0.3f, hit.distance, 0.3f);
             }
@@ -241,6 +290,11 @@ public class Line_IFA : MonoBehaviour
                 Line.transform.localScale = new Vector3(0.3f, 1200f, 0.3f);
                 FXef.SetActive(false);
                 Physics.queriesHitBackfaces = false;
+                if (a != 0)
+                {
+                    Destroy(go);
+                    a = 0;
+                }
             }
             saveSee = Physics.queriesHitBackfaces;
         }
@@ -263,43 +317,46 @@ public class Line_IFA : MonoBehaviour
                 {
                     追踪.GetComponent<FireFollow>().Emery = null;
                 }
-                if (hit.collider.gameObject.layer == 6)
+                if (hit.collider.gameObject.layer == 6 && depth < 100)
                 {
                     if (a == 0)
                     {
                         a += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
+                        go.GetComponent<Line_IFA>().depth = depth + 1;
                         go.transform.parent = go.GetComponent<Line_IFA>().goFather.transform;
                     }
+                    go.GetComponent<Line_IFA>().back = back;
 
                     go.transform.position = hit.point;
                     go.transform.LookAt(2 * hit.point + 2 * new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position) * hit.normal - transform.position);
                     Physics.queriesHitBackfaces = false;
                 }
-                else if (hit.collider.gameObject.layer == 7)
+                else if (hit.collider.gameObject.layer == 7 && depth < 100)
                 {
                     if (a == 0)
                     {
                         a += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
-                        if (back)
-                        {
-                            go.GetComponent<Line_IFA>().back = false;
-                        }
-                        else
-                        {
-                            go.GetComponent<Line_IFA>().back = true;
-                        }
+                        go.GetComponent<Line_IFA>().depth = depth + 1;
                         go.transform.parent = go.GetComponent<Line_IFA>().goFather.transform;
+                    }
+                    if (back)
+                    {
+                        go.GetComponent<Line_IFA>().back = false;
+                    }
+                    else
+                    {
+                        go.GetComponent<Line_IFA>().back = true;
                     }
                     if (back == false)
                     {
                         dis = Vector3.Distance(transform.position, hit.point);
                         d = new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position);
                         m = Mathf.Sqrt(dis * dis - d * d);
-                        save = (Mathf.Tan(Mathf.Asin(m / dis / (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d;
+                        save = m > 0 ? (Mathf.Tan(Mathf.Asin(m / dis / (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d : 0;
 
                         var 空恒间交点 = hit.point - d * hit.normal + (save) * (hit.point - transform.position + d * hit.normal);
 
@@ -313,15 +370,28 @@ public class Line_IFA : MonoBehaviour
                         dis = Vector3.Distance(transform.position, hit.point);
                         d = new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position);
                         m = Mathf.Sqrt(dis * dis - d * d);
-                        save = (Mathf.Tan(Mathf.Asin(m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d;
+                        save = m > 0 ? (Mathf.Tan(Mathf.Asin(m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d : 0;
 
                         var 空恒间交点 = hit.point - d * hit.normal - (save) * (hit.point - transform.position + d * hit.normal);
 
 
                         go.transform.position = hit.point - 0.001f * hit.normal;
-                        go.transform.LookAt(空恒间交点);
+                        if (m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity) > 1)
+                        {
+                            go.transform.LookAt(2 * hit.point + 2 * d * hit.normal - transform.position);
+                            go.GetComponent<Line_IFA>().back = true;
+                        }
+                        else
+                        {
+                            go.transform.LookAt(空恒间交点);
+                        }
                         Physics.queriesHitBackfaces = false;
                     }
+                }
+                else if (a != 0)
+                {
+                    Destroy(go);
+                    a = 0;
                 }
                 Line.transform.localScale = new Vector3(0.3f, hit.distance, 0.3f);
             }
@@ -330,6 +400,11 @@ public class Line_IFA : MonoBehaviour
                 Line.transform.localScale = new Vector3(0.3f, 1200f, 0.3f);
                 FXef.SetActive(false);
                 Physics.queriesHitBackfaces = false;
+                if (a != 0)
+                {
+                    Destroy(go);
+                    a = 0;
+                }
             }
             saveSee = Physics.queriesHitBackfaces;
         }
@@ -341,43 +416,46 @@ public class Line_IFA : MonoBehaviour
                 FXef.transform.position = hit.point;
                 FXef.SetActive(true);
                 record = hit.collider.gameObject.layer;
-                if (hit.collider.gameObject.layer == 6)
+                if (hit.collider.gameObject.layer == 6 && depth < 100)
                 {
                     if (a == 0)
                     {
                         a += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
+                        go.GetComponent<Line_IFA>().depth = depth + 1;
                         go.transform.parent = go.GetComponent<Line_IFA>().goFather.transform;
                     }
+                    go.GetComponent<Line_IFA>().back = back;
 
                     go.transform.position = hit.point;
                     go.transform.LookAt(2 * hit.point + 2 * new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position) * hit.normal - transform.position);
                     Physics.queriesHitBackfaces = false;
                 }
-                else if (hit.collider.gameObject.layer == 7)
+                else if (hit.collider.gameObject.layer == 7 && depth < 100)
                 {
                     if (a == 0)
                     {
                         a += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
-                        if (back)
-                        {
-                            go.GetComponent<Line_IFA>().back = false;
-                        }
-                        else
-                        {
-                            go.GetComponent<Line_IFA>().back = true;
-                        }
+                        go.GetComponent<Line_IFA>().depth = depth + 1;
                         go.transform.parent = go.GetComponent<Line_IFA>().goFather.transform;
+                    }
+                    if (back)
+                    {
+                        go.GetComponent<Line_IFA>().back = false;
+                    }
+                    else
+                    {
+                        go.GetComponent<Line_IFA>().back = true;
                     }
                     if (back == false)
                     {
                         dis = Vector3.Distance(transform.position, hit.point);
                         d = new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position);
                         m = Mathf.Sqrt(dis * dis - d * d);
-                        save = (Mathf.Tan(Mathf.Asin(m / dis / (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d;
+                        save = m > 0 ? (Mathf.Tan(Mathf.Asin(m / dis / (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d : 0;
 
                         var 空恒间交点 = hit.point - d * hit.normal + (save) * (hit.point - transform.position + d * hit.normal);
 
@@ -391,15 +469,28 @@ public class Line_IFA : MonoBehaviour
                         dis = Vector3.Distance(transform.position, hit.point);
                         d = new Plane(hit.normal, hit.point).GetDistanceToPoint(transform.position);
                         m = Mathf.Sqrt(dis * dis - d * d);
-                        save = (Mathf.Tan(Mathf.Asin(m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d;
+                        save = m > 0 ? (Mathf.Tan(Mathf.Asin(m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity)))) / m * d : 0;
 
                         var 空恒间交点 = hit.point - d * hit.normal - (save) * (hit.point - transform.position + d * hit.normal);
 
 
                         go.transform.position = hit.point - 0.001f * hit.normal;
-                        go.transform.LookAt(空恒间交点);
+                        if (m / dis * (hit.collider.gameObject.GetComponent<IFA_Light>().refractivity) > 1)
+                        {
+                            go.transform.LookAt(2 * hit.point + 2 * d * hit.normal - transform.position);
+                            go.GetComponent<Line_IFA>().back = true;
+                        }
+                        else
+                        {
+                            go.transform.LookAt(空恒间交点);
+                        }
                         Physics.queriesHitBackfaces = false;
                     }
+                }
+                else if (a != 0)
+                {
+                    Destroy(go);
+                    a = 0;
                 }
                 Line.transform.localScale = new Vector3(0.3f, hit.distance, 0.3f);
             }
@@ -408,6 +499,11 @@ public class Line_IFA : MonoBehaviour
                 Line.transform.localScale = new Vector3(0.3f, 1200f, 0.3f);
                 FXef.SetActive(false);
                 Physics.queriesHitBackfaces = false;
+                if (a != 0)
+                {
+                    Destroy(go);
+                    a = 0;
+                }
             }
             saveSee = Physics.queriesHitBackfaces;
         }

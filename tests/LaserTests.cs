@@ -148,6 +148,84 @@ public class LaserTests
         Assert.True(target == null);
     }
 
+    // A box of glass (layer 7, refractivity 1.5) or a mirror (layer 6); a beam's chain, each copy the third child of the one before.
+    static void Box(Vector3 at, Vector3 size, int layer)
+    {
+        var b = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        b.transform.position = at; b.transform.localScale = size; b.layer = layer;
+        if (layer == 7) b.AddComponent<IFA_Light>().refractivity = 1.5f;
+    }
+    static Transform[] Chain(GameObject beam)
+    {
+        var c = new System.Collections.Generic.List<Transform> { beam.transform };
+        while (c[c.Count - 1].childCount > 2) c.Add(c[c.Count - 1].GetChild(2));
+        return c.ToArray();
+    }
+
+    [Fact]
+    public void StandingBeamDropsStaleCopiesBendsThroughGlassAndStopsBetweenFacingMirrors()
+    {
+        Load("laser");
+        var beam = Get("Beam");
+        Run("frames 5");
+        // Mirror2 moved away: the copy it turned is gone.
+        Get("Mirror2").transform.position = new Vector3(-3, 0.5f, 3);
+        Run("frames 2");
+        Assert.Equal(3, Chain(beam).Length);
+        // A glass cube (x from -1 to 1, y from 8 to 10) and a mirror beside it: the copy made at the mirror, moved into the
+        // glass, turns back at the side past the critical angle (as an inside beam after another beam) and leaves through
+        // the bottom at 60 degrees.
+        Box(new Vector3(0, 9, 0), Vector3.one * 2, 7);
+        Box(new Vector3(-3, 9.9f, 0), new Vector3(2, 0.2f, 2), 6);
+        beam.transform.position = new Vector3(-0.866f, 10.5f, 0);
+        beam.transform.LookAt(new Vector3(-3, 10, 0));
+        Run("frames 2");
+        beam.transform.LookAt(new Vector3(0, 10, 0));
+        Run("frames 4");
+        Near(new Vector3(1, 8.586f, 0), Chain(beam)[2].position);
+        Near(new Vector3(-0.866f, -0.5f, 0), Chain(beam)[3].forward);
+        // Head-on it goes straight through.
+        beam.transform.position = new Vector3(0, 11, 0);
+        beam.transform.LookAt(Vector3.zero);
+        Run("frames 3");
+        Near(new Vector3(0, 8, 0), Chain(beam)[2].position);
+        Near(new Vector3(0, -1, 0), Chain(beam)[2].forward);
+        // Two mirrors facing each other: the chain ends at 100 copies.
+        Box(new Vector3(22, 10, 0), new Vector3(0.2f, 1, 1), 6);
+        Box(new Vector3(18, 10, 0), new Vector3(0.2f, 1, 1), 6);
+        beam.transform.position = new Vector3(20, 10, 0);
+        beam.transform.LookAt(new Vector3(30, 10, 0));
+        Run("frames 110");
+        Assert.Equal(101, Chain(beam).Length);
+    }
+
+    [Fact]
+    public void BeamSegmentsFollowTheirBeamOffMirrorsAndThroughGlass()
+    {
+        // The standing beam's steps, for a beam of the unit.
+        Load("laser");
+        Box(new Vector3(0, 9, 0), Vector3.one * 2, 7);
+        Box(new Vector3(-3, 9.9f, 0), new Vector3(2, 0.2f, 2), 6);
+        var beam = Object.Instantiate(Unit().IceLine, new Vector3(-0.866f, 10.5f, 0), Quaternion.identity);
+        beam.transform.LookAt(new Vector3(-3, 10, 0));
+        // A beam turned by Mirror1 runs between this beam and its copies: the inside copy still meets the exit face.
+        Object.Instantiate(Unit().IceLine, new Vector3(3, 0.5f, 0), Quaternion.LookRotation(Vector3.right, Vector3.up));
+        Run("frames 2");
+        beam.transform.LookAt(new Vector3(0, 10, 0));
+        Run("frames 4");
+        Near(new Vector3(1, 8.586f, 0), Chain(beam)[2].position);
+        Near(new Vector3(-0.866f, -0.5f, 0), Chain(beam)[3].forward);
+        beam.transform.position = new Vector3(0, 11, 0);
+        beam.transform.LookAt(Vector3.zero);
+        Run("frames 3");
+        Near(new Vector3(0, 8, 0), Chain(beam)[2].position);
+        Near(new Vector3(0, -1, 0), Chain(beam)[2].forward);
+        // Turned onto the ground, the beam drops its copies.
+        beam.transform.LookAt(new Vector3(0, 0, 20));
+        Run("frames 2");
+        Assert.Single(Chain(beam));
+    }
+
     [Fact]
     public void HitBeamBouncesOffMirror1KillsEnemy2AndSpendsEnergy()
     {
