@@ -162,6 +162,21 @@ public class LaserTests
         return c.ToArray();
     }
 
+    // The beam, turned by the mirror into the glass, meets the side past the critical angle and leaves through the bottom at
+    // 60 degrees; head-on it goes straight through.
+    static void BendsThroughGlass(GameObject beam)
+    {
+        beam.transform.LookAt(new Vector3(0, 10, 0));
+        Run("frames 4");
+        Near(new Vector3(1, 8.586f, 0), Chain(beam)[2].position);
+        Near(new Vector3(-0.866f, -0.5f, 0), Chain(beam)[3].forward);
+        beam.transform.position = new Vector3(0, 11, 0);
+        beam.transform.LookAt(Vector3.zero);
+        Run("frames 3");
+        Near(new Vector3(0, 8, 0), Chain(beam)[2].position);
+        Near(new Vector3(0, -1, 0), Chain(beam)[2].forward);
+    }
+
     [Fact]
     public void StandingBeamDropsStaleCopiesBendsThroughGlassAndStopsBetweenFacingMirrors()
     {
@@ -172,24 +187,14 @@ public class LaserTests
         Get("Mirror2").transform.position = new Vector3(-3, 0.5f, 3);
         Run("frames 2");
         Assert.Equal(3, Chain(beam).Length);
-        // A glass cube (x from -1 to 1, y from 8 to 10) and a mirror beside it: the copy made at the mirror, moved into the
-        // glass, turns back at the side past the critical angle (as an inside beam after another beam) and leaves through
-        // the bottom at 60 degrees.
+        // A glass cube (x from -1 to 1, y from 8 to 10) and a mirror beside it: the copy made at the mirror is then moved
+        // into the glass (as an inside beam after another beam).
         Box(new Vector3(0, 9, 0), Vector3.one * 2, 7);
         Box(new Vector3(-3, 9.9f, 0), new Vector3(2, 0.2f, 2), 6);
         beam.transform.position = new Vector3(-0.866f, 10.5f, 0);
         beam.transform.LookAt(new Vector3(-3, 10, 0));
         Run("frames 2");
-        beam.transform.LookAt(new Vector3(0, 10, 0));
-        Run("frames 4");
-        Near(new Vector3(1, 8.586f, 0), Chain(beam)[2].position);
-        Near(new Vector3(-0.866f, -0.5f, 0), Chain(beam)[3].forward);
-        // Head-on it goes straight through.
-        beam.transform.position = new Vector3(0, 11, 0);
-        beam.transform.LookAt(Vector3.zero);
-        Run("frames 3");
-        Near(new Vector3(0, 8, 0), Chain(beam)[2].position);
-        Near(new Vector3(0, -1, 0), Chain(beam)[2].forward);
+        BendsThroughGlass(beam);
         // Two mirrors facing each other: the chain ends at 100 copies.
         Box(new Vector3(22, 10, 0), new Vector3(0.2f, 1, 1), 6);
         Box(new Vector3(18, 10, 0), new Vector3(0.2f, 1, 1), 6);
@@ -211,15 +216,7 @@ public class LaserTests
         // A beam turned by Mirror1 runs between this beam and its copies: the inside copy still meets the exit face.
         Object.Instantiate(Unit().IceLine, new Vector3(3, 0.5f, 0), Quaternion.LookRotation(Vector3.right, Vector3.up));
         Run("frames 2");
-        beam.transform.LookAt(new Vector3(0, 10, 0));
-        Run("frames 4");
-        Near(new Vector3(1, 8.586f, 0), Chain(beam)[2].position);
-        Near(new Vector3(-0.866f, -0.5f, 0), Chain(beam)[3].forward);
-        beam.transform.position = new Vector3(0, 11, 0);
-        beam.transform.LookAt(Vector3.zero);
-        Run("frames 3");
-        Near(new Vector3(0, 8, 0), Chain(beam)[2].position);
-        Near(new Vector3(0, -1, 0), Chain(beam)[2].forward);
+        BendsThroughGlass(beam);
         // Turned onto the ground, the beam drops its copies.
         beam.transform.LookAt(new Vector3(0, 0, 20));
         Run("frames 2");
