@@ -55,7 +55,7 @@ public class FCCwith : MonoBehaviour
         {
             if (IceText.activeSelf == true)
             {
-                A();
+                MakeIceTemplate();
             }
         }
         transform.position = father.position + with;
@@ -146,7 +146,7 @@ public class FCCwith : MonoBehaviour
         else if(Input.GetKeyUp(KeyCode.B))
         {
             Time.timeScale = 1.0f;
-            // go1 is only set by A, so nothing is placed until Enter has made a template.
+            // go1 is only set by MakeIceTemplate, so nothing is placed until Enter has made a template.
             Ice();
         }
     }
@@ -156,7 +156,7 @@ public class FCCwith : MonoBehaviour
     {
         islight=false;
     }
-    void A()
+    void MakeIceTemplate()
     {
         IceWriteToMark[0] = IceText.GetComponent<InputField>().text;
         IceText.GetComponent<InputField>().text = "";
