@@ -7,7 +7,7 @@ using UnityEngine;
 public class PlayerController : MonoBehaviour
 {
     private PlayerCharacter playerCharacter;
-    private int i;
+    private int fireFrames;
 
     private void Start()
     {
@@ -37,23 +37,23 @@ public class PlayerController : MonoBehaviour
             playerCharacter.Speed = playerCharacter.fastSpeed;
         }
 
-        // On the press frame GetButton is also true, so Shoot runs twice that frame: first with i,
-        // then with i + 1.
-        if (Input.GetButtonDown("Fire1") && i < 15)
+        // On the press frame GetButton is also true, so Shoot runs twice that frame: first with fireFrames,
+        // then with fireFrames + 1.
+        if (Input.GetButtonDown("Fire1") && fireFrames < 15)
         {
-            playerCharacter.Shoot(i);
+            playerCharacter.Shoot(fireFrames);
         }
 
         if (Input.GetButton("Fire1"))
         {
-            i++;
-            playerCharacter.Shoot(i);
+            fireFrames++;
+            playerCharacter.Shoot(fireFrames);
         }
         if (Input.GetButtonUp("Fire1"))
         {
             // Releasing fire resets the counter and calls Shoot(0).
-            i = 0;
-            playerCharacter.Shoot(i);
+            fireFrames = 0;
+            playerCharacter.Shoot(fireFrames);
         }
     }
 }
