@@ -36,7 +36,7 @@ public class SnivyMove : MonoBehaviour
     public bool IsAlt;
     private LineRenderer lineRenderer;
     public float speedmax;
-    Vector3 pos1;
+    Vector3 contactOffset;
     void Start()
     {
         speedsave=new Vector3(0,0,1);
@@ -275,8 +275,7 @@ public class SnivyMove : MonoBehaviour
     private void OnCollisionStay(Collision collision)
     {
         isOnCollisionStay = true;
-        ContactPoint con1 = collision.contacts[0];
-        pos1 = transform.position - con1.point;
+        contactOffset = transform.position - collision.contacts[0].point;
     }
     private void OnCollisionExit(Collision collision)
     {
