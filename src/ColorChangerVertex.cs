@@ -18,8 +18,7 @@ public class ColorChangerVertex: MonoBehaviour {
             float r = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad + p));
             float g = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad * .45f + p));
             float b = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad * 1.2f + p));
-            Color color = new Color(r, g, b);
-            meshColors[i] = color;
+            meshColors[i] = new Color(r, g, b);
         }
         // Colours only reach the mesh when the array is assigned back.
         mesh.colors = meshColors;
