@@ -28,9 +28,8 @@ public class viw : MonoBehaviour
         // sixth of the raw mouse delta.
         if (Input.GetMouseButton(2))
         {
-            Vector3 pos = transform.position - transform.right * Input.GetAxisRaw("Mouse X") * Time.timeScale / 6
+            transform.position = transform.position - transform.right * Input.GetAxisRaw("Mouse X") * Time.timeScale / 6
             - transform.up * Input.GetAxisRaw("Mouse Y") * Time.timeScale / 6;
-            transform.position = pos;
         }
 
         // Scrolling down zooms out. The checks run before each increment, so the limits can be

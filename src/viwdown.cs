@@ -29,9 +29,8 @@ public class viwdown : MonoBehaviour
         {
             // The pan is one sixth of the raw mouse delta, scaled by timeScale, so it stops when
             // the game is paused.
-            Vector3 pos = transform.position - transform.right * Input.GetAxisRaw("Mouse X") * Time.timeScale / 6
+            transform.position = transform.position - transform.right * Input.GetAxisRaw("Mouse X") * Time.timeScale / 6
             - transform.forward * Input.GetAxisRaw("Mouse Y") * Time.timeScale / 6;
-            transform.position = pos;
         }
 
         // Scrolling down zooms out. The checks run before each increment, so the limits can be
