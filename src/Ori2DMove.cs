@@ -38,7 +38,7 @@ public class Ori2DMove : MonoBehaviour
     public int c;
 
     public float a;
-    Vector3 pos1;
+    Vector3 contactOffset;
     public float 重力层;
     bool 重力防黏着;
     public float 重力层最大下落速度;
@@ -92,18 +92,18 @@ public class Ori2DMove : MonoBehaviour
                     linePoints[i] = linePoints[i] + new Vector3(0f, 0f, 300f);
                 }
                 lineRenderer2.SetPositions(linePoints);
-                GameObject kp;
-                kp = GameObject.Instantiate(Throwsphere);
-                kp.transform.position = transform.position;
+                GameObject thrown;
+                thrown = GameObject.Instantiate(Throwsphere);
+                thrown.transform.position = transform.position;
                 if (朝向 == true)
                 {
                     // 57.3 is about 180/π, which turns the degree angle into radians. Facing left
                     // (朝向 true) throws toward negative z.
-                    kp.GetComponent<Rigidbody>().velocity = new Vector3(0, 灵光迸射速度 * Mathf.Sin(抛射角度 / 57.3f), -灵光迸射速度 * Mathf.Cos(抛射角度 / 57.3f));
+                    thrown.GetComponent<Rigidbody>().velocity = new Vector3(0, 灵光迸射速度 * Mathf.Sin(抛射角度 / 57.3f), -灵光迸射速度 * Mathf.Cos(抛射角度 / 57.3f));
                 }
                 else
                 {
-                    kp.GetComponent<Rigidbody>().velocity = new Vector3(0, 灵光迸射速度 * Mathf.Sin(抛射角度 / 57.3f), 灵光迸射速度 * Mathf.Cos(抛射角度 / 57.3f));
+                    thrown.GetComponent<Rigidbody>().velocity = new Vector3(0, 灵光迸射速度 * Mathf.Sin(抛射角度 / 57.3f), 灵光迸射速度 * Mathf.Cos(抛射角度 / 57.3f));
                 }
             }
             else if (Input.GetKey("v") == true)
@@ -174,9 +174,9 @@ public class Ori2DMove : MonoBehaviour
             }
             else
             {
-                // pos1 is the offset from the first contact point. A small z offset means the
+                // contactOffset is the offset from the first contact point. A small z offset means the
                 // contact is above or below, so left/right steering and dashing apply only then.
-                if (pos1.z < 0.3f && pos1.z > -0.3f)
+                if (contactOffset.z < 0.3f && contactOffset.z > -0.3f)
                 {
                     if (左冲刺 == true)
                     {
@@ -241,7 +241,7 @@ public class Ori2DMove : MonoBehaviour
                 }
                 // A small y offset means a side contact, which lets up/down move the player along
                 // it.
-                if (pos1.y < 0.3f && pos1.y > -0.3f)
+                if (contactOffset.y < 0.3f && contactOffset.y > -0.3f)
                 {
                     if (Input.GetKey("up") && Input.GetKey("down"))
                     {
@@ -284,16 +284,16 @@ public class Ori2DMove : MonoBehaviour
                     linePoints[i] = linePoints[i] + new Vector3(0f, 0f, 300f);
                 }
                 lineRenderer2.SetPositions(linePoints);
-                GameObject kp;
-                kp = GameObject.Instantiate(Throwsphere);
-                kp.transform.position = transform.position;
+                GameObject thrown;
+                thrown = GameObject.Instantiate(Throwsphere);
+                thrown.transform.position = transform.position;
                 if (朝向 == true)
                 {
-                    kp.GetComponent<Rigidbody>().velocity = new Vector3(0, 灵光迸射速度 * Mathf.Sin(抛射角度 / 57.3f), -灵光迸射速度 * Mathf.Cos(抛射角度 / 57.3f));
+                    thrown.GetComponent<Rigidbody>().velocity = new Vector3(0, 灵光迸射速度 * Mathf.Sin(抛射角度 / 57.3f), -灵光迸射速度 * Mathf.Cos(抛射角度 / 57.3f));
                 }
                 else
                 {
-                    kp.GetComponent<Rigidbody>().velocity = new Vector3(0, 灵光迸射速度 * Mathf.Sin(抛射角度 / 57.3f), 灵光迸射速度 * Mathf.Cos(抛射角度 / 57.3f));
+                    thrown.GetComponent<Rigidbody>().velocity = new Vector3(0, 灵光迸射速度 * Mathf.Sin(抛射角度 / 57.3f), 灵光迸射速度 * Mathf.Cos(抛射角度 / 57.3f));
                 }
             }
             else if (Input.GetKey("v") == true)
@@ -511,9 +511,8 @@ public class Ori2DMove : MonoBehaviour
     private void OnCollisionStay(Collision collision)
     {
         isOnCollisionStay = true;
-        // Only the first contact point feeds pos1.
-        ContactPoint contact = collision.contacts[0];
-        pos1 = transform.position - contact.point;
+        // Only the first contact point feeds contactOffset.
+        contactOffset = transform.position - collision.contacts[0].point;
     }
     private void JumpSelfEnd()
     {
