@@ -34,17 +34,16 @@ public class getDesktopIcon : MonoBehaviour
 
 	void Start()
 	{
-		F5();
+		BuildLevel();
 		string appPath = System.Environment.UserName;
 
 		bool orifile = System.IO.Directory.Exists("C:/Users/" + appPath + "/AppData/Local/Ori and the Blind Forest");
 		bool wisfile = System.IO.Directory.Exists("C:/Users/" + appPath + "/AppData/Local/Ori and the Will of The Wisps");
 	}
 
-    void F5()
+    void BuildLevel()
     {
         DesktopUtil.GetIconNamesAndPoints(out string[] texts, out System.Drawing.Point[] points);
-        System.Drawing.Point[] points2 = points;
 
         // The arrays iconZ, iconY and a are indexed up to length - 1 but are not resized here, so
         // they must already be at least as long as the icon list.
@@ -60,8 +59,8 @@ public class getDesktopIcon : MonoBehaviour
             // Screen pixels map to world Z and Y at 0.05 units per pixel, and screen Y is flipped
             // so that down the screen becomes down in the world. For example, X = 98 gives Z = 4.9
             // - 47.1 = -42.2, and Y = 86 gives 25.5 - 4.3 = 21.2.
-            iconZ[m] = 0.05f * points2[m].X - 47.1f;
-            iconY[m] = 25.5f - 0.05f * points2[m].Y;
+            iconZ[m] = 0.05f * points[m].X - 47.1f;
+            iconY[m] = 25.5f - 0.05f * points[m].Y;
 
             cube[m].name = texts[m];
             cube[m].tag = "gezi";
@@ -70,7 +69,7 @@ public class getDesktopIcon : MonoBehaviour
             // example, X = 98 gives (98 - 22) / 76 = 1, and X = 97 gives 0. Every neighbour test
             // below compares these whole-number grid cells with exact Vector2 equality, so
             // changing this to float division would break all the pattern matches.
-            a[m] = new Vector2((points2[m].X - 22) / 76, (points2[m].Y - 2) / 84);
+            a[m] = new Vector2((points[m].X - 22) / 76, (points[m].Y - 2) / 84);
         }
         
 
