@@ -35,7 +35,7 @@ public class midi : MonoBehaviour
 
     public Transform father;
     public GameObject oriarrow;
-    private GameObject c;
+    private GameObject arrow;
     public float upordown;
 
     public GameObject Ori;
@@ -44,9 +44,9 @@ public class midi : MonoBehaviour
     /// </summary>
     void Find()
     {
-        string directory_1 = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
+        string desktop = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
 
-        _path = directory_1 + "/" + Ori.transform.parent.gameObject.name;
+        _path = desktop + "/" + Ori.transform.parent.gameObject.name;
         _midi = new MidiFileInspector(_path);
         MidiNotes = _midi.GetNotes();
 
@@ -111,10 +111,10 @@ public class midi : MonoBehaviour
     {
         while (_noteIndex < MidiNotes.Length && MidiNotes[_noteIndex].StartTime < _timer)
         {
-            c = ObjectPool.me.GetObject(oriarrow, transform.position, transform.rotation);
+            arrow = ObjectPool.me.GetObject(oriarrow, transform.position, transform.rotation);
             // Position is assigned again after the pool call so the arrow always starts at this
             // spawner.
-            c.transform.position = transform.position;
+            arrow.transform.position = transform.position;
 
             // Maps pitch to a height offset. Each semitone is 0.5 units, running from A1 at -21.75
             // to C9 at 21.75, with zero falling between E5 and F5.
@@ -394,7 +394,7 @@ public class midi : MonoBehaviour
             // Each velocity axis is the gap divided by 3, so without other forces the arrow closes
             // it in 3 seconds. Example: target y 10, spawner y 2, note C4 (-8.25) gives vy = (10 -
             // 8.25 - 2) / 3 ≈ -0.083. On z the arrow aims 0.55 short of the target.
-            c.GetComponent<Rigidbody>().velocity = new Vector3(0, (father.position.y + upordown - transform.position.y) / 3f, ((father.position.z - transform.position.z) - 0.55f) / 3f);
+            arrow.GetComponent<Rigidbody>().velocity = new Vector3(0, (father.position.y + upordown - transform.position.y) / 3f, ((father.position.z - transform.position.z) - 0.55f) / 3f);
 
             _noteIndex++;
             play();
