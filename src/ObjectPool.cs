@@ -42,11 +42,11 @@ public class ObjectPool : MonoBehaviour
         //判断具体的队列中是否有物体，如果没有则实例化
         if (pool[go.name].Count == 0)
         {
-            GameObject nma = GameObject.Instantiate(go, position, rotation);
+            GameObject copy = GameObject.Instantiate(go, position, rotation);
             // Instantiate appends "(Clone)" to the name, so the prefab's name is restored here.
             // PutObject finds the queue by this name.
-            nma.name = go.name;
-            return nma;
+            copy.name = go.name;
+            return copy;
         }
         GameObject obj = pool[go.name].Dequeue();
         obj.SetActive(true);
@@ -91,10 +91,10 @@ public class ObjectPool : MonoBehaviour
         }
         for (int i = 0; i < number; i++)
         {
-            GameObject temp = GameObject.Instantiate(go);
-            temp.name = go.name;
-            temp.SetActive(false);
-            pool[go.name].Enqueue(temp);
+            GameObject copy = GameObject.Instantiate(go);
+            copy.name = go.name;
+            copy.SetActive(false);
+            pool[go.name].Enqueue(copy);
         }
     }
 
