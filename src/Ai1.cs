@@ -72,7 +72,7 @@ public class Ai1 : MonoBehaviour {
             else {
                 if (ai2)
                 {
-                    GameObject go = (GameObject)Instantiate(arrow, this.transform.position, transform.rotation);
+                    GameObject go = Instantiate(arrow, this.transform.position, transform.rotation);
                     go.transform.parent = gameObject.transform;
                     Vector3 move = player.transform.position - transform.position;
                     move.Normalize();
@@ -261,7 +261,7 @@ public class Ai1 : MonoBehaviour {
                     else if (Mathf.Pow(Mathf.Pow(im.x + 0.5f * im.z, 2) + Mathf.Pow(0.866f * im.z, 2), 0.5f) > 2 && haveRope)
                     {
                         haveRope = false;
-                        GameObject go=(GameObject)Instantiate(rope, transform.position, transform.rotation);
+                        GameObject go=Instantiate(rope, transform.position, transform.rotation);
                         Vector3 move = player.transform.position - transform.position;
                         // The rope spawns 20% of the way toward the player so it starts clear of
                         // the thrower's collider.
