@@ -74,12 +74,12 @@ public class Ai1 : MonoBehaviour {
                 {
                     GameObject go = Instantiate(arrow, this.transform.position, transform.rotation);
                     go.transform.parent = gameObject.transform;
-                    Vector3 move = player.transform.position - transform.position;
-                    move.Normalize();
+                    Vector3 toPlayer = player.transform.position - transform.position;
+                    toPlayer.Normalize();
                     // 57.3 approximates degrees per radian, turning the xz direction into a yaw
                     // for the arrow model.
-                    go.GetComponent<Transform>().localEulerAngles = new Vector3(0, 180 - Mathf.Atan2(move.z, move.x) * 57.3f, 90);
-                    go.GetComponent<Rigidbody>().velocity = move * speed;
+                    go.GetComponent<Transform>().localEulerAngles = new Vector3(0, 180 - Mathf.Atan2(toPlayer.z, toPlayer.x) * 57.3f, 90);
+                    go.GetComponent<Rigidbody>().velocity = toPlayer * speed;
                     // Arrows vanish after 3 seconds, hit or not.
                     Destroy(go, 3);//箭的消失
                     移动间隔辅助 = 0;
@@ -131,12 +131,12 @@ public class Ai1 : MonoBehaviour {
                     {
                         // Greedy chase: each turn moves find one cell along the axis or diagonal
                         // nearest the player offset. Example: offset (3,0,1) gives +x.
-                        Vector3 im = player.GetComponent<IFASelf>().ifapos - find;
-                        if (im.x >= 0)
+                        Vector3 offset = player.GetComponent<IFASelf>().ifapos - find;
+                        if (offset.x >= 0)
                         {
-                            if (im.z >= 0)
+                            if (offset.z >= 0)
                             {
-                                if (im.x >= im.z)
+                                if (offset.x >= offset.z)
                                 {
                                     find += new Vector3(1, 0, 0);
                                 }
@@ -147,11 +147,11 @@ public class Ai1 : MonoBehaviour {
                             }
                             else
                             {
-                                if (im.x >= -2 * im.z)
+                                if (offset.x >= -2 * offset.z)
                                 {
                                     find += new Vector3(1, 0, 0);
                                 }
-                                else if (-im.z >= 2 * im.x)
+                                else if (-offset.z >= 2 * offset.x)
                                 {
                                     find += new Vector3(0, 0, -1);
                                 }
@@ -163,13 +163,13 @@ public class Ai1 : MonoBehaviour {
                         }
                         else
                         {
-                            if (im.z >= 0)
+                            if (offset.z >= 0)
                             {
-                                if (im.x < -2 * im.z)
+                                if (offset.x < -2 * offset.z)
                                 {
                                     find += new Vector3(-1, 0, 0);
                                 }
-                                else if (im.z > -2 * im.x)
+                                else if (offset.z > -2 * offset.x)
                                 {
                                     find += new Vector3(0, 0, 1);
                                 }
@@ -180,7 +180,7 @@ public class Ai1 : MonoBehaviour {
                             }
                             else
                             {
-                                if (im.x > im.z)
+                                if (offset.x > offset.z)
                                 {
                                     find += new Vector3(0, 0, -1);
                                 }
@@ -195,15 +195,15 @@ public class Ai1 : MonoBehaviour {
                 }
                 if (ai3)
                 {
-                    Vector3 im = player.GetComponent<IFASelf>().ifapos - find;
+                    Vector3 offset = player.GetComponent<IFASelf>().ifapos - find;
                     // Planar grid distance to the player. Beyond 3 cells the ai3 keeps closing in.
-                    if (Mathf.Pow(Mathf.Pow(im.x + 0.5f * im.z, 2) + Mathf.Pow(0.866f * im.z, 2), 0.5f) > 3)
+                    if (Mathf.Pow(Mathf.Pow(offset.x + 0.5f * offset.z, 2) + Mathf.Pow(0.866f * offset.z, 2), 0.5f) > 3)
                     {
-                        if (im.x >= 0)
+                        if (offset.x >= 0)
                         {
-                            if (im.z >= 0)
+                            if (offset.z >= 0)
                             {
-                                if (im.x >= im.z)
+                                if (offset.x >= offset.z)
                                 {
                                     find += new Vector3(1, 0, 0);
                                 }
@@ -214,11 +214,11 @@ public class Ai1 : MonoBehaviour {
                             }
                             else
                             {
-                                if (im.x >= -2 * im.z)
+                                if (offset.x >= -2 * offset.z)
                                 {
                                     find += new Vector3(1, 0, 0);
                                 }
-                                else if (-im.z >= 2 * im.x)
+                                else if (-offset.z >= 2 * offset.x)
                                 {
                                     find += new Vector3(0, 0, -1);
                                 }
@@ -230,13 +230,13 @@ public class Ai1 : MonoBehaviour {
                         }
                         else
                         {
-                            if (im.z >= 0)
+                            if (offset.z >= 0)
                             {
-                                if (im.x < -2 * im.z)
+                                if (offset.x < -2 * offset.z)
                                 {
                                     find += new Vector3(-1, 0, 0);
                                 }
-                                else if (im.z > -2 * im.x)
+                                else if (offset.z > -2 * offset.x)
                                 {
                                     find += new Vector3(0, 0, 1);
                                 }
@@ -247,7 +247,7 @@ public class Ai1 : MonoBehaviour {
                             }
                             else
                             {
-                                if (im.x > im.z)
+                                if (offset.x > offset.z)
                                 {
                                     find += new Vector3(0, 0, -1);
                                 }
@@ -258,26 +258,26 @@ public class Ai1 : MonoBehaviour {
                             }
                         }
                     }
-                    else if (Mathf.Pow(Mathf.Pow(im.x + 0.5f * im.z, 2) + Mathf.Pow(0.866f * im.z, 2), 0.5f) > 2 && haveRope)
+                    else if (Mathf.Pow(Mathf.Pow(offset.x + 0.5f * offset.z, 2) + Mathf.Pow(0.866f * offset.z, 2), 0.5f) > 2 && haveRope)
                     {
                         haveRope = false;
                         GameObject go=Instantiate(rope, transform.position, transform.rotation);
-                        Vector3 move = player.transform.position - transform.position;
+                        Vector3 toPlayer = player.transform.position - transform.position;
                         // The rope spawns 20% of the way toward the player so it starts clear of
                         // the thrower's collider.
-                        go.transform.position = this.transform.position + move * 0.2f;
+                        go.transform.position = this.transform.position + toPlayer * 0.2f;
                         go.transform.parent = gameObject.transform;
-                        move.Normalize();
-                        go.GetComponent<Rigidbody>().velocity = move * speed;
+                        toPlayer.Normalize();
+                        go.GetComponent<Rigidbody>().velocity = toPlayer * speed;
                         Destroy(go, 3);
                     }
                     else
                     {
-                        if (im.x >= 0)
+                        if (offset.x >= 0)
                         {
-                            if (im.z >= 0)
+                            if (offset.z >= 0)
                             {
-                                if (im.x >= im.z)
+                                if (offset.x >= offset.z)
                                 {
                                     find += new Vector3(1, 0, 0);
                                 }
@@ -288,11 +288,11 @@ public class Ai1 : MonoBehaviour {
                             }
                             else
                             {
-                                if (im.x >= -2 * im.z)
+                                if (offset.x >= -2 * offset.z)
                                 {
                                     find += new Vector3(1, 0, 0);
                                 }
-                                else if (-im.z >= 2 * im.x)
+                                else if (-offset.z >= 2 * offset.x)
                                 {
                                     find += new Vector3(0, 0, -1);
                                 }
@@ -304,13 +304,13 @@ public class Ai1 : MonoBehaviour {
                         }
                         else
                         {
-                            if (im.z >= 0)
+                            if (offset.z >= 0)
                             {
-                                if (im.x < -2 * im.z)
+                                if (offset.x < -2 * offset.z)
                                 {
                                     find += new Vector3(-1, 0, 0);
                                 }
-                                else if (im.z > -2 * im.x)
+                                else if (offset.z > -2 * offset.x)
                                 {
                                     find += new Vector3(0, 0, 1);
                                 }
@@ -321,7 +321,7 @@ public class Ai1 : MonoBehaviour {
                             }
                             else
                             {
-                                if (im.x > im.z)
+                                if (offset.x > offset.z)
                                 {
                                     find += new Vector3(0, 0, -1);
                                 }
