@@ -576,14 +576,14 @@ public class IFASelf : MonoBehaviour
                             {
                                 // The bolt spawns one fifth of the way toward the target, so it
                                 // starts clear of the piece. It then flies at 15 units per second.
-                                Vector3 a = end - transform.position;
-                                go = Instantiate(EleBullet, transform.position + 0.2f * a, transform.rotation);
+                                Vector3 aim = end - transform.position;
+                                go = Instantiate(EleBullet, transform.position + 0.2f * aim, transform.rotation);
                                 go.transform.parent = transform;
-                                a.Normalize();
+                                aim.Normalize();
                                 // 57.3 converts radians to degrees. The bolt's yaw is 180 minus
                                 // the aim angle measured from +x toward +z.
-                                go.GetComponent<Transform>().localEulerAngles = new Vector3(0.0f, 180 - Mathf.Atan2(a.z, a.x) * 57.3f, 90.0f);
-                                go.GetComponent<Rigidbody>().velocity = a * 15;
+                                go.GetComponent<Transform>().localEulerAngles = new Vector3(0.0f, 180 - Mathf.Atan2(aim.z, aim.x) * 57.3f, 90.0f);
+                                go.GetComponent<Rigidbody>().velocity = aim * 15;
                                 // The bolt is removed after 3 seconds whether or not it hits.
                                 Destroy(go, 3);
                                 go.GetComponent<Renderer>().material.color = new Color(1, 1, 0);
@@ -771,18 +771,18 @@ public class IFASelf : MonoBehaviour
     /// </summary>
     public void Next()
     {
-        int a = 0;
-        // The loop stops at the first remaining AI piece, so a is only ever 0 or 1. A value of 0
-        // means the level is clear.
+        int remaining = 0;
+        // The loop stops at the first remaining AI piece, so remaining is only ever 0 or 1.
+        // A value of 0 means the level is clear.
         for (int i = 0; i < 关卡.GetComponent<stage>().ai.Length; i++)
         {
             if (关卡.GetComponent<stage>().ai[i] != null)
             {
-                a++;
+                remaining++;
                 break;
             }
         }
-        if (a == 0)
+        if (remaining == 0)
         {
             关卡.AddComponent<NextStage>();
             GameObject.Find("关卡").GetComponent<recondStage>().nextstage = true;
