@@ -38,15 +38,15 @@ public class Say : MonoBehaviour
             // Lines are split on newlines and underscores, so one text line can hold several
             // spoken sentences; empty pieces are dropped below.
             saytxt = text.Split(new char[] { '\n','_' });
-            var l = new List<string>();
-            foreach (var a in saytxt)
+            var lines = new List<string>();
+            foreach (var line in saytxt)
             {
-                if (a.Length != 0)
+                if (line.Length != 0)
                 {
-                    l.Add(a);
+                    lines.Add(line);
                 }
             }
-            saytxt = l.ToArray();
+            saytxt = lines.ToArray();
             if (saytxt.Length == say.Length)
             {
                 // Both branches start at -1 so the first Update advances to line 0; with a count
