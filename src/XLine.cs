@@ -8,9 +8,9 @@ public class XLine : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 vector3=new Vector3();
-        vector3.x = 0.5f;
-        vector3.z = 0.5f;
+        Vector3 scale=new Vector3();
+        scale.x = 0.5f;
+        scale.z = 0.5f;
 
         RaycastHit hit;
         // The first object hit on a mask layer within 1000 units is destroyed every frame.
@@ -19,17 +19,17 @@ public class XLine : MonoBehaviour
             Destroy(hit.collider.gameObject);
             // Length follows the hit distance. With no hit it is fixed at 500, not the 1000
             // raycast range.
-            vector3.y = hit.distance;
+            scale.y = hit.distance;
             FXef.transform.position = hit.point;
             FXef.SetActive(true);
             Debug.DrawLine(transform.position, hit.point);
         }
         else
         {
-            vector3.y = 500;
+            scale.y = 500;
             FXef.SetActive(false);
         }
             
-        Line.transform.localScale = vector3;
+        Line.transform.localScale = scale;
     }
 }
