@@ -33,7 +33,7 @@ public class FrameSelection : MonoBehaviour
     private Ray ray;
     public GUIStyle style;
     public GameObject UI;
-    private bool a;
+    private bool newShiftPath;
     /// <summary>
     /// Static so each Home_Produce can read it; once true, the timer stops counting and bases stop
     /// spawning.
@@ -262,10 +262,10 @@ public class FrameSelection : MonoBehaviour
                         {
                             if (i != null && i.layer!=24)
                             {
-                                // a is set on the Shift key-down, so the first waypoint click
+                                // newShiftPath is set on the Shift key-down, so the first waypoint click
                                 // resets the path counters of every selected unit; it is cleared
                                 // after the loop.
-                                if(a==true)
+                                if(newShiftPath==true)
                                 {
                                     i.GetComponent<Move_All>().recordPoint = 0;
                                     i.GetComponent<Move_All>().recordRunPoint = 0;
@@ -294,7 +294,7 @@ public class FrameSelection : MonoBehaviour
                             }
 
                         }
-                        a = false;
+                        newShiftPath = false;
                     } 
                     else
                     {
@@ -344,7 +344,7 @@ public class FrameSelection : MonoBehaviour
 
             if (Input.GetKeyDown(KeyCode.LeftShift))
             {
-                a = true;
+                newShiftPath = true;
             }
             else if (Input.GetKeyUp(KeyCode.LeftShift))
             {
