@@ -50,10 +50,10 @@ public class Reflect_Camera : MonoBehaviour
     {
         Reflect.transform.position = transform.position + ReflectVector;
 
-        Vector2 usehp = Camera.main.WorldToScreenPoint(transform.position);
+        Vector2 screenPoint = Camera.main.WorldToScreenPoint(transform.position);
         // Only xOffset is divided by orthographicSize, so it shrinks as the camera zooms out;
         // xOffset 40 at size 8 gives 5 pixels. yOffset stays in plain pixels.
-        Usehp.transform.position = usehp + new Vector2(xOffset / Camera.main.orthographicSize, yOffset);
+        Usehp.transform.position = screenPoint + new Vector2(xOffset / Camera.main.orthographicSize, yOffset);
         Usehp.GetComponent<Slider>().value = GetComponent<Attributes_All>().生命;
     }
 
