@@ -6,7 +6,7 @@ public class FireFollow : MonoBehaviour
 
     public GameObject Bullet;
 
-    GameObject save;
+    GameObject shot;
 
     float time;
 
@@ -21,10 +21,10 @@ public class FireFollow : MonoBehaviour
             time -= Time.deltaTime;
             if(time < 0)
             {
-                save = Instantiate(Bullet);
-                save.GetComponent<BulletFollow>().Emery = Emery;
+                shot = Instantiate(Bullet);
+                shot.GetComponent<BulletFollow>().Emery = Emery;
 
-                save.transform.position = transform.position;
+                shot.transform.position = transform.position;
 
                 // Adding instead of resetting keeps a steady two shots a second even when frame
                 // times vary.
