@@ -7,7 +7,7 @@ public class IFA_HitLine : MonoBehaviour
 
     public LayerMask mask;
 
-    private int a = 0;
+    private int copies = 0;
     private GameObject go;
     public bool back;
 
@@ -48,12 +48,12 @@ public class IFA_HitLine : MonoBehaviour
 
             if (hit.collider.gameObject.layer == 6 && depth < 100)
             {
-                // a lets each beam spawn one child copy; later frames only move it while the ray
+                // copies lets each beam spawn one child copy; later frames only move it while the ray
                 // stays on mirrors and glass. The copy carries this script, so the chain continues
                 // from it.
-                if (a == 0)
+                if (copies == 0)
                 {
-                    a++;
+                    copies++;
                     go = Instantiate(this.gameObject); 
                     go.GetComponent<IFA_HitLine>().goFather = this.gameObject;
                     go.GetComponent<IFA_HitLine>().depth = depth + 1;
@@ -75,9 +75,9 @@ public class IFA_HitLine : MonoBehaviour
             }
             else if (hit.collider.gameObject.layer == 7 && depth < 100)
             {
-                if (a == 0)
+                if (copies == 0)
                 {
-                    a++;
+                    copies++;
                     go = Instantiate(this.gameObject);
                     go.GetComponent<IFA_HitLine>().goFather = this.gameObject;
                     go.GetComponent<IFA_HitLine>().depth = depth + 1;
@@ -136,11 +136,11 @@ public class IFA_HitLine : MonoBehaviour
                     Physics.queriesHitBackfaces = false;
                 }
             }
-            else if (a != 0)
+            else if (copies != 0)
             {
                 // Off mirrors and glass the child beam goes; a later hit makes a new one.
                 Destroy(go);
-                a = 0;
+                copies = 0;
             }
 
 
@@ -154,10 +154,10 @@ public class IFA_HitLine : MonoBehaviour
             FXef.SetActive(false);
 
             Physics.queriesHitBackfaces = false;
-            if (a != 0)
+            if (copies != 0)
             {
                 Destroy(go);
-                a = 0;
+                copies = 0;
             }
         }
         saveSee = Physics.queriesHitBackfaces;

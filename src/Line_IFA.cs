@@ -10,7 +10,7 @@ public class Line_IFA : MonoBehaviour
 {
     public GameObject Line; 
     public GameObject FXef;
-    int a;
+    int copies;
     GameObject go;
     public bool back;
     public int record;
@@ -74,15 +74,15 @@ public class Line_IFA : MonoBehaviour
                     score.GetComponent<UiUpdate>().update();
                 }
                 // Layer 6 reflects the beam. The child segment is created only once per segment,
-                // guarded by a, and is then repositioned every frame while the ray stays on
+                // guarded by copies, and is then repositioned every frame while the ray stays on
                 // mirrors and lenses.
                 if (hit.collider.gameObject.layer == 6 && depth < 100)
                 {
-                    if (a == 0)
+                    if (copies == 0)
                     {
-                        a += 1;
+                        copies += 1;
                         // Instantiate copies this GameObject with its current field values, so the
-                        // child starts with a already at the value copied here. It is parented to
+                        // child starts with copies already at the value copied here. It is parented to
                         // this segment, which means destroying a parent segment also removes the
                         // rest of the chain.
                         go = Instantiate(gameObject);
@@ -103,9 +103,9 @@ public class Line_IFA : MonoBehaviour
                 }
                 else if (hit.collider.gameObject.layer == 7 && depth < 100)
                 {
-                    if (a == 0)
+                    if (copies == 0)
                     {
-                        a += 1;
+                        copies += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
                         go.GetComponent<Line_IFA>().depth = depth + 1;
@@ -174,11 +174,11 @@ public class Line_IFA : MonoBehaviour
                         Physics.queriesHitBackfaces = false;
                     }
                 }
-                else if (a != 0)
+                else if (copies != 0)
                 {
                     // Off mirrors and lenses the child segment goes; a later hit makes a new one.
                     Destroy(go);
-                    a = 0;
+                    copies = 0;
                 }
                 // The Line mesh is stretched along its local Y to the hit distance, and to the
                 // full 1200 range when nothing is hit. An existing child segment is removed when
@@ -190,10 +190,10 @@ public class Line_IFA : MonoBehaviour
                 Line.transform.localScale = new Vector3(0.3f, 1200f, 0.3f);
                 FXef.SetActive(false);
                 Physics.queriesHitBackfaces = false;
-                if (a != 0)
+                if (copies != 0)
                 {
                     Destroy(go);
-                    a = 0;
+                    copies = 0;
                 }
             }
             // Stores the global backface flag this segment left behind.
@@ -209,9 +209,9 @@ public class Line_IFA : MonoBehaviour
                 record = hit.collider.gameObject.layer;
                 if (hit.collider.gameObject.layer == 6 && depth < 100)
                 {
-                    if (a == 0)
+                    if (copies == 0)
                     {
-                        a += 1;
+                        copies += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
                         go.GetComponent<Line_IFA>().depth = depth + 1;
@@ -225,9 +225,9 @@ public class Line_IFA : MonoBehaviour
                 }
                 else if (hit.collider.gameObject.layer == 7 && depth < 100)
                 {
-                    if (a == 0)
+                    if (copies == 0)
                     {
-                        a += 1;
+                        copies += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
                         go.GetComponent<Line_IFA>().depth = depth + 1;
@@ -278,10 +278,10 @@ public class Line_IFA : MonoBehaviour
                         Physics.queriesHitBackfaces = false;
                     }
                 }
-                else if (a != 0)
+                else if (copies != 0)
                 {
                     Destroy(go);
-                    a = 0;
+                    copies = 0;
                 }
                 Line.transform.localScale = new Vector3(0.3f, hit.distance, 0.3f);
             }
@@ -290,10 +290,10 @@ public class Line_IFA : MonoBehaviour
                 Line.transform.localScale = new Vector3(0.3f, 1200f, 0.3f);
                 FXef.SetActive(false);
                 Physics.queriesHitBackfaces = false;
-                if (a != 0)
+                if (copies != 0)
                 {
                     Destroy(go);
-                    a = 0;
+                    copies = 0;
                 }
             }
             saveSee = Physics.queriesHitBackfaces;
@@ -319,9 +319,9 @@ public class Line_IFA : MonoBehaviour
                 }
                 if (hit.collider.gameObject.layer == 6 && depth < 100)
                 {
-                    if (a == 0)
+                    if (copies == 0)
                     {
-                        a += 1;
+                        copies += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
                         go.GetComponent<Line_IFA>().depth = depth + 1;
@@ -335,9 +335,9 @@ public class Line_IFA : MonoBehaviour
                 }
                 else if (hit.collider.gameObject.layer == 7 && depth < 100)
                 {
-                    if (a == 0)
+                    if (copies == 0)
                     {
-                        a += 1;
+                        copies += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
                         go.GetComponent<Line_IFA>().depth = depth + 1;
@@ -388,10 +388,10 @@ public class Line_IFA : MonoBehaviour
                         Physics.queriesHitBackfaces = false;
                     }
                 }
-                else if (a != 0)
+                else if (copies != 0)
                 {
                     Destroy(go);
-                    a = 0;
+                    copies = 0;
                 }
                 Line.transform.localScale = new Vector3(0.3f, hit.distance, 0.3f);
             }
@@ -400,10 +400,10 @@ public class Line_IFA : MonoBehaviour
                 Line.transform.localScale = new Vector3(0.3f, 1200f, 0.3f);
                 FXef.SetActive(false);
                 Physics.queriesHitBackfaces = false;
-                if (a != 0)
+                if (copies != 0)
                 {
                     Destroy(go);
-                    a = 0;
+                    copies = 0;
                 }
             }
             saveSee = Physics.queriesHitBackfaces;
@@ -418,9 +418,9 @@ public class Line_IFA : MonoBehaviour
                 record = hit.collider.gameObject.layer;
                 if (hit.collider.gameObject.layer == 6 && depth < 100)
                 {
-                    if (a == 0)
+                    if (copies == 0)
                     {
-                        a += 1;
+                        copies += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
                         go.GetComponent<Line_IFA>().depth = depth + 1;
@@ -434,9 +434,9 @@ public class Line_IFA : MonoBehaviour
                 }
                 else if (hit.collider.gameObject.layer == 7 && depth < 100)
                 {
-                    if (a == 0)
+                    if (copies == 0)
                     {
-                        a += 1;
+                        copies += 1;
                         go = Instantiate(gameObject);
                         go.GetComponent<Line_IFA>().goFather = gameObject;
                         go.GetComponent<Line_IFA>().depth = depth + 1;
@@ -487,10 +487,10 @@ public class Line_IFA : MonoBehaviour
                         Physics.queriesHitBackfaces = false;
                     }
                 }
-                else if (a != 0)
+                else if (copies != 0)
                 {
                     Destroy(go);
-                    a = 0;
+                    copies = 0;
                 }
                 Line.transform.localScale = new Vector3(0.3f, hit.distance, 0.3f);
             }
@@ -499,10 +499,10 @@ public class Line_IFA : MonoBehaviour
                 Line.transform.localScale = new Vector3(0.3f, 1200f, 0.3f);
                 FXef.SetActive(false);
                 Physics.queriesHitBackfaces = false;
-                if (a != 0)
+                if (copies != 0)
                 {
                     Destroy(go);
-                    a = 0;
+                    copies = 0;
                 }
             }
             saveSee = Physics.queriesHitBackfaces;
