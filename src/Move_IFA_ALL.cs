@@ -30,7 +30,7 @@ public class Move_IFA_ALL : MonoBehaviour
     public Vector3[] save = new Vector3[30];
     public Vector3[] path = new Vector3[30];
     public bool isPath;
-    LineRenderer go;
+    LineRenderer routeLine;
     public GameObject seeTarget;
     public GameObject look;
 
@@ -79,14 +79,14 @@ public class Move_IFA_ALL : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        go = Instantiate(line);
+        routeLine = Instantiate(line);
         target = transform.position;
-        go.material = GetComponent<Renderer>().material;
+        routeLine.material = GetComponent<Renderer>().material;
         // The drawn line starts as two points at the origin, so nothing visible appears before the
         // first move.
         save[1] = save[0] = Vector3.zero;
-        go.positionCount = 2;
-        go.SetPositions(save);
+        routeLine.positionCount = 2;
+        routeLine.SetPositions(save);
         time = perTime;
 
 
@@ -414,8 +414,8 @@ public class Move_IFA_ALL : MonoBehaviour
             {
                 save[0] = transform.position;
                 save[1] = target;
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
             }
             else
             {
@@ -430,8 +430,8 @@ public class Move_IFA_ALL : MonoBehaviour
                 }
                 // The point count must match the number of entries filled above; later entries of
                 // save are stale.
-                go.positionCount = recordPoint + 1 - recordRunPoint;
-                go.SetPositions(save);
+                routeLine.positionCount = recordPoint + 1 - recordRunPoint;
+                routeLine.SetPositions(save);
             }
 
             // Horizontal velocity points at the target, with length S / 50, and vertical velocity
@@ -452,8 +452,8 @@ public class Move_IFA_ALL : MonoBehaviour
             {
                 save[0] = transform.position;
                 save[1] = new Vector3(target.x, 0.5f, target.z);
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
             }
             else
             {
@@ -464,13 +464,13 @@ public class Move_IFA_ALL : MonoBehaviour
                 }
                 try
                 {
-                    go.positionCount = recordPoint + 1 - recordRunPoint;
+                    routeLine.positionCount = recordPoint + 1 - recordRunPoint;
                 }
                 catch
                 {
                     print(recordPoint.ToString() + recordRunPoint.ToString());
                 }
-                go.SetPositions(save);
+                routeLine.SetPositions(save);
             }
             if (isPath)
             {

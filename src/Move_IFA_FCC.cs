@@ -121,12 +121,12 @@ public class Move_IFA_FCC : MonoBehaviour {
         IceEquationSet.transform.GetChild(9).GetComponent<UnityEngine.UI.InputField>().text = Ice[0].GetComponent<IFAIceMark>().a;
         // The route line is a separate instance sharing the IFA renderer's material. It starts as
         // two points at the origin.
-        go = Instantiate(line);
+        routeLine = Instantiate(line);
         target = transform.position;
-        go.material = IFA.GetComponent<Renderer>().material;
+        routeLine.material = IFA.GetComponent<Renderer>().material;
         save[1]=save[0] = Vector3.zero;
-        go.positionCount = 2;
-        go.SetPositions(save);
+        routeLine.positionCount = 2;
+        routeLine.SetPositions(save);
     }
     
     /// <summary>
@@ -938,8 +938,8 @@ public class Move_IFA_FCC : MonoBehaviour {
             {
                 save[0] = transform.position;
                 save[1] = target;
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
             }
             else
             {
@@ -951,9 +951,9 @@ public class Move_IFA_FCC : MonoBehaviour {
                     save[i] = path[i - 1 + recordRunPoint];
                 }
 
-                go.positionCount = recordPoint - recordRunPoint + 1;
+                routeLine.positionCount = recordPoint - recordRunPoint + 1;
 
-                go.SetPositions(save);
+                routeLine.SetPositions(save);
             }
             
             // 6 units per second, scaled by time, so the unit holds still while V or B pauses.
@@ -967,8 +967,8 @@ public class Move_IFA_FCC : MonoBehaviour {
             {
                 save[0] = transform.position;
                 save[1] = new Vector3(target.x, transform.position.y, target.z);
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
             }
             else
             {
@@ -980,13 +980,13 @@ public class Move_IFA_FCC : MonoBehaviour {
 
                 try
                 {
-                    go.positionCount = recordPoint - recordRunPoint + 1;
+                    routeLine.positionCount = recordPoint - recordRunPoint + 1;
                 }
                 catch
                 {
                     
                 }
-                go.SetPositions(save);
+                routeLine.SetPositions(save);
             }
 
             if (isPath)
@@ -1201,7 +1201,7 @@ public class Move_IFA_FCC : MonoBehaviour {
     /// <summary>
     /// Runtime instance of "line" that draws this unit's route.
     /// </summary>
-    LineRenderer go;
+    LineRenderer routeLine;
 
     public LineRenderer line;
 }

@@ -26,18 +26,18 @@ public class rigidbodyMirror : MonoBehaviour
     public int recordRunPoint;
     public bool isPath;
 
-    LineRenderer go;
+    LineRenderer routeLine;
     public GameObject seeTarget;
     public LineRenderer line;
     void Start()
     {
-        go = Instantiate(line);
+        routeLine = Instantiate(line);
         target = transform.position;
-        go.material = GetComponent<Renderer>().material;
+        routeLine.material = GetComponent<Renderer>().material;
         // Starts as a zero-length line at the origin until Update fills it.
         save[1] = save[0] = default(Vector3);
-        go.positionCount = 2;
-        go.SetPositions(save);
+        routeLine.positionCount = 2;
+        routeLine.SetPositions(save);
     }
 
     // Update is called once per frame
@@ -70,8 +70,8 @@ public class rigidbodyMirror : MonoBehaviour
                 {
                     save[0] = transform.position;
                     save[1] = target;
-                    go.positionCount = 2;
-                    go.SetPositions(save);
+                    routeLine.positionCount = 2;
+                    routeLine.SetPositions(save);
                 }
                 else
                 {
@@ -80,8 +80,8 @@ public class rigidbodyMirror : MonoBehaviour
                     // path[recordPoint-1]. recordPoint 4 and recordRunPoint 1 give 4 points.
                     for (int i = 1; i < recordPoint - recordRunPoint + 1; i++)
                         save[i] = path[i - 1 + recordRunPoint];
-                    go.positionCount = recordPoint + 1 - recordRunPoint;
-                    go.SetPositions(save);
+                    routeLine.positionCount = recordPoint + 1 - recordRunPoint;
+                    routeLine.SetPositions(save);
                 }
                 // Speed is fixed at 30 units per second.
                 GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 30;
@@ -95,8 +95,8 @@ public class rigidbodyMirror : MonoBehaviour
                 {
                     save[0] = transform.position;
                     save[1] = target;
-                    go.positionCount = 2;
-                    go.SetPositions(save);
+                    routeLine.positionCount = 2;
+                    routeLine.SetPositions(save);
                 }
                 else
                 {
@@ -105,13 +105,13 @@ public class rigidbodyMirror : MonoBehaviour
                         save[i] = path[i - 1 + recordRunPoint];
                     try
                     {
-                        go.positionCount = recordPoint + 1 - recordRunPoint;
+                        routeLine.positionCount = recordPoint + 1 - recordRunPoint;
                     }
                     catch
                     {
                         print(recordPoint.ToString() + recordRunPoint.ToString());
                     }
-                    go.SetPositions(save);
+                    routeLine.SetPositions(save);
                 }
                 if (isPath)
                 {
@@ -145,16 +145,16 @@ public class rigidbodyMirror : MonoBehaviour
                 {
                     save[0] = transform.position;
                     save[1] = target;
-                    go.positionCount = 2;
-                    go.SetPositions(save);
+                    routeLine.positionCount = 2;
+                    routeLine.SetPositions(save);
                 }
                 else
                 {
                     save[0] = transform.position;
                     for (int i = 1; i < recordPoint - recordRunPoint + 1; i++)
                         save[i] = path[i - 1 + recordRunPoint];
-                    go.positionCount = recordPoint + 1 - recordRunPoint;
-                    go.SetPositions(save);
+                    routeLine.positionCount = recordPoint + 1 - recordRunPoint;
+                    routeLine.SetPositions(save);
                 }
                 GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 30;
             }
@@ -165,8 +165,8 @@ public class rigidbodyMirror : MonoBehaviour
                 {
                     save[0] = transform.position;
                     save[1] = target;
-                    go.positionCount = 2;
-                    go.SetPositions(save);
+                    routeLine.positionCount = 2;
+                    routeLine.SetPositions(save);
                 }
                 else
                 {
@@ -175,13 +175,13 @@ public class rigidbodyMirror : MonoBehaviour
                         save[i] = path[i - 1 + recordRunPoint];
                     try
                     {
-                        go.positionCount = recordPoint + 1 - recordRunPoint;
+                        routeLine.positionCount = recordPoint + 1 - recordRunPoint;
                     }
                     catch
                     {
                         print(recordPoint.ToString() + recordRunPoint.ToString());
                     }
-                    go.SetPositions(save);
+                    routeLine.SetPositions(save);
                 }
                 if (isPath)
                 {
