@@ -92,7 +92,7 @@ public class Move_IFA_FCC : MonoBehaviour {
     /// <summary>
     /// Screen position of the last right-button press. It tells a click apart from a drag.
     /// </summary>
-    private Vector2 save2;
+    private Vector2 rightPress;
 
     public GameObject UnityMouse;
     
@@ -141,17 +141,17 @@ public class Move_IFA_FCC : MonoBehaviour {
             if (IceEquationSet.activeSelf)
             {
                 IceEquationSet.SetActive(false);
-                foreach (var VARIABLE in other)
+                foreach (var item in other)
                 {
-                    VARIABLE.SetActive(false);
+                    item.SetActive(false);
                 }
             }
             else
             {
                 IceEquationSet.SetActive(true);
-                foreach (var VARIABLE in other)
+                foreach (var item in other)
                 {
-                    VARIABLE.SetActive(true);
+                    item.SetActive(true);
                 }
             }
             
@@ -182,9 +182,9 @@ public class Move_IFA_FCC : MonoBehaviour {
             Ice[9].GetComponent<IFAIceMark>().IceMark();
             Ice[0].GetComponent<IFAIceMark>().IceMark();
             IceEquationSet.SetActive(false);
-            foreach (var VARIABLE in other)
+            foreach (var item in other)
             {
-                VARIABLE.SetActive(false);
+                item.SetActive(false);
             }
         }
         
@@ -457,18 +457,17 @@ public class Move_IFA_FCC : MonoBehaviour {
             // target or selection.
             if (Input.GetKey(KeyCode.N))
             {
-                GameObject c;
                 // Pressing Ctrl clears the pick buffer and the mirror's look pair, so a new pair
                 // can be picked.
                 if (Input.GetKeyDown(KeyCode.LeftControl))
                 {
                     _target[0] = _target[1] = useRigidbodyMirror.GetComponent<rigidbodyMirror>().look[0]
-                        = useRigidbodyMirror.GetComponent<rigidbodyMirror>().look[1] = c = null;
+                        = useRigidbodyMirror.GetComponent<rigidbodyMirror>().look[1] = null;
                 }
                 else if (Input.GetKeyDown(KeyCode.LeftAlt))
                 {
                     _target[0] = _target[1] = useRigidbodyMirror.GetComponent<rigidbodyMirror>().positionAlt[0]
-                        = useRigidbodyMirror.GetComponent<rigidbodyMirror>().positionAlt[1] = c = null;
+                        = useRigidbodyMirror.GetComponent<rigidbodyMirror>().positionAlt[1] = null;
                 }
                 else if (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.LeftControl))
                 {
@@ -721,10 +720,10 @@ public class Move_IFA_FCC : MonoBehaviour {
                         // press and release. Longer drags add no waypoint.
                         if (Input.GetMouseButtonDown(1))
                         {
-                            save2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+                            rightPress = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                         }
                         else if (Input.GetMouseButtonUp(1) &&
-                                 Vector2.Distance(save2, new Vector2(Input.mousePosition.x, Input.mousePosition.y)) <
+                                 Vector2.Distance(rightPress, new Vector2(Input.mousePosition.x, Input.mousePosition.y)) <
                                  5f)
                         {
                             useRigidbodyMirror.transform.parent = null;
@@ -809,10 +808,10 @@ public class Move_IFA_FCC : MonoBehaviour {
                     RaycastHit hit;
                     if (Input.GetMouseButtonDown(1))
                     {
-                        save2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+                        rightPress = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                     }
                     else if (Input.GetMouseButtonUp(1) &&
-                             Vector2.Distance(save2, new Vector2(Input.mousePosition.x, Input.mousePosition.y)) < 5f &&
+                             Vector2.Distance(rightPress, new Vector2(Input.mousePosition.x, Input.mousePosition.y)) < 5f &&
                              Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit,
                                  1000f, Camera.main.cullingMask))
                     {
