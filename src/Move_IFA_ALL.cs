@@ -218,7 +218,7 @@ public class Move_IFA_ALL : MonoBehaviour
                     }
                     if (Control)
                     {
-                        Vector3 a = (target - transform.position).normalized;
+                        Vector3 dir = (target - transform.position).normalized;
                         angley = GO.GetComponent<Transform>().eulerAngles.y;
                         // Degrees are converted to radians. The sine and cosine of the camera yaw
                         // rotate the key direction into camera space.
@@ -231,13 +231,13 @@ public class Move_IFA_ALL : MonoBehaviour
                             // When GO is above MC, the yaw is offset by 180 degrees, which flips
                             // the mapping. The result is a unit direction scaled by S / 50 from
                             // the current position.
-                            target = new Vector3(vsx * a.x + vx * a.z, a.y, vx * a.x - vsx * a.z) * GetComponent<Attributes_IFA_ALL>().S / 50 + transform.position;
+                            target = new Vector3(vsx * dir.x + vx * dir.z, dir.y, vx * dir.x - vsx * dir.z) * GetComponent<Attributes_IFA_ALL>().S / 50 + transform.position;
                         }
                         else
                         {
-                            // Example: angley = 90 gives v = 1 and vs = 0, so a = (1, 0, 0)
+                            // Example: angley = 90 gives v = 1 and vs = 0, so dir = (1, 0, 0)
                             // becomes (0, 0, -1).
-                            target = new Vector3(vs * a.x + v * a.z, a.y, -v * a.x + vs * a.z) * GetComponent<Attributes_IFA_ALL>().S / 50 + transform.position;
+                            target = new Vector3(vs * dir.x + v * dir.z, dir.y, -v * dir.x + vs * dir.z) * GetComponent<Attributes_IFA_ALL>().S / 50 + transform.position;
                         }
 
                     }
@@ -512,10 +512,9 @@ public class Move_IFA_ALL : MonoBehaviour
     public void Change()
     {
 
-        bool strategy = false;
         // Every mode is cleared first, so exactly one flag is set afterwards, or none if the
         // caption matches no entry.
-        Cimera_IFA_ALL.回合制 = Cimera_IFA_ALL.战略视角 = Cimera_IFA_ALL.主视角 = Cimera_IFA_ALL.三维 = Cimera_IFA_ALL.切面 = strategy;
+        Cimera_IFA_ALL.回合制 = Cimera_IFA_ALL.战略视角 = Cimera_IFA_ALL.主视角 = Cimera_IFA_ALL.三维 = Cimera_IFA_ALL.切面 = false;
         if (Dropdown.GetComponent<Dropdown>().captionText.text == "切面")
         {
             Cimera_IFA_ALL.切面 = true;
