@@ -41,15 +41,15 @@ public class Cimera_IFA_ALL : MonoBehaviour
 
     public float speed = 20;
 
-    float save;
+    float mouseAngle;
     #endregion
 
     public static bool MouseUp = true;
 
     public  GameObject ifa;
-    bool use1 = true;
+    bool canShowIfa = true;
 
-    bool ifm;
+    bool showIfa;
 
     private void Start()
     {
@@ -59,17 +59,17 @@ public class Cimera_IFA_ALL : MonoBehaviour
     {
         #region 优先获取指令
 
-        if (Input.GetKeyDown(KeyCode.I)&&use1)
+        if (Input.GetKeyDown(KeyCode.I)&&canShowIfa)
         {
-            ifm = true;
-            use1 = false;
+            showIfa = true;
+            canShowIfa = false;
         }
 
         #endregion
 
-        if (ifm)
+        if (showIfa)
         {
-            ifm = false;
+            showIfa = false;
             ifa.SetActive(true);
         }
         else
@@ -173,9 +173,9 @@ public class Cimera_IFA_ALL : MonoBehaviour
                 mouse = Input.mousePosition;
                 // The angle from the screen's center, at any window size; combined with the
                 // camera's yaw, 57.3 converts degrees to radians.
-                save = Mathf.Atan2(mouse.x - Screen.width / 2f, mouse.y - Screen.height / 2f);
-                x = Mathf.Sin(transform.rotation.eulerAngles.y / 57.3f + save);
-                z = Mathf.Cos(transform.rotation.eulerAngles.y / 57.3f + save);
+                mouseAngle = Mathf.Atan2(mouse.x - Screen.width / 2f, mouse.y - Screen.height / 2f);
+                x = Mathf.Sin(transform.rotation.eulerAngles.y / 57.3f + mouseAngle);
+                z = Mathf.Cos(transform.rotation.eulerAngles.y / 57.3f + mouseAngle);
 
                 // Edge scrolling starts only when the cursor is within 3 pixels of the border or
                 // outside the window.
