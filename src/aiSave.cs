@@ -16,11 +16,11 @@ public class aiSave : MonoBehaviour
         if (isTiming)//为真时才开始计时
         {
             savetime += Time.deltaTime;
-            foreach (GameObject var in save)
+            foreach (GameObject unit in save)
             {
                 // Destroyed Unity objects compare equal to null, so destroyed units count as
                 // cleared.
-                if (var != null)
+                if (unit != null)
                 {
                     return;
                 }
@@ -28,8 +28,7 @@ public class aiSave : MonoBehaviour
             if (next == null)
             {
                 isTiming = false;
-                var text = IFA.GetComponent<Attributes_IFA_ALL>().Win.GetComponent<Text>();
-                text.text += "\n通关时间:" + savetime.ToString();
+                IFA.GetComponent<Attributes_IFA_ALL>().Win.GetComponent<Text>().text += "\n通关时间:" + savetime.ToString();
                 IFA.GetComponent<Attributes_IFA_ALL>().Win.SetActive(true);
                 // ti runs 3 seconds later and may replace the win text.
                 Invoke("ti", 3);
