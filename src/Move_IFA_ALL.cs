@@ -30,7 +30,7 @@ public class Move_IFA_ALL : MonoBehaviour
     public Vector3[] save = new Vector3[30];
     public Vector3[] path = new Vector3[30];
     public bool isPath;
-    LineRenderer go;
+    LineRenderer routeLine;
     public GameObject seeTarget;
     public GameObject look;
 
@@ -79,14 +79,14 @@ public class Move_IFA_ALL : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        go = Instantiate(line);
+        routeLine = Instantiate(line);
         target = transform.position;
-        go.material = GetComponent<Renderer>().material;
+        routeLine.material = GetComponent<Renderer>().material;
         // The drawn line starts as two points at the origin, so nothing visible appears before the
         // first move.
         save[1] = save[0] = Vector3.zero;
-        go.positionCount = 2;
-        go.SetPositions(save);
+        routeLine.positionCount = 2;
+        routeLine.SetPositions(save);
         time = perTime;
 
 
@@ -218,7 +218,7 @@ public class Move_IFA_ALL : MonoBehaviour
                     }
                     if (Control)
                     {
-                        Vector3 a = (target - transform.position).normalized;
+                        Vector3 dir = (target - transform.position).normalized;
                         angley = GO.GetComponent<Transform>().eulerAngles.y;
                         // Degrees are converted to radians. The sine and cosine of the camera yaw
                         // rotate the key direction into camera space.
@@ -231,13 +231,13 @@ public class Move_IFA_ALL : MonoBehaviour
                             // When GO is above MC, the yaw is offset by 180 degrees, which flips
                             // the mapping. The result is a unit direction scaled by S / 50 from
                             // the current position.
-                            target = new Vector3(vsx * a.x + vx * a.z, a.y, vx * a.x - vsx * a.z) * GetComponent<Attributes_IFA_ALL>().S / 50 + transform.position;
+                            target = new Vector3(vsx * dir.x + vx * dir.z, dir.y, vx * dir.x - vsx * dir.z) * GetComponent<Attributes_IFA_ALL>().S / 50 + transform.position;
                         }
                         else
                         {
-                            // Example: angley = 90 gives v = 1 and vs = 0, so a = (1, 0, 0)
+                            // Example: angley = 90 gives v = 1 and vs = 0, so dir = (1, 0, 0)
                             // becomes (0, 0, -1).
-                            target = new Vector3(vs * a.x + v * a.z, a.y, -v * a.x + vs * a.z) * GetComponent<Attributes_IFA_ALL>().S / 50 + transform.position;
+                            target = new Vector3(vs * dir.x + v * dir.z, dir.y, -v * dir.x + vs * dir.z) * GetComponent<Attributes_IFA_ALL>().S / 50 + transform.position;
                         }
 
                     }
@@ -414,8 +414,8 @@ public class Move_IFA_ALL : MonoBehaviour
             {
                 save[0] = transform.position;
                 save[1] = target;
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
             }
             else
             {
@@ -430,8 +430,8 @@ public class Move_IFA_ALL : MonoBehaviour
                 }
                 // The point count must match the number of entries filled above; later entries of
                 // save are stale.
-                go.positionCount = recordPoint + 1 - recordRunPoint;
-                go.SetPositions(save);
+                routeLine.positionCount = recordPoint + 1 - recordRunPoint;
+                routeLine.SetPositions(save);
             }
 
             // Horizontal velocity points at the target, with length S / 50, and vertical velocity
@@ -452,8 +452,8 @@ public class Move_IFA_ALL : MonoBehaviour
             {
                 save[0] = transform.position;
                 save[1] = new Vector3(target.x, 0.5f, target.z);
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
             }
             else
             {
@@ -464,13 +464,13 @@ public class Move_IFA_ALL : MonoBehaviour
                 }
                 try
                 {
-                    go.positionCount = recordPoint + 1 - recordRunPoint;
+                    routeLine.positionCount = recordPoint + 1 - recordRunPoint;
                 }
                 catch
                 {
                     print(recordPoint.ToString() + recordRunPoint.ToString());
                 }
-                go.SetPositions(save);
+                routeLine.SetPositions(save);
             }
             if (isPath)
             {
@@ -512,10 +512,9 @@ public class Move_IFA_ALL : MonoBehaviour
     public void Change()
     {
 
-        bool strategy = false;
         // Every mode is cleared first, so exactly one flag is set afterwards, or none if the
         // caption matches no entry.
-        Cimera_IFA_ALL.回合制 = Cimera_IFA_ALL.战略视角 = Cimera_IFA_ALL.主视角 = Cimera_IFA_ALL.三维 = Cimera_IFA_ALL.切面 = strategy;
+        Cimera_IFA_ALL.回合制 = Cimera_IFA_ALL.战略视角 = Cimera_IFA_ALL.主视角 = Cimera_IFA_ALL.三维 = Cimera_IFA_ALL.切面 = false;
         if (Dropdown.GetComponent<Dropdown>().captionText.text == "切面")
         {
             Cimera_IFA_ALL.切面 = true;

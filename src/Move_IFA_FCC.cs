@@ -92,7 +92,7 @@ public class Move_IFA_FCC : MonoBehaviour {
     /// <summary>
     /// Screen position of the last right-button press. It tells a click apart from a drag.
     /// </summary>
-    private Vector2 save2;
+    private Vector2 rightPress;
 
     public GameObject UnityMouse;
     
@@ -121,12 +121,12 @@ public class Move_IFA_FCC : MonoBehaviour {
         IceEquationSet.transform.GetChild(9).GetComponent<UnityEngine.UI.InputField>().text = Ice[0].GetComponent<IFAIceMark>().a;
         // The route line is a separate instance sharing the IFA renderer's material. It starts as
         // two points at the origin.
-        go = Instantiate(line);
+        routeLine = Instantiate(line);
         target = transform.position;
-        go.material = IFA.GetComponent<Renderer>().material;
+        routeLine.material = IFA.GetComponent<Renderer>().material;
         save[1]=save[0] = Vector3.zero;
-        go.positionCount = 2;
-        go.SetPositions(save);
+        routeLine.positionCount = 2;
+        routeLine.SetPositions(save);
     }
     
     /// <summary>
@@ -141,17 +141,17 @@ public class Move_IFA_FCC : MonoBehaviour {
             if (IceEquationSet.activeSelf)
             {
                 IceEquationSet.SetActive(false);
-                foreach (var VARIABLE in other)
+                foreach (var item in other)
                 {
-                    VARIABLE.SetActive(false);
+                    item.SetActive(false);
                 }
             }
             else
             {
                 IceEquationSet.SetActive(true);
-                foreach (var VARIABLE in other)
+                foreach (var item in other)
                 {
-                    VARIABLE.SetActive(true);
+                    item.SetActive(true);
                 }
             }
             
@@ -182,9 +182,9 @@ public class Move_IFA_FCC : MonoBehaviour {
             Ice[9].GetComponent<IFAIceMark>().IceMark();
             Ice[0].GetComponent<IFAIceMark>().IceMark();
             IceEquationSet.SetActive(false);
-            foreach (var VARIABLE in other)
+            foreach (var item in other)
             {
-                VARIABLE.SetActive(false);
+                item.SetActive(false);
             }
         }
         
@@ -457,18 +457,17 @@ public class Move_IFA_FCC : MonoBehaviour {
             // target or selection.
             if (Input.GetKey(KeyCode.N))
             {
-                GameObject c;
                 // Pressing Ctrl clears the pick buffer and the mirror's look pair, so a new pair
                 // can be picked.
                 if (Input.GetKeyDown(KeyCode.LeftControl))
                 {
                     _target[0] = _target[1] = useRigidbodyMirror.GetComponent<rigidbodyMirror>().look[0]
-                        = useRigidbodyMirror.GetComponent<rigidbodyMirror>().look[1] = c = null;
+                        = useRigidbodyMirror.GetComponent<rigidbodyMirror>().look[1] = null;
                 }
                 else if (Input.GetKeyDown(KeyCode.LeftAlt))
                 {
                     _target[0] = _target[1] = useRigidbodyMirror.GetComponent<rigidbodyMirror>().positionAlt[0]
-                        = useRigidbodyMirror.GetComponent<rigidbodyMirror>().positionAlt[1] = c = null;
+                        = useRigidbodyMirror.GetComponent<rigidbodyMirror>().positionAlt[1] = null;
                 }
                 else if (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.LeftControl))
                 {
@@ -721,10 +720,10 @@ public class Move_IFA_FCC : MonoBehaviour {
                         // press and release. Longer drags add no waypoint.
                         if (Input.GetMouseButtonDown(1))
                         {
-                            save2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+                            rightPress = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                         }
                         else if (Input.GetMouseButtonUp(1) &&
-                                 Vector2.Distance(save2, new Vector2(Input.mousePosition.x, Input.mousePosition.y)) <
+                                 Vector2.Distance(rightPress, new Vector2(Input.mousePosition.x, Input.mousePosition.y)) <
                                  5f)
                         {
                             useRigidbodyMirror.transform.parent = null;
@@ -809,10 +808,10 @@ public class Move_IFA_FCC : MonoBehaviour {
                     RaycastHit hit;
                     if (Input.GetMouseButtonDown(1))
                     {
-                        save2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+                        rightPress = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                     }
                     else if (Input.GetMouseButtonUp(1) &&
-                             Vector2.Distance(save2, new Vector2(Input.mousePosition.x, Input.mousePosition.y)) < 5f &&
+                             Vector2.Distance(rightPress, new Vector2(Input.mousePosition.x, Input.mousePosition.y)) < 5f &&
                              Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit,
                                  1000f, Camera.main.cullingMask))
                     {
@@ -938,8 +937,8 @@ public class Move_IFA_FCC : MonoBehaviour {
             {
                 save[0] = transform.position;
                 save[1] = target;
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
             }
             else
             {
@@ -951,9 +950,9 @@ public class Move_IFA_FCC : MonoBehaviour {
                     save[i] = path[i - 1 + recordRunPoint];
                 }
 
-                go.positionCount = recordPoint - recordRunPoint + 1;
+                routeLine.positionCount = recordPoint - recordRunPoint + 1;
 
-                go.SetPositions(save);
+                routeLine.SetPositions(save);
             }
             
             // 6 units per second, scaled by time, so the unit holds still while V or B pauses.
@@ -967,8 +966,8 @@ public class Move_IFA_FCC : MonoBehaviour {
             {
                 save[0] = transform.position;
                 save[1] = new Vector3(target.x, transform.position.y, target.z);
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
             }
             else
             {
@@ -980,13 +979,13 @@ public class Move_IFA_FCC : MonoBehaviour {
 
                 try
                 {
-                    go.positionCount = recordPoint - recordRunPoint + 1;
+                    routeLine.positionCount = recordPoint - recordRunPoint + 1;
                 }
                 catch
                 {
                     
                 }
-                go.SetPositions(save);
+                routeLine.SetPositions(save);
             }
 
             if (isPath)
@@ -1201,7 +1200,7 @@ public class Move_IFA_FCC : MonoBehaviour {
     /// <summary>
     /// Runtime instance of "line" that draws this unit's route.
     /// </summary>
-    LineRenderer go;
+    LineRenderer routeLine;
 
     public LineRenderer line;
 }
