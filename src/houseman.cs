@@ -3,7 +3,7 @@ using UnityEngine;
 public class houseman : MonoBehaviour
 {
     public bool a = true;
-    private GameObject[] sb;
+    private GameObject[] tiles;
 
     // Start is called before the first frame update
     void Start()
@@ -44,18 +44,18 @@ public class houseman : MonoBehaviour
                 }
             }
         }
-        ABC();
+        AddTileMovers();
     }
-    private void ABC()
+    private void AddTileMovers()
     {
         // This collects every "gezi" object, including tiles from earlier clicks, which already
         // have their yuangemove.
-        sb = GameObject.FindGameObjectsWithTag("gezi");
-        for(int k = 0;k < sb.Length; k++)
+        tiles = GameObject.FindGameObjectsWithTag("gezi");
+        for(int k = 0;k < tiles.Length; k++)
         {
-            if (sb[k].GetComponent<yuangemove>() == null)
+            if (tiles[k].GetComponent<yuangemove>() == null)
             {
-                sb[k].AddComponent<yuangemove>();
+                tiles[k].AddComponent<yuangemove>();
             }
         }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class yuangemove : MonoBehaviour
 {
-    private GameObject[] sb;
+    private GameObject[] tiles;
     public bool b;
     public bool c;
     // Start is called before the first frame update
@@ -31,12 +31,12 @@ public class yuangemove : MonoBehaviour
             if (GameObject.Find("Sphere").GetComponent<Transform>().position == this.transform.position)
             {
                 c = false;
-                sb = GameObject.FindGameObjectsWithTag("gezi");
-                for (int i = 0; i < sb.Length; i++)
+                tiles = GameObject.FindGameObjectsWithTag("gezi");
+                for (int i = 0; i < tiles.Length; i++)
                 {
                     // This destroys every tile, including this one, so the grid has to be rebuilt
                     // with another click.
-                    Destroy(sb[i]);
+                    Destroy(tiles[i]);
                 }
             }
         }
