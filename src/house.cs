@@ -16,13 +16,13 @@ public class house : MonoBehaviour
     private void OnMouseUp()
     {
         // Every click creates a new red sphere tagged "player".
-        GameObject p=GameObject.CreatePrimitive(PrimitiveType.Sphere);
-        p.GetComponent<Renderer>().material.color = Color.red;
-        p.tag = "player";
+        GameObject sphere=GameObject.CreatePrimitive(PrimitiveType.Sphere);
+        sphere.GetComponent<Renderer>().material.color = Color.red;
+        sphere.tag = "player";
         
         // The sphere spawns one unit along z from this building.
-        p.GetComponent<Transform>().position = gameObject.GetComponent<Transform>().position+(new Vector3(0,0,1));
+        sphere.GetComponent<Transform>().position = gameObject.GetComponent<Transform>().position+(new Vector3(0,0,1));
         // Attaches houseman to the sphere just made.
-        p.AddComponent<houseman>();
+        sphere.AddComponent<houseman>();
     }
 }

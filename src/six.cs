@@ -8,10 +8,10 @@ public class SIX : MonoBehaviour
     private void Update()
     {
         
-        Vector2 six = Camera.main.WorldToScreenPoint(transform.position);
-        recTransform.position = six + new Vector2(xOffset / Camera.main.orthographicSize, yOffset);
+        Vector2 screenPoint = Camera.main.WorldToScreenPoint(transform.position);
+        recTransform.position = screenPoint + new Vector2(xOffset / Camera.main.orthographicSize, yOffset);
         // The check uses the anchor's own screen point, before the offsets are added.
-        if (six.x > Screen.width || six.x < 0 || six.y > Screen.height || six.y < 0)
+        if (screenPoint.x > Screen.width || screenPoint.x < 0 || screenPoint.y > Screen.height || screenPoint.y < 0)
         {
             recTransform.gameObject.SetActive(false);
         }
