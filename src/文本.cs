@@ -56,8 +56,8 @@ public class 文本 : MonoBehaviour
 	void InputFieldV(string t)//(API之一)
 	{
 		recond = t;
-		string[] aa = t.Split(' ');
-		GameObject.Find("移动").GetComponent<角色确认>().角色 = aa[0];
+		string[] tokens = t.Split(' ');
+		GameObject.Find("移动").GetComponent<角色确认>().角色 = tokens[0];
 
 		空格数 = 0;
 		// Counts the spaces in the typed line, so 空格数存 below is the number of space-separated
@@ -128,11 +128,11 @@ public class 文本 : MonoBehaviour
 			{
 				// A one-character token is a movement letter. A longer token is treated as an
 				// attack.
-				if (aa[i].Trim().Length == 1)
+				if (tokens[i].Trim().Length == 1)
 				{
 					move[i] = true;
 					yid[i] = yid[i - 1];
-					switch (aa[i])
+					switch (tokens[i])
 					{
 						case "D":
 							// The grid uses three lattice axes. sx is world (1,0,0), sz is
@@ -252,12 +252,12 @@ public class 文本 : MonoBehaviour
 				else
 				{
 					move[i] = false;
-					string[] bb = aa[i].Split('(');
+					string[] moveParts = tokens[i].Split('(');
 					招式n = 0;
 
 					// Counts '(' across the whole line, not just this token. An attack is
 					// dispatched only when the entire command holds exactly two '(', as in
-					// "V(a(c". Splitting on '(' then gives bb[1] as the target and bb[2] as the
+					// "V(a(c". Splitting on '(' then gives moveParts[1] as the target and moveParts[2] as the
 					// power.
 					for (int j = 0; j < t.Trim().Length; j++)
 					{
@@ -268,34 +268,34 @@ public class 文本 : MonoBehaviour
 					}
 					if (招式n == 2)
 					{
-						switch (bb[0])
+						switch (moveParts[0])
 						{
 							case "V":
-								V(i, bb[1], bb[2]);
+								V(i, moveParts[1], moveParts[2]);
 								break;
 							case "B":
-								B(i, bb[1], bb[2]);
+								B(i, moveParts[1], moveParts[2]);
 								break;
 							case "N":
-								N(i, bb[1], bb[2]);
+								N(i, moveParts[1], moveParts[2]);
 								break;
 							case "M":
-								M(i, bb[1], bb[2]);
+								M(i, moveParts[1], moveParts[2]);
 								break;
 							case "I":
-								I(i, bb[1], bb[2]);
+								I(i, moveParts[1], moveParts[2]);
 								break;
 							case "O":
-								O(i, bb[1], bb[2]);
+								O(i, moveParts[1], moveParts[2]);
 								break;
 							case "P":
-								P(i, bb[1], bb[2]);
+								P(i, moveParts[1], moveParts[2]);
 								break;
 							case "K":
-								K(i, bb[1], bb[2]);
+								K(i, moveParts[1], moveParts[2]);
 								break;
 							case "L":
-								L(i, bb[1], bb[2]);
+								L(i, moveParts[1], moveParts[2]);
 								break;
 						}
 					}
