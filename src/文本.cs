@@ -444,22 +444,22 @@ public class 文本 : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Area attack. a is "x,y,z", the target in lattice steps relative to the end cell, and c is
-	/// the power. The radius is r = 4·sqrt(c/6). Example: c = 24 gives sqrt(4) = 2 and r = 8, and
+	/// Area attack. target is "x,y,z", the aim in lattice steps relative to the end cell, and power sets
+	/// the size. The radius is r = 4·sqrt(power/6). Example: power = 24 gives sqrt(4) = 2 and r = 8, and
 	/// the marker scale is r/3, about 2.67.
 	/// </summary>
-	void V(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void V(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 		// While the power is still being typed there is nothing to build.
-		if (c == "")
+		if (power == "")
 		{
 			return;
 		}
-		GameObject.Find("Line").GetComponent<linel>().vector3 = yid[yz];
-		GameObject.Find("高音").GetComponent<Transform>().position = yid[yz];
-		GameObject.Find("高音").GetComponent<Transform>().localScale = new Vector3(Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 / 3, Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 / 3, Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 / 3);
-		string[] at = a.Split(',');
+		GameObject.Find("Line").GetComponent<linel>().vector3 = yid[step];
+		GameObject.Find("高音").GetComponent<Transform>().position = yid[step];
+		GameObject.Find("高音").GetComponent<Transform>().localScale = new Vector3(Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4 / 3, Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4 / 3, Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4 / 3);
+		string[] at = target.Split(',');
 		// Only the three-component form builds the area. One or two components just store the
 		// targets.
 		if (at.Length != 0)
@@ -491,17 +491,17 @@ public class 文本 : MonoBehaviour
 				}
 				j = 0;
 				// h starts at 0, so only the unit's layer and the layers above it are scanned.
-				for (int i = (int)(-Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 - 1); i < Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 + 1; i++)
+				for (int i = (int)(-Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4 - 1); i < Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4 + 1; i++)
 				{
-					for (int h = 0; h < Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 + 1; h++)
+					for (int h = 0; h < Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4 + 1; h++)
 					{
-						for (int g = (int)(-Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 - 1); g < Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4 + 1; g++)
+						for (int g = (int)(-Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4 - 1); g < Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4 + 1; g++)
 						{
 							// i²+h²+g²+ih+hg+ig is the squared length of a lattice offset on these
 							// 60-degree axes. A cell is kept when it is inside radius r and its
 							// cosine to the target direction is at least 0.5, which is within 60
 							// degrees of the aim.
-							if (!((Mathf.Pow(i, 2) + Mathf.Pow(h, 2) + Mathf.Pow(g, 2) + i * h + h * g + i * g) >= Mathf.Pow(Mathf.Pow(int.Parse(c) / 6f, 0.5f) * 4, 2) || (targetx * i + targety * h + targetz * g + 0.5f * targetx * h + 0.5f * targetx * g + 0.5f * targety * i + 0.5f * targety * g + 0.5f * targetz * i + 0.5f * targetz * h) / Mathf.Pow(Mathf.Pow(i, 2) + Mathf.Pow(h, 2) + Mathf.Pow(g, 2) + i * h + h * g + i * g, 0.5f) / Mathf.Pow(Mathf.Pow(targetx, 2) + Mathf.Pow(targety, 2) + Mathf.Pow(targetz, 2) + targetx * targety + targety * targetz + targetx * targetz, 0.5f) < 0.5f))
+							if (!((Mathf.Pow(i, 2) + Mathf.Pow(h, 2) + Mathf.Pow(g, 2) + i * h + h * g + i * g) >= Mathf.Pow(Mathf.Pow(int.Parse(power) / 6f, 0.5f) * 4, 2) || (targetx * i + targety * h + targetz * g + 0.5f * targetx * h + 0.5f * targetx * g + 0.5f * targety * i + 0.5f * targety * g + 0.5f * targetz * i + 0.5f * targetz * h) / Mathf.Pow(Mathf.Pow(i, 2) + Mathf.Pow(h, 2) + Mathf.Pow(g, 2) + i * h + h * g + i * g, 0.5f) / Mathf.Pow(Mathf.Pow(targetx, 2) + Mathf.Pow(targety, 2) + Mathf.Pow(targetz, 2) + targetx * targety + targety * targetz + targetx * targetz, 0.5f) < 0.5f))
 							{
 								// The unit's own cell is excluded.
 								if (i != 0 || h != 0 || g != 0)
@@ -513,7 +513,7 @@ public class 文本 : MonoBehaviour
 									// test below.
 									招式攻击坐标记录[j] = new Vector3(i + GameObject.Find("移动").GetComponent<角色确认>().sx, h + GameObject.Find("移动").GetComponent<角色确认>().sy, g + GameObject.Find("移动").GetComponent<角色确认>().sz);
 									j++;
-									moni.GetComponent<Transform>().position = yid[yz] + new Vector3(i + 0.5f * h + 0.5f * g, 0.816f * h, 0.289f * h + 0.866f * g);
+									moni.GetComponent<Transform>().position = yid[step] + new Vector3(i + 0.5f * h + 0.5f * g, 0.816f * h, 0.289f * h + 0.866f * g);
 								}
 							}
 						}
@@ -533,11 +533,11 @@ public class 文本 : MonoBehaviour
 								(Pokemon[r].GetComponent<weizload>().y - GameObject.Find("移动").GetComponent<角色确认>().sy) * (Pokemon[r].GetComponent<weizload>().z - GameObject.Find("移动").GetComponent<角色确认>().sz)
 								+ (Pokemon[r].GetComponent<weizload>().x - GameObject.Find("移动").GetComponent<角色确认>().sx) * (Pokemon[r].GetComponent<weizload>().z - GameObject.Find("移动").GetComponent<角色确认>().sz), 0.5f);
 							// Damage scales with the attacker's Hattack·C over the defender's D,
-							// times 90·((16(c/6)²/d² − 1)/15). Example: with c = 6 the factor is 1
+							// times 90·((16(power/6)²/d² − 1)/15). Example: with power = 6 the factor is 1
 							// at d = 1 and 0 at d = 4.
 							int jx = (int)(
 								GameObject.Find(GameObject.Find("移动").GetComponent<角色确认>().角色).GetComponent<weizload>().Hattack * GameObject.Find(GameObject.Find("移动").GetComponent<角色确认>().角色).GetComponent<weizload>().C / Pokemon[r].GetComponent<weizload>().D
-								* 90f * ((16f * float.Parse(c) / 6f * float.Parse(c) / 6f / yjq / yjq - 1f) / 15f));
+								* 90f * ((16f * float.Parse(power) / 6f * float.Parse(power) / 6f / yjq / yjq - 1f) / 15f));
 							damagel[y] = Pokemon[r].name + " " + jx + " " + 0 + " " + 0 + " " + 0 + " " + 0 + " " + 0;
 							y++;
 						}
@@ -552,9 +552,9 @@ public class 文本 : MonoBehaviour
 	/// 4, about two steps, is used as is. Otherwise it is reduced to its smallest integer step in
 	/// the same direction.
 	/// </summary>
-	void B(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void B(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 		int x = 0;
 		int y = 0;
 		int z = 0;
@@ -653,26 +653,26 @@ public class 文本 : MonoBehaviour
 		}
 		GameObject moni = Instantiate(GameObject.Find("fcc"));
 		moni.tag = "gezi";
-		moni.GetComponent<Transform>().position = yid[yz] + new Vector3(x + 0.5f * y + 0.5f * z, 0.816f * y, 0.289f * y + 0.866f * z);
+		moni.GetComponent<Transform>().position = yid[step] + new Vector3(x + 0.5f * y + 0.5f * z, 0.816f * y, 0.289f * y + 0.866f * z);
 	}
-	void N(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void N(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 	}
-	void M(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void M(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 	}
-	void I(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void I(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 	}
 	/// <summary>
 	/// Places a single marker on the unit's own current step position.
 	/// </summary>
-	void O(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void O(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 		GameObject[] evr;
 		evr = GameObject.FindGameObjectsWithTag("gezi");
 		if (evr.Length == 1)
@@ -681,18 +681,18 @@ public class 文本 : MonoBehaviour
 		}
 		GameObject moni = Instantiate(GameObject.Find("fcc"));
 		moni.tag = "gezi";
-		moni.GetComponent<Transform>().position = yid[yz];
+		moni.GetComponent<Transform>().position = yid[step];
 	}
-	void K(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void K(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 	}
-	void L(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void L(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 	}
-	void P(int yz, string a, string c)//招式之一(v(x,y,z,32768))
+	void P(int step, string target, string power)//招式之一(v(x,y,z,32768))
 	{
-		yid[yz] = yid[yz - 1];
+		yid[step] = yid[step - 1];
 	}
 }
