@@ -481,7 +481,7 @@ public class 文本 : MonoBehaviour
 				GameObject.Find("abc").GetComponent<Transform>().position = GameObject.Find("unity移动坐标").GetComponent<Transform>().position;
 				// Converts the lattice target plus the unit's end cell into world space using the
 				// three axis vectors, then raises it 0.816.
-				GameObject.Find("unity移动坐标").GetComponent<Transform>().position = (float)(targetx + GameObject.Find("移动").GetComponent<角色确认>().sx) * new Vector3(1, 0, 0) + (float)(targety + GameObject.Find("移动").GetComponent<角色确认>().sy) * new Vector3(0.5f, 0.816f, 0.289f) + (float)(targetz + GameObject.Find("移动").GetComponent<角色确认>().sz) * new Vector3(0.5f, 0, 0.866f) + new Vector3(0, 0.816f, 0);
+				GameObject.Find("unity移动坐标").GetComponent<Transform>().position = (targetx + GameObject.Find("移动").GetComponent<角色确认>().sx) * new Vector3(1, 0, 0) + (targety + GameObject.Find("移动").GetComponent<角色确认>().sy) * new Vector3(0.5f, 0.816f, 0.289f) + (targetz + GameObject.Find("移动").GetComponent<角色确认>().sz) * new Vector3(0.5f, 0, 0.866f) + new Vector3(0, 0.816f, 0);
 				GameObject.Find("SAVE").GetComponent<Transform>().position = GameObject.Find("abc").GetComponent<Transform>().position;
 				int j;
 				yuange = GameObject.FindGameObjectsWithTag("gezi");
