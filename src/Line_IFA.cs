@@ -81,8 +81,8 @@ public class Line_IFA : MonoBehaviour
                     if (copies == 0)
                     {
                         copies += 1;
-                        // Instantiate copies this GameObject with its current field values, so the
-                        // child starts with copies already at the value copied here. It is parented to
+                        // Instantiate copies this GameObject's serialized fields; copies is private, so
+                        // the child starts with its own count at 0. It is parented to
                         // this segment, which means destroying a parent segment also removes the
                         // rest of the chain.
                         go = Instantiate(gameObject);
