@@ -517,22 +517,22 @@ public class Attack_IFA_NRTT : MonoBehaviour
                                 e = dis * dis;
                                 // p and q set up the resolvent cubic of the quartic. u is a cube
                                 // root taken through Cardano's form.
-                                p = (Complex)((c * c + 12 * a * e - 3 * b * d) / 9);
-                                q = (Complex)((27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54);
+                                p = (c * c + 12 * a * e - 3 * b * d) / 9;
+                                q = (27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54;
                                 D = Sqrt(q * q - p * p * p);
 
                                 // Taking the larger of |q + D| and |q − D| avoids cancellation, so
                                 // u does not come out near zero from rounding.
-                                if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, (Complex)((float)1 / 3));
-                                else u = Pow(q - D, (Complex)((float)1 / 3));
+                                if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, 1f / 3);
+                                else u = Pow(q - D, 1f / 3);
                                 // When u is zero, v = p/u would divide by zero, so v is set
                                 // straight to 0.
-                                if (u.Equals(0)) v = (Complex)0;
+                                if (u.Equals(0)) v = 0;
                                 else v = p / u;
                                 // w is the primitive cube root of unity (−1/2 + i·√3/2). Pairing
                                 // the powers of w with u and v gives the three roots of the cubic,
                                 // and each one yields a candidate m.
-                                w = new Complex(-(float)0.5, (Mathf.Pow(3, (float)0.5) / 2));
+                                w = new Complex(-0.5f, (Mathf.Pow(3, 0.5f) / 2));
                                 m1 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 0) * u + Pow(w, 3) * v));
                                 m2 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 1) * u + Pow(w, 2) * v));
                                 m3 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 2) * u + Pow(w, 1) * v));
@@ -616,15 +616,15 @@ public class Attack_IFA_NRTT : MonoBehaviour
                                     2 * (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized.z * Emery.GetComponent<Move_IFA_NRTT>().speed * (Emery.transform.position - transform.position).z +
                                     2 * (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized.x * Emery.GetComponent<Move_IFA_NRTT>().speed * (Emery.transform.position - transform.position).x;
                                 e = dis * dis;
-                                p = (Complex)((c * c + 12 * a * e - 3 * b * d) / 9);
-                                q = (Complex)((27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54);
+                                p = (c * c + 12 * a * e - 3 * b * d) / 9;
+                                q = (27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54;
                                 D = Sqrt(q * q - p * p * p);
 
-                                if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, (Complex)((float)1 / 3));
-                                else u = Pow(q - D, (Complex)((float)1 / 3));
-                                if (u.Equals(0)) v = (Complex)0;
+                                if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, 1f / 3);
+                                else u = Pow(q - D, 1f / 3);
+                                if (u.Equals(0)) v = 0;
                                 else v = p / u;
-                                w = new Complex(-(float)0.5, (Mathf.Pow(3, (float)0.5) / 2));
+                                w = new Complex(-0.5f, (Mathf.Pow(3, 0.5f) / 2));
                                 m1 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 0) * u + Pow(w, 3) * v));
                                 m2 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 1) * u + Pow(w, 2) * v));
                                 m3 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 2) * u + Pow(w, 1) * v));
@@ -696,7 +696,7 @@ public class Attack_IFA_NRTT : MonoBehaviour
                             c = dis * dis;
                             // Mathf.Pow of a negative base to the power 0.5 returns NaN. So when
                             // the discriminant is negative, t is NaN and so is the velocity.
-                            t = (-b - Mathf.Pow(b * b - 4 * a * c, (float)0.5f)) / (2 * a);
+                            t = (-b - Mathf.Pow(b * b - 4 * a * c, 0.5f)) / (2 * a);
                             Rigidbody rb = go.GetComponent<Rigidbody>();
                             // Aims at the predicted meeting point: the enemy's offset plus its
                             // velocity times t, scaled to GoSpeed.
@@ -765,7 +765,7 @@ public class Attack_IFA_NRTT : MonoBehaviour
             {
                 // The square root is taken in Complex, so a negative discriminant gives a finite
                 // real part and not NaN.
-                t4 = (-b - Sqrt((Complex)(float)((b * b) - 4 * a * c))) / 2 / a;
+                t4 = (-b - Sqrt((Complex)((b * b) - 4 * a * c))) / 2 / a;
                 t = (float)t4.Re;
             }
             else
@@ -804,15 +804,15 @@ public class Attack_IFA_NRTT : MonoBehaviour
                 2 * Emery.GetComponent<Rigidbody>().velocity.z * (Emery.transform.position - transform.position).z +
                 2 * Emery.GetComponent<Rigidbody>().velocity.x * (Emery.transform.position - transform.position).x;
             e = dis * dis;
-            p = (Complex)((c * c + 12 * a * e - 3 * b * d) / 9);
-            q = (Complex)((27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54);
+            p = (c * c + 12 * a * e - 3 * b * d) / 9;
+            q = (27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54;
             D = Sqrt(q * q - p * p * p);
 
-            if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, (Complex)((float)1 / 3));
-            else u = Pow(q - D, (Complex)((float)1 / 3));
-            if (u.Equals(0)) v = (Complex)0;
+            if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, 1f / 3);
+            else u = Pow(q - D, 1f / 3);
+            if (u.Equals(0)) v = 0;
             else v = p / u;
-            w = new Complex(-(float)0.5, (Mathf.Pow(3, (float)0.5) / 2));
+            w = new Complex(-0.5f, (Mathf.Pow(3, 0.5f) / 2));
             m1 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 0) * u + Pow(w, 3) * v));
             m2 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 1) * u + Pow(w, 2) * v));
             m3 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 2) * u + Pow(w, 1) * v));
