@@ -574,11 +574,10 @@ public class Attack_IFA_NRTT : MonoBehaviour
                                     go = Instantiate(go2);
                                     go.transform.position = transform.position;
                                     go.GetComponent<DestroyController>().Father = transform.gameObject;
-                                    Rigidbody rb = go.GetComponent<Rigidbody>();
                                     // The aim point is raised by 5t², which is ½·10·t², so the
                                     // gravity drop during the flight brings the shot down onto the
                                     // enemy.
-                                    rb.velocity = (Emery.transform.position - transform.position + new Vector3(0, 5 * t * t + 0.1f * t, 0)).normalized * GoSpeed;
+                                    go.GetComponent<Rigidbody>().velocity = (Emery.transform.position - transform.position + new Vector3(0, 5 * t * t + 0.1f * t, 0)).normalized * GoSpeed;
                                     // The projectile is destroyed 10 s after spawning whether it
                                     // hit or not.
                                     Destroy(go, 10);
@@ -656,11 +655,10 @@ public class Attack_IFA_NRTT : MonoBehaviour
                                     go = Instantiate(go2);
                                     go.transform.position = transform.position;
                                     go.GetComponent<DestroyController>().Father = transform.gameObject;
-                                    Rigidbody rb = go.GetComponent<Rigidbody>();
                                     // The aim point is the enemy's predicted position after t
                                     // seconds, raised by the gravity drop, and then scaled to
                                     // GoSpeed.
-                                    rb.velocity = (Emery.transform.position - transform.position + new Vector3(0, 5 * t * t + 0.1f * t, 0) +
+                                    go.GetComponent<Rigidbody>().velocity = (Emery.transform.position - transform.position + new Vector3(0, 5 * t * t + 0.1f * t, 0) +
                                         (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized * Emery.GetComponent<Move_IFA_NRTT>().speed * t).normalized * GoSpeed;
                                     Destroy(go, 10);
                                     runTime -= 0.2f;
@@ -697,10 +695,9 @@ public class Attack_IFA_NRTT : MonoBehaviour
                             // Mathf.Pow of a negative base to the power 0.5 returns NaN. So when
                             // the discriminant is negative, t is NaN and so is the velocity.
                             t = (-b - Mathf.Pow(b * b - 4 * a * c, 0.5f)) / (2 * a);
-                            Rigidbody rb = go.GetComponent<Rigidbody>();
                             // Aims at the predicted meeting point: the enemy's offset plus its
                             // velocity times t, scaled to GoSpeed.
-                            rb.velocity = (Emery.transform.position - transform.position + (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized * Emery.GetComponent<Move_IFA_NRTT>().speed * t).normalized * GoSpeed;
+                            go.GetComponent<Rigidbody>().velocity = (Emery.transform.position - transform.position + (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized * Emery.GetComponent<Move_IFA_NRTT>().speed * t).normalized * GoSpeed;
                             Destroy(go, 30);
                         }
                         break;
