@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using DWORD = System.Byte;
-using static UnityEngine.Camera;
-using Image = UnityEngine.UI.Image;
 using static System.MathF;
 using static MathX; // to use Complex
 
