@@ -14,7 +14,7 @@ public class Move_IFA_NRTT : MonoBehaviour {
 	/// path holds 30 points, which caps the route length; save holds them and the unit's own position.
 	/// </summary>
 	public Vector3[] save = new Vector3[31];
-	private LineRenderer go;//运动
+	private LineRenderer routeLine;//运动
 	public int record = 0;//路线坐标记录
 	public Vector3[] path = new Vector3[30];//路线坐标点
 	public int recordPoint;//路线坐标点总数
@@ -31,12 +31,12 @@ public class Move_IFA_NRTT : MonoBehaviour {
 	void Start()
 	{
 		target = transform.position;
-		go = Instantiate(line);
+		routeLine = Instantiate(line);
 		// The route line uses this unit's material.
-		go.material = GetComponent<Renderer>().material;
+		routeLine.material = GetComponent<Renderer>().material;
 		save[0] = save[1] = Vector3.zero;
-		go.positionCount = 2;
-		go.SetPositions(save);
+		routeLine.positionCount = 2;
+		routeLine.SetPositions(save);
 	}
 	void Update()
 	{
@@ -98,8 +98,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 			{
 				save[0] = transform.position;
 				save[1] = target;
-				go.positionCount = 2;
-				go.SetPositions(save);
+				routeLine.positionCount = 2;
+				routeLine.SetPositions(save);
 			}
 			else
 			{
@@ -112,13 +112,13 @@ public class Move_IFA_NRTT : MonoBehaviour {
 				}
 				try
 				{
-					go.positionCount = recordPoint + 1 - recordRunPoint;
+					routeLine.positionCount = recordPoint + 1 - recordRunPoint;
 				}
 				catch
 				{
 					print(recordPoint.ToString() + recordRunPoint.ToString());
 				}
-				go.SetPositions(save);
+				routeLine.SetPositions(save);
 			}
 			transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
 			seeTarget.transform.LookAt(target);
@@ -351,8 +351,8 @@ public class Move_IFA_NRTT : MonoBehaviour {
 		target = transform.position;
 		save[0] = transform.position;
 		save[1] = transform.position;
-		go.positionCount = 2;
-		go.SetPositions(save);
+		routeLine.positionCount = 2;
+		routeLine.SetPositions(save);
 		seeTarget.transform.rotation = look.transform.rotation;
 	}
 	/// <summary>
