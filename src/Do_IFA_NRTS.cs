@@ -3,7 +3,7 @@ using UnityEngine;
 public class Do_IFA_NRTS : MonoBehaviour
 {
 	public Vector3 TargetSpeed;
-	private float pi = 3.1415927f;
+	private float pi = Mathf.PI;
 	public float SpeedMax = 24f;
 	public float addSpeed = 3f;
 	public Vector3 Speed;
