@@ -28,10 +28,10 @@ public class Team : MonoBehaviour
                 // Every child of this object must carry Move_IFA_NRTT, otherwise GetComponent
                 // returns null and the deselect throws. All units are deselected even if the group
                 // turns out empty.
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 // Entries after the first null are ignored, so a gap hides later members. A
                 // zero-length array selects nothing.
@@ -45,10 +45,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha1))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team1.Length; i++)
                 {
@@ -60,10 +60,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha2))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team2.Length; i++)
                 {
@@ -75,10 +75,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha3))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team3.Length; i++)
                 {
@@ -90,10 +90,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha4))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team4.Length; i++)
                 {
@@ -105,10 +105,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha5))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team5.Length; i++)
                 {
@@ -120,10 +120,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha6))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team6.Length; i++)
                 {
@@ -135,10 +135,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha7))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team7.Length; i++)
                 {
@@ -150,10 +150,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha8))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team8.Length; i++)
                 {
@@ -165,10 +165,10 @@ public class Team : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.Alpha9))
             {
-                foreach (Transform nodeOfTemp in transform)
+                foreach (Transform child in transform)
                 {
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().self = false;
-                    nodeOfTemp.GetComponent<Move_IFA_NRTT>().Control();
+                    child.GetComponent<Move_IFA_NRTT>().self = false;
+                    child.GetComponent<Move_IFA_NRTT>().Control();
                 }
                 for (int i = 0; i < team9.Length; i++)
                 {
