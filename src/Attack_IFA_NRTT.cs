@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using DWORD = System.Byte;
-using static UnityEngine.Camera;
-using Image = UnityEngine.UI.Image;
 using static System.MathF;
 using static MathX; // to use Complex
 
@@ -517,22 +514,22 @@ public class Attack_IFA_NRTT : MonoBehaviour
                                 e = dis * dis;
                                 // p and q set up the resolvent cubic of the quartic. u is a cube
                                 // root taken through Cardano's form.
-                                p = (Complex)((c * c + 12 * a * e - 3 * b * d) / 9);
-                                q = (Complex)((27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54);
+                                p = (c * c + 12 * a * e - 3 * b * d) / 9;
+                                q = (27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54;
                                 D = Sqrt(q * q - p * p * p);
 
                                 // Taking the larger of |q + D| and |q − D| avoids cancellation, so
                                 // u does not come out near zero from rounding.
-                                if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, (Complex)((float)1 / 3));
-                                else u = Pow(q - D, (Complex)((float)1 / 3));
+                                if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, 1f / 3);
+                                else u = Pow(q - D, 1f / 3);
                                 // When u is zero, v = p/u would divide by zero, so v is set
                                 // straight to 0.
-                                if (u.Equals(0)) v = (Complex)0;
+                                if (u.Equals(0)) v = 0;
                                 else v = p / u;
                                 // w is the primitive cube root of unity (−1/2 + i·√3/2). Pairing
                                 // the powers of w with u and v gives the three roots of the cubic,
                                 // and each one yields a candidate m.
-                                w = new Complex(-(float)0.5, (Mathf.Pow(3, (float)0.5) / 2));
+                                w = new Complex(-0.5f, (Mathf.Pow(3, 0.5f) / 2));
                                 m1 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 0) * u + Pow(w, 3) * v));
                                 m2 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 1) * u + Pow(w, 2) * v));
                                 m3 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 2) * u + Pow(w, 1) * v));
@@ -574,11 +571,10 @@ public class Attack_IFA_NRTT : MonoBehaviour
                                     go = Instantiate(go2);
                                     go.transform.position = transform.position;
                                     go.GetComponent<DestroyController>().Father = transform.gameObject;
-                                    Rigidbody rb = go.GetComponent<Rigidbody>();
                                     // The aim point is raised by 5t², which is ½·10·t², so the
                                     // gravity drop during the flight brings the shot down onto the
                                     // enemy.
-                                    rb.velocity = (Emery.transform.position - transform.position + new Vector3(0, 5 * t * t + 0.1f * t, 0)).normalized * GoSpeed;
+                                    go.GetComponent<Rigidbody>().velocity = (Emery.transform.position - transform.position + new Vector3(0, 5 * t * t + 0.1f * t, 0)).normalized * GoSpeed;
                                     // The projectile is destroyed 10 s after spawning whether it
                                     // hit or not.
                                     Destroy(go, 10);
@@ -616,15 +612,15 @@ public class Attack_IFA_NRTT : MonoBehaviour
                                     2 * (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized.z * Emery.GetComponent<Move_IFA_NRTT>().speed * (Emery.transform.position - transform.position).z +
                                     2 * (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized.x * Emery.GetComponent<Move_IFA_NRTT>().speed * (Emery.transform.position - transform.position).x;
                                 e = dis * dis;
-                                p = (Complex)((c * c + 12 * a * e - 3 * b * d) / 9);
-                                q = (Complex)((27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54);
+                                p = (c * c + 12 * a * e - 3 * b * d) / 9;
+                                q = (27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54;
                                 D = Sqrt(q * q - p * p * p);
 
-                                if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, (Complex)((float)1 / 3));
-                                else u = Pow(q - D, (Complex)((float)1 / 3));
-                                if (u.Equals(0)) v = (Complex)0;
+                                if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, 1f / 3);
+                                else u = Pow(q - D, 1f / 3);
+                                if (u.Equals(0)) v = 0;
                                 else v = p / u;
-                                w = new Complex(-(float)0.5, (Mathf.Pow(3, (float)0.5) / 2));
+                                w = new Complex(-0.5f, (Mathf.Pow(3, 0.5f) / 2));
                                 m1 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 0) * u + Pow(w, 3) * v));
                                 m2 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 1) * u + Pow(w, 2) * v));
                                 m3 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 2) * u + Pow(w, 1) * v));
@@ -656,11 +652,10 @@ public class Attack_IFA_NRTT : MonoBehaviour
                                     go = Instantiate(go2);
                                     go.transform.position = transform.position;
                                     go.GetComponent<DestroyController>().Father = transform.gameObject;
-                                    Rigidbody rb = go.GetComponent<Rigidbody>();
                                     // The aim point is the enemy's predicted position after t
                                     // seconds, raised by the gravity drop, and then scaled to
                                     // GoSpeed.
-                                    rb.velocity = (Emery.transform.position - transform.position + new Vector3(0, 5 * t * t + 0.1f * t, 0) +
+                                    go.GetComponent<Rigidbody>().velocity = (Emery.transform.position - transform.position + new Vector3(0, 5 * t * t + 0.1f * t, 0) +
                                         (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized * Emery.GetComponent<Move_IFA_NRTT>().speed * t).normalized * GoSpeed;
                                     Destroy(go, 10);
                                     runTime -= 0.2f;
@@ -696,11 +691,10 @@ public class Attack_IFA_NRTT : MonoBehaviour
                             c = dis * dis;
                             // Mathf.Pow of a negative base to the power 0.5 returns NaN. So when
                             // the discriminant is negative, t is NaN and so is the velocity.
-                            t = (-b - Mathf.Pow(b * b - 4 * a * c, (float)0.5f)) / (2 * a);
-                            Rigidbody rb = go.GetComponent<Rigidbody>();
+                            t = (-b - Mathf.Pow(b * b - 4 * a * c, 0.5f)) / (2 * a);
                             // Aims at the predicted meeting point: the enemy's offset plus its
                             // velocity times t, scaled to GoSpeed.
-                            rb.velocity = (Emery.transform.position - transform.position + (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized * Emery.GetComponent<Move_IFA_NRTT>().speed * t).normalized * GoSpeed;
+                            go.GetComponent<Rigidbody>().velocity = (Emery.transform.position - transform.position + (Emery.GetComponent<Move_IFA_NRTT>().target - Emery.transform.position).normalized * Emery.GetComponent<Move_IFA_NRTT>().speed * t).normalized * GoSpeed;
                             Destroy(go, 30);
                         }
                         break;
@@ -765,7 +759,7 @@ public class Attack_IFA_NRTT : MonoBehaviour
             {
                 // The square root is taken in Complex, so a negative discriminant gives a finite
                 // real part and not NaN.
-                t4 = (-b - Sqrt((Complex)(float)((b * b) - 4 * a * c))) / 2 / a;
+                t4 = (-b - Sqrt((Complex)((b * b) - 4 * a * c))) / 2 / a;
                 t = (float)t4.Re;
             }
             else
@@ -804,15 +798,15 @@ public class Attack_IFA_NRTT : MonoBehaviour
                 2 * Emery.GetComponent<Rigidbody>().velocity.z * (Emery.transform.position - transform.position).z +
                 2 * Emery.GetComponent<Rigidbody>().velocity.x * (Emery.transform.position - transform.position).x;
             e = dis * dis;
-            p = (Complex)((c * c + 12 * a * e - 3 * b * d) / 9);
-            q = (Complex)((27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54);
+            p = (c * c + 12 * a * e - 3 * b * d) / 9;
+            q = (27 * a * d * d + 2 * c * c * c + 27 * b * b * e - 72 * a * c * e - 9 * b * c * d) / 54;
             D = Sqrt(q * q - p * p * p);
 
-            if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, (Complex)((float)1 / 3));
-            else u = Pow(q - D, (Complex)((float)1 / 3));
-            if (u.Equals(0)) v = (Complex)0;
+            if ((q + D).Modulus() > (q - D).Modulus()) u = Pow(q + D, 1f / 3);
+            else u = Pow(q - D, 1f / 3);
+            if (u.Equals(0)) v = 0;
             else v = p / u;
-            w = new Complex(-(float)0.5, (Mathf.Pow(3, (float)0.5) / 2));
+            w = new Complex(-0.5f, (Mathf.Pow(3, 0.5f) / 2));
             m1 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 0) * u + Pow(w, 3) * v));
             m2 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 1) * u + Pow(w, 2) * v));
             m3 = Sqrt(b * b - 8 * a * c / 3 + 4 * a * (Pow(w, 2) * u + Pow(w, 1) * v));
