@@ -25,19 +25,19 @@ public class Move_All : MonoBehaviour
 
     public GameObject Emery;
     public LineRenderer line;
-    LineRenderer go;
+    LineRenderer routeLine;
     public GameObject[] son;
     public int teamNumber;
     // Start is called before the first frame update
     void Start()
     {
         agent = GetComponent<NavMeshAgent>();
-        go = Instantiate(line);
+        routeLine = Instantiate(line);
         target = transform.position;
-        go.material = GetComponent<Renderer>().material;
+        routeLine.material = GetComponent<Renderer>().material;
         save[1] = save[0] = new Vector3(0, 0, 0);
-        go.positionCount = 2;
-        go.SetPositions(save);
+        routeLine.positionCount = 2;
+        routeLine.SetPositions(save);
     }
 
     // Update is called once per frame
@@ -69,8 +69,8 @@ public class Move_All : MonoBehaviour
             {
                 save[0] = transform.position;
                 save[1] = target;
-                go.positionCount = 2;
-                go.SetPositions(save);
+                routeLine.positionCount = 2;
+                routeLine.SetPositions(save);
 
             }
             else if (isPath)
@@ -84,8 +84,8 @@ public class Move_All : MonoBehaviour
                 {
                     // A bad positionCount, such as more than the 31 slots in save, is caught here
                     // and only the two counters are printed.
-                    go.positionCount = recordPoint + 1 - recordRunPoint;
-                    go.SetPositions(save);
+                    routeLine.positionCount = recordPoint + 1 - recordRunPoint;
+                    routeLine.SetPositions(save);
                 }
                 catch
                 {
@@ -97,8 +97,8 @@ public class Move_All : MonoBehaviour
         {
             save[0] = transform.position;
             save[1] = transform.position;
-            go.positionCount = 2;
-            go.SetPositions(save);
+            routeLine.positionCount = 2;
+            routeLine.SetPositions(save);
             agent.SetDestination(transform.position);
         }
         else if (isPath)
@@ -115,8 +115,8 @@ public class Move_All : MonoBehaviour
             }
             try
             {
-                go.positionCount = recordPoint + 1 - recordRunPoint;
-                go.SetPositions(save);
+                routeLine.positionCount = recordPoint + 1 - recordRunPoint;
+                routeLine.SetPositions(save);
             }
             catch
             {
@@ -140,7 +140,7 @@ public class Move_All : MonoBehaviour
     {
         // The route line and the son objects are not children of this unit, so they are destroyed
         // here by hand.
-        Destroy(go.gameObject);
+        Destroy(routeLine.gameObject);
         foreach (GameObject i in son)
         {
             Destroy(i);

@@ -169,7 +169,7 @@ namespace Scenes
                     if (ai.t != 0) s += " t=" + Host.N(ai.t);
                     if (m.isPath)
                     {
-                        var line = (LineRenderer)Field(m, "go");
+                        var line = (LineRenderer)Field(m, "routeLine");
                         s += " route=" + string.Join("", Enumerable.Range(0, line.positionCount).Select(i => Host.V(line.GetPosition(i))));
                     }
                 }
