@@ -403,13 +403,13 @@ public class IFASelf : MonoBehaviour
                         if (realuse)
                         {
                             realuse = false;
-                            GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(1, 1, 1);
+                            GameObject.Find("light").GetComponent<Light>().color = new Color(1, 1, 1);
                             seepos.SetActive(false);
                         }
                         else
                         {
                             realuse = true;
-                            GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(0, 0, 0);
+                            GameObject.Find("light").GetComponent<Light>().color = new Color(0, 0, 0);
                             seepos.SetActive(true);
                         }
                     }
@@ -426,14 +426,14 @@ public class IFASelf : MonoBehaviour
                     if (realuse)
                     {
                         realuse = false;
-                        GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(1, 1, 1);
+                        GameObject.Find("light").GetComponent<Light>().color = new Color(1, 1, 1);
                         seepos.SetActive(false);
                     }
                     else
                     {
                         realuse = true;
                         have = null;
-                        GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(0, 0, 0);
+                        GameObject.Find("light").GetComponent<Light>().color = new Color(0, 0, 0);
                         seepos.SetActive(true);
                     }
                 }
@@ -451,13 +451,13 @@ public class IFASelf : MonoBehaviour
                         if (realuse)
                         {
                             realuse = false;
-                            GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(1, 1, 1);
+                            GameObject.Find("light").GetComponent<Light>().color = new Color(1, 1, 1);
                             seepos.SetActive(false);
                         }
                         else
                         {
                             realuse = true;
-                            GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(0, 0, 0);
+                            GameObject.Find("light").GetComponent<Light>().color = new Color(0, 0, 0);
                             seepos.SetActive(true);
                         }
                     }
@@ -588,7 +588,7 @@ public class IFASelf : MonoBehaviour
                                 Destroy(go, 3);
                                 go.GetComponent<Renderer>().material.color = new Color(1, 1, 0);
                                 realuse = false;
-                                GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(1, 1, 1);
+                                GameObject.Find("light").GetComponent<Light>().color = new Color(1, 1, 1);
                                 seepos.SetActive(false);
                                 GetComponent<IFASelf>().attack = false;
                             }
@@ -607,7 +607,7 @@ public class IFASelf : MonoBehaviour
                                     Invoke("Next", 1);
                                     GetComponent<IFASelf>().attack = false;
                                     realuse = false;
-                                    GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(1, 1, 1);
+                                    GameObject.Find("light").GetComponent<Light>().color = new Color(1, 1, 1);
                                     seepos.SetActive(false);
                                     道具[0].GetComponent<KillLight>().Energy = 0;
                                 }
@@ -624,7 +624,7 @@ public class IFASelf : MonoBehaviour
                                 hit.collider.gameObject.GetComponent<Ai1>().生命 -= 0.84f * A * 40 / hit.collider.gameObject.GetComponent<Ai1>().B;
                                 print("造成了" + (0.84f * A * 40 / hit.collider.gameObject.GetComponent<Ai1>().B).ToString() + "接触伤害");
                                 realuse = false;
-                                GameObject.Find("light").GetComponent<Light>().color = new UnityEngine.Color(1, 1, 1);
+                                GameObject.Find("light").GetComponent<Light>().color = new Color(1, 1, 1);
                                 seepos.SetActive(false);
                                 GetComponent<IFASelf>().attack = false;
                             }
