@@ -91,7 +91,7 @@ public class 文本 : MonoBehaviour
 		}
 		else
 		{
-			GameObject.Find("移动").GetComponent<Transform>().position = new UnityEngine.Vector3(50, 0, 0);
+			GameObject.Find("移动").GetComponent<Transform>().position = new Vector3(50, 0, 0);
 		}
 
 		if (fly)
@@ -122,7 +122,7 @@ public class 文本 : MonoBehaviour
 			// arrows.
 			for (int i = 1; i < 13; i++)
 			{
-				GameObject.Find("箭头/箭" + i).GetComponent<Transform>().position = new UnityEngine.Vector3(50, 0, 0);
+				GameObject.Find("箭头/箭" + i).GetComponent<Transform>().position = new Vector3(50, 0, 0);
 			}
 			for (int i = 1; i < 空格数存; i++)
 			{
@@ -348,7 +348,7 @@ public class 文本 : MonoBehaviour
 				// A line with no steps ends the turn at once.
 				start = 空格数存 > 1;
 				d = !start;
-				GameObject.Find("移动").GetComponent<Transform>().position = new UnityEngine.Vector3(30, 0, 0);
+				GameObject.Find("移动").GetComponent<Transform>().position = new Vector3(30, 0, 0);
 				// The planned end cell is written to the unit before the animation plays. Later
 				// lookups then see the unit at its destination.
 				GameObject.Find(GameObject.Find("移动").GetComponent<角色确认>().角色).GetComponent<weizload>().x = GameObject.Find("移动").GetComponent<角色确认>().sx;
@@ -432,10 +432,10 @@ public class 文本 : MonoBehaviour
 			GameObject.Find("Canvas/InputField").GetComponent<InputField>().text = "";
 			for (int i = 1; i < 13; i++)
 			{
-				GameObject.Find("箭头/箭" + i).GetComponent<Transform>().position = new UnityEngine.Vector3(50, 0, 0);
+				GameObject.Find("箭头/箭" + i).GetComponent<Transform>().position = new Vector3(50, 0, 0);
 			}
-			GameObject.Find("高音").GetComponent<Transform>().position = new UnityEngine.Vector3(50, 0, 0);
-			GameObject.Find("unity移动坐标").GetComponent<Transform>().position = new UnityEngine.Vector3(7, 0.5f, 5);
+			GameObject.Find("高音").GetComponent<Transform>().position = new Vector3(50, 0, 0);
+			GameObject.Find("unity移动坐标").GetComponent<Transform>().position = new Vector3(7, 0.5f, 5);
 			yuange = GameObject.FindGameObjectsWithTag("gezi");
 			for (int i = 0; i < yuange.Length; i++)
 			{
